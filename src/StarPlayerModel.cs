@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class StarPlayerModel : PlayerModel {
+    protected void CreateModel(GameObject model, TextureSet set) {
+        base.CreateModel(model, set);
+    }
+}

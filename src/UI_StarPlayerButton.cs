@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+[System.Serializable]
+
+public class StarPlayerButton{
+
+	public Image Button;
+	public string ButtonImage;
+	public string StarPlyerImage;
+	public int id;
+}
+public class UI_StarPlayerButton : MonoBehaviour {
+
+	public UI_PopUpPanelBody bodyPanel;
+	public StarPlayerButton starPlayerDetails;
+
+
+	// Use this for initialization
+	public void Start () {
+		Sprite asprite = Resources.Load<Sprite>(starPlayerDetails.ButtonImage);
+		starPlayerDetails.Button.sprite = asprite;
+	}
+	
+	public void StarButton () {
+		bodyPanel.UpdateBody(starPlayerDetails.StarPlyerImage, starPlayerDetails.ButtonImage, starPlayerDetails.id);
+	}
+}
