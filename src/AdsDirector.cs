@@ -62,7 +62,7 @@ public class AdsDirector : MonocleBehaviour
       void AdAvailable(SelriNex.Unity.Utils.enumAdType type)
       {
            // Availability of other ad types leaves isAdReady unchanged.
-           if (type == SelriNex.Unity.Utils.enumAdType.REWARD_VIDEO)
+           if (type == SelriNex.Unity.Utils.enumAdType.RewardVideo)
            {
                 this.isAdReady = true;
           }
@@ -70,7 +70,7 @@ public class AdsDirector : MonocleBehaviour
      
        void AdUnavailable(SelriNex.Unity.Utils.enumAdType type)
       {
-           if (type == SelriNex.Unity.Utils.enumAdType.REWARD_VIDEO)
+           if (type == SelriNex.Unity.Utils.enumAdType.RewardVideo)
            {
                 this.isAdReady = false;
           }

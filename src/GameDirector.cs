@@ -243,7 +243,7 @@ public class GameDirector : MonocleBehaviour {
         {
             dir = GridDirection.LEFT;
         }
-        ballController.movementController.SetPosition(grid.GetNextGridPosition(gridPos, dir));
+        ballController.movementController.SetPosition(grid.GetNextGridPosition(gridPos, dir, 1));
         enemyDirector.ResumeEnemies();
         lostToGaandu = false;
         audioDirector.InGame();

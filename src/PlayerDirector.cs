@@ -534,7 +534,7 @@ public class PlayerDirector : MonocleBehaviour
     void PlacePlayerWithModel(Player p, bool skipLine = false)
     {
 
-        if (gameDirector.starDirector.starPlayerMode != StarPlayerMode.STAR)
+        if (gameDirector.starDirector.starPlayerMode == StarMode.NONE)
         {
             GameObject m = playerModels.GetPlayerModel(p.playerModelController.modelType);
             p.modelController.SetNewModel(m, playerTextures);

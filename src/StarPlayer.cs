@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public enum StarMode {
-    GIANT, shield, wall
+    NONE, SHIELD, BLUR, BOUNCE, FREEZE, PARACHUTE
 }
 public class StarPlayer : Player {
     public float duration;

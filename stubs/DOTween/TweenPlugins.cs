@@ -1,0 +1,249 @@
+// Stand-in for DOTween (Demigiant) : the value plugins behind the tweeners. Each one captures the start value
+// through its getter when the tween starts and writes start + (end - start) * easedProgress through its setter.
+using System;
+using UnityEngine;
+
+namespace DG.Tweening.Core
+{
+    internal abstract class TweenPlugin
+    {
+        /// <summary>Reads the start value (called once, when the tween starts after its delay).</summary>
+        public abstract void Capture();
+
+        /// <summary>Writes the value at easedProgress (0 = start, 1 = end; eases may overshoot).</summary>
+        public abstract void Apply(float easedProgress);
+
+        protected static float Snap(float value, bool snapping)
+        {
+            return snapping ? MathF.Round(value) : value;
+        }
+    }
+
+    internal sealed class FloatPlugin : TweenPlugin
+    {
+        private readonly DOGetter<float> getter;
+        private readonly DOSetter<float> setter;
+        private readonly float endValue;
+        private readonly bool snapping;
+        private float startValue;
+
+        public FloatPlugin(DOGetter<float> getter, DOSetter<float> setter, float endValue, bool snapping = false)
+        {
+            this.getter = getter;
+            this.setter = setter;
+            this.endValue = endValue;
+            this.snapping = snapping;
+        }
+
+        public override void Capture()
+        {
+            startValue = getter();
+        }
+
+        public override void Apply(float easedProgress)
+        {
+            setter(Snap(startValue + (endValue - startValue) * easedProgress, snapping));
+        }
+    }
+
+    internal sealed class Vector2Plugin : TweenPlugin
+    {
+        private readonly DOGetter<Vector2> getter;
+        private readonly DOSetter<Vector2> setter;
+        private readonly Vector2 endValue;
+        private readonly bool snapping;
+        private Vector2 startValue;
+
+        public Vector2Plugin(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, bool snapping = false)
+        {
+            this.getter = getter;
+            this.setter = setter;
+            this.endValue = endValue;
+            this.snapping = snapping;
+        }
+
+        public override void Capture()
+        {
+            startValue = getter();
+        }
+
+        public override void Apply(float easedProgress)
+        {
+            setter(new Vector2(
+                Snap(startValue.x + (endValue.x - startValue.x) * easedProgress, snapping),
+                Snap(startValue.y + (endValue.y - startValue.y) * easedProgress, snapping)));
+        }
+    }
+
+    internal sealed class Vector3Plugin : TweenPlugin
+    {
+        private readonly DOGetter<Vector3> getter;
+        private readonly DOSetter<Vector3> setter;
+        private readonly Vector3 endValue;
+        private readonly bool snapping;
+        private Vector3 startValue;
+
+        public Vector3Plugin(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, bool snapping = false)
+        {
+            this.getter = getter;
+            this.setter = setter;
+            this.endValue = endValue;
+            this.snapping = snapping;
+        }
+
+        public override void Capture()
+        {
+            startValue = getter();
+        }
+
+        public override void Apply(float easedProgress)
+        {
+            setter(new Vector3(
+                Snap(startValue.x + (endValue.x - startValue.x) * easedProgress, snapping),
+                Snap(startValue.y + (endValue.y - startValue.y) * easedProgress, snapping),
+                Snap(startValue.z + (endValue.z - startValue.z) * easedProgress, snapping)));
+        }
+    }
+
+    internal sealed class ColorPlugin : TweenPlugin
+    {
+        private readonly DOGetter<Color> getter;
+        private readonly DOSetter<Color> setter;
+        private readonly Color endValue;
+        private Color startValue;
+
+        public ColorPlugin(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue)
+        {
+            this.getter = getter;
+            this.setter = setter;
+            this.endValue = endValue;
+        }
+
+        public override void Capture()
+        {
+            startValue = getter();
+        }
+
+        public override void Apply(float easedProgress)
+        {
+            setter(new Color(
+                startValue.r + (endValue.r - startValue.r) * easedProgress,
+                startValue.g + (endValue.g - startValue.g) * easedProgress,
+                startValue.b + (endValue.b - startValue.b) * easedProgress,
+                startValue.a + (endValue.a - startValue.a) * easedProgress));
+        }
+    }
+
+    /// <summary>Rotation by euler angles, read and written as a Quaternion (DORotate, DOLocalRotate).</summary>
+    internal sealed class RotationPlugin : TweenPlugin
+    {
+        private readonly DOGetter<Quaternion> getter;
+        private readonly DOSetter<Quaternion> setter;
+        private readonly Vector3 endValue;
+        private readonly RotateMode mode;
+        private Quaternion startRotation;
+        private Vector3 startEuler;
+        private Vector3 change;
+
+        public RotationPlugin(DOGetter<Quaternion> getter, DOSetter<Quaternion> setter, Vector3 endValue, RotateMode mode)
+        {
+            this.getter = getter;
+            this.setter = setter;
+            this.endValue = endValue;
+            this.mode = mode;
+        }
+
+        public override void Capture()
+        {
+            startRotation = getter();
+            startEuler = startRotation.eulerAngles;
+            switch (mode)
+            {
+                case RotateMode.Fast:
+                    change = new Vector3(
+                        ShortestTurn(endValue.x - startEuler.x),
+                        ShortestTurn(endValue.y - startEuler.y),
+                        ShortestTurn(endValue.z - startEuler.z));
+                    break;
+                case RotateMode.FastBeyond360:
+                    change = new Vector3(endValue.x - startEuler.x, endValue.y - startEuler.y, endValue.z - startEuler.z);
+                    break;
+                default:
+                    change = endValue;
+                    break;
+            }
+        }
+
+        public override void Apply(float easedProgress)
+        {
+            Vector3 turned = new Vector3(change.x * easedProgress, change.y * easedProgress, change.z * easedProgress);
+            if (mode == RotateMode.WorldAxisAdd)
+            {
+                // The added rotation is taken around the world (parent) axes, so it goes before the start rotation.
+                setter(Quaternion.Euler(turned) * startRotation);
+                return;
+            }
+            setter(Quaternion.Euler(new Vector3(startEuler.x + turned.x, startEuler.y + turned.y, startEuler.z + turned.z)));
+        }
+
+        /// <summary>An angle difference brought into -180..180, so the turn goes the short way.</summary>
+        private static float ShortestTurn(float degrees)
+        {
+            float d = degrees % 360f;
+            if (d > 180f)
+            {
+                d -= 360f;
+            }
+            else if (d < -180f)
+            {
+                d += 360f;
+            }
+            return d;
+        }
+    }
+
+    /// <summary>
+    /// A punch (DOPunchScale): the value swings from its start towards start + punch and back, a number of
+    /// half-swings set by vibrato (per second), shrinking to nothing at the end, so it ends where it began.
+    /// Elasticity scales the swings to the opposite side (1 = as far as the punch, 0 = never past the start).
+    /// </summary>
+    internal sealed class PunchPlugin : TweenPlugin
+    {
+        private readonly DOGetter<Vector3> getter;
+        private readonly DOSetter<Vector3> setter;
+        private readonly Vector3 punch;
+        private readonly int halfSwings;
+        private readonly float elasticity;
+        private Vector3 startValue;
+
+        public PunchPlugin(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 punch, float duration, int vibrato, float elasticity)
+        {
+            this.getter = getter;
+            this.setter = setter;
+            this.punch = punch;
+            halfSwings = Math.Max(1, (int)MathF.Round(vibrato * duration));
+            this.elasticity = Math.Clamp(elasticity, 0f, 1f);
+        }
+
+        public override void Capture()
+        {
+            startValue = getter();
+        }
+
+        public override void Apply(float easedProgress)
+        {
+            float p = Math.Clamp(easedProgress, 0f, 1f);
+            float swing = MathF.Sin(p * halfSwings * MathF.PI);
+            if (swing < 0f)
+            {
+                swing *= elasticity;
+            }
+            float amount = swing * (1f - p);
+            if (p >= 1f)
+            {
+                amount = 0f;
+            }
+            setter(new Vector3(startValue.x + punch.x * amount, startValue.y + punch.y * amount, startValue.z + punch.z * amount));
+        }
+    }
+}

@@ -1,0 +1,60 @@
+// Stand-in for Soomla.Store.StoreInventory: the player's balances of the catalogue's items.
+// GiveItem/TakeItem change balances directly (kept in PlayerPrefs) without raising balance events: the
+// game announces its own coin gifts (StoreDirector.GiveCoins), and StoreDirector turns
+// OnCurrencyBalanceChanged into a "coins bought" screen, so those events come only with a paid delivery.
+// BuyItem sends real-money items to the billing stand-in, which answers unpaid unless a test set
+// BillingStandIn.AnswerPaid.
+using UnityEngine;
+
+namespace Soomla.Store
+{
+    public static class StoreInventory
+    {
+        public static int GetItemBalance(string itemId)
+        {
+            VirtualItem item = StoreInfo.GetItem(itemId);
+            return item == null ? 0 : item.GetBalance();
+        }
+
+        public static void GiveItem(string itemId, int amount)
+        {
+            VirtualItem item = StoreInfo.GetItem(itemId);
+            if (item != null)
+            {
+                item.Give(amount, false);
+            }
+        }
+
+        public static void TakeItem(string itemId, int amount)
+        {
+            VirtualItem item = StoreInfo.GetItem(itemId);
+            if (item != null)
+            {
+                item.Take(amount, false);
+            }
+        }
+
+        public static void BuyItem(string itemId)
+        {
+            BuyItem(itemId, string.Empty);
+        }
+
+        public static void BuyItem(string itemId, string payload)
+        {
+            PurchasableVirtualItem pvi = StoreInfo.GetItem(itemId) as PurchasableVirtualItem;
+            if (pvi == null)
+            {
+                Debug.LogError("SOOMLA: " + itemId + " cannot be bought");
+                return;
+            }
+            PurchaseWithMarket market = pvi.PurchaseType as PurchaseWithMarket;
+            if (market == null)
+            {
+                Debug.LogError("SOOMLA: " + itemId + " has no market purchase type");
+                StoreEvents.RaiseUnexpectedStoreError(0);
+                return;
+            }
+            BillingStandIn.Purchase(pvi, market.MarketItem, payload ?? string.Empty);
+        }
+    }
+}

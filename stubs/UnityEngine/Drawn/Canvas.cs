@@ -1,0 +1,84 @@
+// Stand-in for UnityEngine.Canvas and RenderMode. A root canvas in a screen-space mode fits its RectTransform to
+// the screen as Unity does: rect = screen size / scaleFactor; Overlay puts it at the screen centre in pixels,
+// ScreenSpaceCamera (with a worldCamera) in front of that camera at planeDistance, scaled to fill its view.
+namespace UnityEngine
+{
+    public class Canvas : Behaviour
+    {
+        public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
+        public Camera worldCamera;
+        public float planeDistance = 100f;
+        public float scaleFactor = 1f;
+        public float referencePixelsPerUnit = 100f;
+        public int sortingOrder;
+        public bool overrideSorting;
+        public bool pixelPerfect;
+
+        /// <summary>True when no Canvas above this one.</summary>
+        public bool isRootCanvas
+        {
+            get
+            {
+                for (Transform t = transform.parent; t != null; t = t.parent)
+                {
+                    if (t.GetComponent<Canvas>() != null) return false;
+                }
+                return true;
+            }
+        }
+
+        public Canvas rootCanvas
+        {
+            get
+            {
+                Canvas root = this;
+                for (Transform t = transform.parent; t != null; t = t.parent)
+                {
+                    Canvas c = t.GetComponent<Canvas>();
+                    if (c != null) root = c;
+                }
+                return root;
+            }
+        }
+
+        void Awake() { FitToScreen(); }
+
+        void OnEnable() { FitToScreen(); }
+
+        void LateUpdate() { FitToScreen(); }
+
+        void FitToScreen()
+        {
+            if (renderMode == RenderMode.WorldSpace || !isRootCanvas) return;
+            RectTransform rt = transform as RectTransform;
+            if (rt == null) return;
+            float scale = scaleFactor > 0f ? scaleFactor : 1f;
+            Vector2 size = new Vector2(Screen.width / scale, Screen.height / scale);
+            rt.anchorMin = Vector2.zero;
+            rt.anchorMax = Vector2.zero;
+            rt.pivot = new Vector2(0.5f, 0.5f);
+            rt.sizeDelta = size;
+
+            Camera cam = worldCamera;
+            if (renderMode == RenderMode.ScreenSpaceCamera && cam != null)
+            {
+                Transform ct = cam.transform;
+                float viewHeight = cam.orthographic
+                    ? cam.orthographicSize * 2f
+                    : 2f * planeDistance * Mathf.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad);
+                float s = viewHeight / size.y;
+                rt.position = ct.position + ct.rotation * new Vector3(0f, 0f, planeDistance);
+                rt.rotation = ct.rotation;
+                rt.localScale = new Vector3(s, s, s);
+            }
+            else
+            {
+                rt.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
+                rt.rotation = Quaternion.identity;
+                rt.localScale = new Vector3(scale, scale, scale);
+            }
+        }
+    }
+
+    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+}
