@@ -44,14 +44,10 @@ public static class GameHost
     public static bool Click(string name)
     {
         Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name);
-        if (button == null || !button.interactable)
-        {
-            Debug.Log("host: no active button " + name);
-            return false;
-        }
-        button.onClick.Invoke();
+        bool pressed = button != null && button.Press();
+        if (!pressed) Debug.Log("host: no active button " + name);
         Frames(1);
-        return true;
+        return pressed;
     }
 
     /// <summary>A mouse press moved 300 px from the middle of the screen over a few frames, then released.</summary>

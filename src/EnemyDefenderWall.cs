@@ -54,7 +54,7 @@ public class EnemyDefenderWall : Enemy {
                     }
                     i--;
                     continue;
-                } else if (x > grid.properties.totalX){
+                } else if (x > grid.properties.totalX - 1){
                     startDir = GridDirection.LEFT;
                     if ((i+1) % 2 == 0) {
                         inc = inc + 1;

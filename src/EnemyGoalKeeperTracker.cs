@@ -170,7 +170,7 @@ public  class EnemyGoalKeeperTracker : Enemy
 			}
 			else
 			{
-				for(int i = 0; i < turnDelayActivationUnits; i++)
+				for(int i = 0; i < turnDelayActivationUnits && history.Count-2-i >= 0; i++)
 				{
 					if(history[history.Count-1-i].direction != history[history.Count-2-i].direction)
 					{

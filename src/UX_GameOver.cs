@@ -465,7 +465,7 @@ public class UX_GameOver : MonocleBehaviour
 	{
 		audioDirector.OnUnPauseMenu ();
 
-        DeActiveButton(AdsButton, GiftButtonImage);
+        DeActiveButton(AdsButton, AdsButtonImage);
         AdsButton.enabled = false;
         AdsButtonImage.color = new Color(1, 1, 1, 0.5f);
 
@@ -513,7 +513,7 @@ public class UX_GameOver : MonocleBehaviour
             gift.GetComponent<UX_BlinkEffect>().OnDisableBar();
             DeActiveButton(GiftButton, GiftButtonImage);
         }
-        DeActiveButton( AdsButton, GiftButtonImage);
+        DeActiveButton( AdsButton, AdsButtonImage);
          DeActiveButton(SharButton, SharImage);
         DeActiveButton( RateButton, RateButtonImage);
     }
@@ -593,7 +593,7 @@ public class UX_GameOver : MonocleBehaviour
         {
             gameStorage.GameOverAdButtonShownCount++;
             adsText.SetActive(true);
-            ActiveButton(ads, AdsButton, GiftButtonImage);
+            ActiveButton(ads, AdsButton, AdsButtonImage);
             middleBarImage.color = new Color32(212, 61, 14, (byte) (255 * 0.5882353f) );
             outlineImage.color = new Color32(192, 55, 13, (byte) (255 * 0.5882353f) );
         }

@@ -214,7 +214,7 @@ public class UX_NeoJerseySelect : MonocleBehaviour
 
         if (!hasFlag) {
             jerseyCost.text = storeDirector.GetJerseyPrice(currentPage);
-            int level = manager.mainDirector.levelDirector.UnlockJerseyAtLevel(currentPage);
+            int level = manager.mainDirector.levelDirector.UnlockJerseyAtLevel(currentPage + 1);
             unlockAt.dynamicText = "STAR_DESCRIPTION_UNLOCK_01," + level;
             pickState.SetState(JERSEYSTATE.BUYWITHMONEY);
             isLocked = true;
