@@ -121,8 +121,14 @@ namespace DG.Tweening
 
         internal override void Startup()
         {
-            // Content is played in time order; things at the same time keep the order they were added in.
-            items = items.OrderBy(i => i.position).ToList();
+            // Content is played in time order. At the same time, callbacks come first, then the tweens that
+            // run longest: a short tween overlaid on a longer one (a DOMoveY hop inserted beside a DOMove) is
+            // applied after it, so its axis shows. Ties keep the order they were added in.
+            items = items
+                .OrderBy(i => i.position)
+                .ThenBy(i => i.callback != null ? 0 : 1)
+                .ThenByDescending(i => i.tween != null ? i.tween.FullDuration : 0f)
+                .ToList();
             appliedPos = 0f;
         }
 

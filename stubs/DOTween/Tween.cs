@@ -282,15 +282,13 @@ namespace DG.Tweening
             DoKill(true);
         }
 
-        /// <summary>Stops the whole tween tree silently, e.g. when a target it animates was destroyed.</summary>
+        /// <summary>
+        /// Stops this tween silently (no callbacks), e.g. when the object it animates was destroyed. A tween
+        /// nested in a sequence is just left out from then on; the sequence and its callbacks go on.
+        /// </summary>
         internal void SafeKill()
         {
-            Tween root = this;
-            while (root.sequenceParent != null)
-            {
-                root = root.sequenceParent;
-            }
-            root.DoKill(false);
+            DoKill(false);
         }
 
         /// <summary>Runs a callback; an exception in it is reported and the tween goes on, as DOTween's safe mode does.</summary>
