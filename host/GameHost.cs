@@ -43,8 +43,7 @@ public static class GameHost
     /// <summary>Taps the Button on the active GameObject of that name. False if there is none to tap.</summary>
     public static bool Click(string name)
     {
-        Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name);
-        bool pressed = button != null && button.Press();
+        bool pressed = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.name == name).Any(b => b.Press());
         if (!pressed) Debug.Log("host: no active button " + name);
         Frames(1);
         return pressed;

@@ -154,7 +154,7 @@ public class LevelDirector : MonocleBehaviour
             {
                 onLevelChange(_currentLevel, currentLevelData);
                 string s1,s2;
-                if(_currentLevel < 9)
+                if(_currentLevel < 10)
                 { s1 = "Level0" + (_currentLevel + 1); s2 = "Level0" + (_currentLevel); }
                 else
                 { s1 = "Level" + (_currentLevel + 1); s2 = "Level" + (_currentLevel); }

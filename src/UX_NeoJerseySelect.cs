@@ -123,6 +123,7 @@ public class UX_NeoJerseySelect : MonocleBehaviour
     
         firstTime = true;
         currentPage = -1;
+        isLocked = false;
     }
 
     private void ExitAnimation() {

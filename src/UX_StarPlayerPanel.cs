@@ -176,6 +176,7 @@ public class UX_StarPlayerPanel : MonocleBehaviour
     if( oldUI != UI.NONE )
     {
       starSelect.manager.mainDirector.currentUI = oldUI;
+      oldUI = UI.NONE;
     }
     
     ResetPurchase();

@@ -1,7 +1,6 @@
 // Stand-in for Soomla.Store.StoreInventory: the player's balances of the catalogue's items.
-// GiveItem/TakeItem change balances directly (kept in PlayerPrefs) without raising balance events: the
-// game announces its own coin gifts (StoreDirector.GiveCoins), and StoreDirector turns
-// OnCurrencyBalanceChanged into a "coins bought" screen, so those events come only with a paid delivery.
+// GiveItem/TakeItem change balances (kept in PlayerPrefs) and raise the balance-changed events, which the
+// game's coin labels follow.
 // BuyItem sends real-money items to the billing stand-in, which answers unpaid unless a test set
 // BillingStandIn.AnswerPaid.
 using UnityEngine;
@@ -21,7 +20,7 @@ namespace Soomla.Store
             VirtualItem item = StoreInfo.GetItem(itemId);
             if (item != null)
             {
-                item.Give(amount, false);
+                item.Give(amount, true);
             }
         }
 
@@ -30,7 +29,7 @@ namespace Soomla.Store
             VirtualItem item = StoreInfo.GetItem(itemId);
             if (item != null)
             {
-                item.Take(amount, false);
+                item.Take(amount, true);
             }
         }
 
