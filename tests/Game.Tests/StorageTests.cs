@@ -4,18 +4,19 @@ using Xunit;
 public class StorageTests : GameTest
 {
     [Fact]
-    public void SoundShadowsAndRemindersSurviveARestart()
+    public void SoundShadowsAndRemindersSurviveAReset()
     {
-        var storage = new GameObject("Storage").AddComponent<GameStorage>();
+        GameStorage storage = Main.gameStorage;
         Assert.True(storage.hasSound);
         storage.hasSound = false;
         storage.hasShadows = false;
         storage.hasReminders = false;
 
         Engine.Reset(DataPath);
-        storage = new GameObject("Storage").AddComponent<GameStorage>();
+        storage = Main.gameStorage;
         Assert.False(storage.hasSound);
         Assert.False(storage.hasShadows);
         Assert.False(storage.hasReminders);
+        Assert.False(Main.hasSound);
     }
 }

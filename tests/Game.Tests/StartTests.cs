@@ -1,0 +1,59 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class StartTests : GameTest
+{
+    [Fact]
+    public void FirstStartShowsSplashThenTitleThenMainMenu()
+    {
+        Boot();
+        UX_Manager manager = Object.FindObjectOfType<UX_Manager>();
+        GameHost.Wait(0.5f);
+        Assert.True(manager.splash.gameObject.activeSelf);
+        Assert.Equal(1f, manager.splash.daltavik.color.a);
+        GameHost.Wait(1.5f);
+        Assert.Equal(0f, manager.splash.daltavik.color.a);
+        Assert.Equal(1f, manager.splash.jalritia.color.a);
+        GameHost.Wait(1.5f);
+        Assert.False(manager.splash.gameObject.activeSelf);
+        Assert.True(manager.title.gameObject.activeSelf);
+        Assert.NotEqual(UI.MAINMENU, Main.currentUI);
+
+        GameHost.Wait(4.5f);
+        Assert.False(manager.title.gameObject.activeSelf);
+        Assert.Equal(UI.MAINMENU, Main.currentUI);
+        string screen = Screen();
+        Assert.Contains("LEVEL 1", screen);
+        Assert.Contains("CoinCount: 0", screen);
+        Assert.Contains("STAR PLAYERS", screen);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void SecondStartShowsTheSavedLanguageAndCoins()
+    {
+        BootToMenu();
+        Main.storeDirector.GiveCoins(75);
+        Assert.True(GameHost.Click("More"));
+        Assert.True(GameHost.Click("Settings"));
+        Assert.True(GameHost.Click("LanguageRight"));
+
+        Restart();
+        GameHost.Wait(8f);
+        string screen = Screen();
+        Assert.Contains("CoinCount: 75", screen);
+        Assert.Contains("NIVEL 1", screen);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void BackOnTheMainMenuMovesTheTaskToTheBack()
+    {
+        BootToMenu();
+        var log = Log(GameHost.Back);
+        Assert.Contains(log, l => l.Contains("moveTaskToBack(True)"));
+        AssertNoExceptions();
+    }
+}
