@@ -60,6 +60,7 @@ public class UX_LevelMeter : MonocleBehaviour {
 		else 
 		{
 			SetText("MAINMENU_MAXLEVEL");
+			if (oldXP != levelDirector.currentXP && onLevelBarComplete != null) { onLevelBarComplete(); onLevelBarComplete = null; }
 		}
 	}
 

@@ -217,13 +217,13 @@ public class UX_MainMenu : MonocleBehaviour
 				store.RemoveCoin(actualPlayCost);
 				manager.StartGameWithStarPlayers();
 				buttonsWork = false;
+				audioDirector.FadeOut();
 			}
 			else
 			{
 				manager.store.Show();
 			}
 			audioDirector.ButtonClick();
-			audioDirector.FadeOut();
 			backgroundPlayer.ToggleAudioVolume(true);
 		}
 	}

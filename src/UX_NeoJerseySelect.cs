@@ -360,8 +360,8 @@ public class UX_NeoJerseySelect : MonocleBehaviour
             gameStorage.SetModelJerseyUnlockData(currentJerseyData, currentPage);
 
             textureDirector.headTexture = textureData[currentPage].headTexture;
-            textureDirector.jerseyTexture = tempJerseyTexture;
-            textureDirector.shortTexture = tempShortTexture;
+            textureDirector.jerseyTexture = textureData[currentPage].jerseyTexture;
+            textureDirector.shortTexture = textureData[currentPage].shortsTexture;
 
             textureDirector.jerseyName = textureData[currentPage].jerseyRamps[tempJerseyName];
             textureDirector.shortName = textureData[currentPage].shortRamps[tempShortName];

@@ -69,7 +69,7 @@ public class UX_SelectedStarPlayers : MonocleBehaviour
         {
             loadoutImages[2].sprite = emptySprite;
         }
-
+        UpdateCost();
 
         if (animate)
         {

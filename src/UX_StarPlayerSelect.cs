@@ -169,7 +169,7 @@ private void ToggleInteraction( bool t = true )
     public void Hide(bool animate = false)
     {
       ToggleInteraction(false);
-      
+      starPanel.Hide();
       if( animate )
       {
         ExitAnimation();
@@ -189,7 +189,6 @@ private void ToggleInteraction( bool t = true )
     void ReallyHide()
     {  
         gameObject.SetActive( false );
-        starPanel.Hide();
         rect.pivot = new Vector2( .5f, 0.5f );
     }
     

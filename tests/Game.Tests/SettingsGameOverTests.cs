@@ -1,0 +1,340 @@
+// Settings, language, credits, game over, level-ups, the gift kick, achievements, reminders and the back
+// button, driven from the host. A match cannot run yet, so a match ends the way GameDirector hands over:
+// GameStorage.AddPlayerScore, MainDirector.currentScore, currentUI = GAMEOVER, then LoadScene("Menu").
+using System;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class SettingsGameOverTests : GameTest
+{
+    static UX_Manager Menu { get { return UnityEngine.Object.FindObjectOfType<UX_Manager>(); } }
+
+    static void EndMatch(int score)
+    {
+        Main.gameStorage.AddPlayerScore(score);
+        Main.currentScore = score;
+        Main.currentUI = UI.GAMEOVER;
+        SceneManager.LoadScene("Menu");
+        GameHost.Wait(0.1f);
+    }
+
+    static void OpenSettings()
+    {
+        Assert.True(GameHost.Click("More"));
+        Assert.True(GameHost.Click("Settings"));
+        Assert.Equal(UI.SETTINGS, Main.currentUI);
+    }
+
+    static void KickGift(string swipe)
+    {
+        GameHost.Wait(3f);
+        Assert.True(GameHost.Click("Gift"));
+        GameHost.Wait(1.2f);
+        Assert.Equal(UI.REWARDMENU, Main.currentUI);
+        GameHost.Swipe(swipe);
+    }
+
+    [Fact]
+    public void SettingsTogglesHoldAfterARestartAndItsButtonsWork()
+    {
+        BootToMenu();
+        OpenSettings();
+        Assert.True(GameHost.Click("Sound"));
+        Assert.True(GameHost.Click("Shadows"));
+        Assert.True(GameHost.Click("Reminders"));
+        Assert.False(Main.gameStorage.hasSound || Main.gameStorage.hasShadows || Main.gameStorage.hasReminders);
+        Assert.True(Main.audioDirector.audioSource_2.mute);
+        Assert.Equal(LightShadows.None, Menu.settings.mainMenuLight.shadows);
+
+        Assert.True(GameHost.Click("Restore"));
+        Assert.True(Menu.settings.connectingPanel.activeSelf);
+        GameHost.Wait(3.1f);
+        Assert.False(Menu.settings.connectingPanel.activeSelf);
+        var log = Log(() => { GameHost.Click("Feedback"); GameHost.Click("RateUs"); });
+        Assert.Contains(log, l => l.StartsWith("Application.OpenURL mailto:support@"));
+        Assert.Contains(log, l => l == "Application.OpenURL market://details?id=com.example.game");
+        Main.gameStorage.EndTutorial(); // as a finished tutorial match does (GameDirector.EndTutorial)
+        Assert.True(GameHost.Click("Tutorial"));
+        Assert.True(Main.gameStorage.isTutorial);
+
+        Restart();
+        GameHost.Wait(8f);
+        OpenSettings();
+        string screen = Screen();
+        Assert.Contains("Label: SOUND OFF", screen);
+        Assert.Contains("Label: SHADOWS OFF", screen);
+        Assert.Contains("Label: REMINDERS OFF", screen);
+        Assert.True(Main.audioDirector.audioSource_2.mute);
+        Assert.True(GameHost.Click("Sound"));
+        Assert.Contains("Label: SOUND ON", Screen());
+        Assert.False(Main.audioDirector.audioSource_2.mute);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void LanguageStepsThroughItsListAndRerendersEveryText()
+    {
+        BootToMenu();
+        OpenSettings();
+        Assert.True(GameHost.Click("LanguageLeft"));
+        Assert.Contains("Current: ENGLISH", Screen());
+        Assert.True(GameHost.Click("LanguageRight"));
+        Assert.True(GameHost.Click("LanguageRight"));
+        Assert.True(GameHost.Click("LanguageLeft"));
+        string screen = Screen();
+        Assert.Contains("Current: ESPAÑOL", screen);
+        Assert.Contains("Title: AJUSTES", screen);
+        Assert.Contains("Label: SONIDO: SÍ", screen);
+        Assert.Contains("Level: NIVEL 1", screen);
+
+        Restart();
+        GameHost.Wait(8f);
+        Assert.Equal("es", Menu.languageDirector.currentLanguage);
+        Assert.Contains("FreePlayText: JUEGO LIBRE", Screen());
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void CreditsOpenCloseAndOpenTheirUrls()
+    {
+        BootToMenu();
+        OpenSettings();
+        Assert.True(GameHost.Click("Credits"));
+        Assert.Equal(UI.CREDITS, Main.currentUI);
+        Assert.Contains("Title: CREDITS", Screen());
+        var log = Log(() => { GameHost.Click("Developer"); GameHost.Click("Publisher"); });
+        Assert.Contains("Application.OpenURL http://social.example/developer", log);
+        Assert.Contains("Application.OpenURL http://social.example/publisher", log);
+        Assert.True(GameHost.Click("Back"));
+        Assert.False(Menu.credits.gameObject.activeSelf);
+        Assert.Equal(UI.SETTINGS, Main.currentUI);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void MatchEndShowsTheScoresGivesXpAndShowsTheUnlocksInTurn()
+    {
+        BootToMenu();
+        var levels = new System.Collections.Generic.List<int>();
+        Main.levelDirector.onLevelChange += (level, data) => levels.Add(level);
+        EndMatch(200);
+        Assert.Equal(UI.GAMEOVER, Main.currentUI);
+        Assert.Contains("Score: 200", Screen());
+        Assert.Contains("HighScore: 200", Screen());
+        Assert.Equal(200, Main.gameStorage.PlayerHighScore);
+        Assert.Equal(200f, Main.levelDirector.currentXP);
+        Assert.Equal(new[] { 1, 2, 3 }, levels);
+
+        GameHost.Wait(6f);
+        Assert.Equal(10f * 50 / 150, Menu.gameOver.levelMeter.levelMeter.localScale.x, 3);
+        Assert.Contains("Level: LEVEL 4", Screen());
+        Assert.Equal(UI.STARPLAYERUNLOCK, Main.currentUI);
+        Assert.True(Main.storeDirector.HasStarPlayer(11));
+        Assert.True(GameHost.Click("Close"));
+        Assert.Equal(UI.NEWJERSEYUNLOCK, Main.currentUI);
+        Assert.True(GameHost.Click("Close"));
+        Assert.Equal(UI.NEWJERSEYUNLOCK, Main.currentUI);
+        Assert.True(GameHost.Click("Close"));
+        Assert.Equal(UI.GAMEOVER, Main.currentUI);
+        Assert.True(Main.storeDirector.HasJerseyType(1) && Main.storeDirector.HasJerseyType(2));
+
+        Assert.Contains("GiftText: COLLECT GIFT", Screen());
+        var log = Log(() => GameHost.Click("Leaderboards"));
+        Assert.Contains("PLAY GAMES: sign-in unavailable, not signed in", log);
+        Assert.True(GameHost.Click("MainMenu"));
+        Assert.Equal(UI.MAINMENU, Main.currentUI);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void MiddleBarOffersShareNearTheBestAndNeverAnAdThatIsNotThere()
+    {
+        BootToMenu();
+        EndMatch(20);
+        KickGift("up");
+        GameHost.Wait(4f);
+        Assert.True(GameHost.Click("MainMenu"));
+
+        EndMatch(15);
+        GameHost.Wait(3f);
+        Assert.Contains("ShareText: SHARE YOUR SCORE", Screen());
+        var log = Log(() => { GameHost.Click("Share"); GameHost.Wait(0.5f); });
+        Assert.Contains("ANDROID android.content.Intent.putExtra(\"\", \"Beat my score in One More Pass: 15 \")", log);
+        Assert.Contains(log, l => l.Contains("startActivity"));
+        Assert.True(GameHost.Click("MainMenu"));
+
+        EndMatch(0);
+        GameHost.Wait(3f);
+        Assert.False(Menu.gameOver.ads.activeSelf);
+        Assert.False(GameHost.Click("WatchAd"));
+        Assert.True(Menu.gameOver.rate.activeSelf || Menu.gameOver.gift.activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void GiftKickBySwipeFliesTheBallPaysOnceAndSetsTheNextGift()
+    {
+        BootToMenu();
+        EndMatch(10);
+        Assert.True(Menu.gameOver.gift.GetComponent<Button>().enabled);
+        KickGift("right");
+        GameHost.Wait(0.5f);
+        Assert.True(Menu.gameOver.perodicReward.ball.transform.localPosition.x > 0);
+        GameHost.Wait(3f);
+        Assert.Equal(UI.GAMEOVER, Main.currentUI);
+        Assert.Equal(50, Main.storeDirector.GetCoins());
+        Assert.Equal(1, Main.gameStorage.giftNumber);
+        double minutes = (DateTime.Parse(Main.gameStorage.giftFixedInterval) - DateTime.Now).TotalMinutes;
+        Assert.InRange(minutes, 5.9, 6.0);
+        Assert.False(Menu.gameOver.gift.GetComponent<Button>().enabled);
+        Assert.Contains("GiftText: GIFT IN 00:05", Screen());
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TapSkipsTheGiftAnimationAndStillPaysOnce()
+    {
+        BootToMenu();
+        EndMatch(10);
+        KickGift("left");
+        GameHost.Wait(2.3f);
+        Assert.True(Menu.gameOver.perodicReward.ball.transform.localPosition.x < 0);
+        GameHost.Tap();
+        Assert.Equal(UI.GAMEOVER, Main.currentUI);
+        Assert.Equal(50, Main.storeDirector.GetCoins());
+        GameHost.Wait(2f);
+        Assert.Equal(50, Main.storeDirector.GetCoins());
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void GiftTurnsOnWhenTheSavedTimeComesDue()
+    {
+        BootToMenu();
+        Main.gameStorage.giftFixedInterval = DateTime.Now.AddSeconds(62).ToString();
+        EndMatch(10);
+        UX_PeriodicTimer timer = Menu.gameOver.perodicTimer;
+        Assert.False(timer.isGiftAvailable());
+        Assert.Equal("GIFT IN 00:01", timer.buttonText.text);
+        DateTime until = DateTime.Now.AddSeconds(4);
+        while (!timer.isGiftAvailable() && DateTime.Now < until)
+        {
+            Thread.Sleep(50);
+            GameHost.Wait(0.05f);
+        }
+        Assert.True(Menu.gameOver.gift.GetComponent<Button>().enabled);
+        Assert.Equal("COLLECT GIFT", timer.buttonText.text);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void ReminderIsScheduledOnPauseAfterTheFirstGiftAndCancelledOnResume()
+    {
+        BootToMenu();
+        Assert.DoesNotContain(Log(() => GameHost.Pause(true)), l => l.StartsWith("NOTIFICATION"));
+        GameHost.Pause(false);
+        EndMatch(10);
+        KickGift("up");
+        GameHost.Wait(4f);
+
+        var log = Log(() => GameHost.Pause(true));
+        Assert.Contains(log, l => l.StartsWith("NOTIFICATION scheduled #1 in 29") && l.EndsWith("\"One More Pass\" \"Your free gift is ready!\" sound vibrate lights"));
+        Assert.Contains("NOTIFICATION cancelled #1", Log(() => GameHost.Pause(false)));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void BackButtonClosesEachScreenAsTheManagerSays()
+    {
+        BootToMenu();
+        OpenSettings();
+        Assert.True(GameHost.Click("Credits"));
+        GameHost.Back();
+        Assert.Equal(UI.SETTINGS, Main.currentUI);
+        Assert.False(Menu.credits.gameObject.activeSelf);
+        GameHost.Back();
+        Assert.Equal(UI.MAINMENU, Main.currentUI);
+        Assert.False(Menu.settings.gameObject.activeSelf);
+
+        EndMatch(200);
+        GameHost.Wait(6f);
+        Assert.Equal(UI.STARPLAYERUNLOCK, Main.currentUI);
+        GameHost.Back();
+        Assert.Equal(UI.NEWJERSEYUNLOCK, Main.currentUI);
+        Assert.False(Menu.gameOver.starPlayerUnlocked.gameObject.activeSelf);
+        GameHost.Back();
+        GameHost.Back();
+        Assert.Equal(UI.GAMEOVER, Main.currentUI);
+        Assert.False(Menu.gameOver.jerseyUnlocked.gameObject.activeSelf);
+        Assert.True(GameHost.Click("Gift"));
+        GameHost.Wait(1.2f);
+        GameHost.Back();
+        Assert.Equal(UI.GAMEOVER, Main.currentUI);
+        Assert.False(Menu.gameOver.perodicReward.gameObject.activeSelf);
+        GameHost.Back();
+        Assert.Equal(UI.MAINMENU, Main.currentUI);
+        Assert.False(Menu.gameOver.gameObject.activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void LevelsCollectionsAndGamesMoveTheAchievements()
+    {
+        BootToMenu();
+        Main.levelDirector.GiveXP(1250);
+        GameStorage storage = Main.gameStorage;
+        Assert.True(storage.GetAchievements()[ACHIEVEMENTS.LEVEL_10]);
+        Assert.Equal(10, storage.GetAchievementProgress(ACHIEVEMENTS.LEVEL_20));
+
+        Restart();
+        GameHost.Wait(8f);
+        storage = Main.gameStorage;
+        Assert.True(storage.GetAchievements()[ACHIEVEMENTS.FIRST_STAR_PLAYER]);
+        Assert.Equal(4, storage.GetAchievementProgress(ACHIEVEMENTS.ALL_STAR_PLAYERS));
+        Assert.Equal(6, storage.GetAchievementProgress(ACHIEVEMENTS.ALL_JERSEYS));
+        Assert.Contains("PLAY GAMES: sign-in unavailable, not signed in", Log(() => { GameHost.Click("More"); GameHost.Click("Achievements"); }));
+
+        Main.storeDirector.GiveCoins(1000);
+        Assert.True(GameHost.Click("StarPlayers"));
+        foreach (int i in new[] { 1, 2, 3 })
+        {
+            GameHost.Wait(0.6f);
+            Assert.True(GameHost.Click("Star1" + i));
+            GameHost.Wait(0.6f);
+            Assert.True(GameHost.Click("AddSlot" + i));
+        }
+        GameHost.Wait(0.6f);
+        Assert.True(GameHost.Click("Back"));
+        Assert.True(GameHost.Click("PlayWithStars"));
+        Assert.Equal(1, storage.GetTotalStarPlayerGames());
+        Assert.True(storage.GetAchievements()[ACHIEVEMENTS.ALL_STAR_GAME]);
+
+        // Goals, blazes and environments are reported only from inside a match.
+        Main.achievementsDirector.ScoreGoal();
+        Main.achievementsDirector.EnterBlaze();
+        Main.achievementsDirector.UnlockEnvironment(0);
+        Assert.Equal(1, storage.GetTotalGoals());
+        Assert.Equal(1, storage.GetTotalBlaze());
+        var got = storage.GetAchievements();
+        Assert.True(got[ACHIEVEMENTS.FIRST_GOAL] && got[ACHIEVEMENTS.FIRST_BLAZE] && got[ACHIEVEMENTS.NEW_ENVIRONMENT]);
+        Assert.False(got[ACHIEVEMENTS.GOALS_100] || got[ACHIEVEMENTS.ALL_ENVIRONMENTS]);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void ReachingTheTopLevelStillShowsItsUnlockAndBringsInTheBars()
+    {
+        BootToMenu();
+        Main.levelDirector.GiveXP(24990);
+        EndMatch(20);
+        GameHost.Wait(3f);
+        Assert.Equal(UI.STARPLAYERUNLOCK, Main.currentUI);
+        Assert.True(Main.storeDirector.HasStarPlayer(35));
+        Assert.Equal(0f, Menu.gameOver.bottomBar.pivot.y);
+        Assert.Contains("Level: MAX LEVEL", Screen());
+        AssertNoExceptions();
+    }
+}
