@@ -162,7 +162,7 @@ public class SettingsGameOverTests : GameTest
         GameHost.Wait(3f);
         Assert.Contains("ShareText: SHARE YOUR SCORE", Screen());
         var log = Log(() => { GameHost.Click("Share"); GameHost.Wait(0.5f); });
-        Assert.Contains("ANDROID android.content.Intent.putExtra(\"\", \"Beat my score in One More Pass: 15 \")", log);
+        Assert.Contains("ANDROID android.content.Intent.putExtra(\"\", \"Beat my score: 15 \")", log);
         Assert.Contains(log, l => l.Contains("startActivity"));
         Assert.True(GameHost.Click("MainMenu"));
 
