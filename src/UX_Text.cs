@@ -14,8 +14,6 @@ public class UX_Text : MonocleBehaviour
     [SerializeField]
     private string textKey;
 
-    private Text uiText;
-
     public string dynamicText
     {
         get
@@ -41,14 +39,16 @@ public class UX_Text : MonocleBehaviour
             return;
         }
 
-        if (uiText == null)
-        {
-            uiText = GetComponent<Text>();
-        }
+        Render(Localize(textKey));
+    }
+
+    protected virtual void Render(string text)
+    {
+        Text uiText = GetComponent<Text>();
 
         if (uiText != null)
         {
-            uiText.text = Localize(textKey);
+            uiText.text = text;
         }
     }
 

@@ -4,46 +4,15 @@
  */
 using UnityEngine;
 
-public class UX_TextMesh : MonocleBehaviour
+public class UX_TextMesh : UX_Text
 {
-    [SerializeField]
-    private string textKey;
-
-    private TextMesh textMesh;
-
-    public string dynamicText
+    protected override void Render(string text)
     {
-        get
-        {
-            return textKey;
-        }
-        set
-        {
-            textKey = value;
-            UpdateText();
-        }
-    }
-
-    void OnEnable()
-    {
-        UpdateText();
-    }
-
-    public void UpdateText()
-    {
-        if (string.IsNullOrEmpty(textKey))
-        {
-            return;
-        }
-
-        if (textMesh == null)
-        {
-            textMesh = GetComponent<TextMesh>();
-        }
+        TextMesh textMesh = GetComponent<TextMesh>();
 
         if (textMesh != null)
         {
-            textMesh.text = UX_Text.Localize(textKey);
+            textMesh.text = text;
         }
     }
 }
