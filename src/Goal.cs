@@ -1,8 +1,9 @@
 /*
  * A goal placed on the grid line after every few players. PlayerDirector makes it, gives it a
  * model and a cell, keeps it in its goals list and asks IsInRange when a kick is planned. The
- * ball entering the goal's trigger (a collider tagged "Ball") tells the camera director, once per
- * goal, which raises GameDirector's onGoal. A destroyed goal leaves PlayerDirector's list.
+ * goal takes a line of its own. The ball entering its trigger (a collider tagged "Ball") tells the
+ * camera director, once per goal, which raises GameDirector's onGoal, and then ends the goal slow
+ * motion. A destroyed goal leaves PlayerDirector's list.
  */
 using UnityEngine;
 
@@ -32,6 +33,7 @@ public class Goal : Actor
     {
         director = d;
         cameraDirector = c;
+        ++d.totalIndex;
         ballEntered = false;
         Init(g);
     }
@@ -68,6 +70,7 @@ public class Goal : Actor
 
         ballEntered = true;
         cameraDirector.CameraOnGoalEnter();
+        cameraDirector.ResetCamera();
     }
 
     void OnDestroy()

@@ -365,6 +365,9 @@ namespace UnityEngine
         /// <summary>Runs one frame of dt seconds of real time.</summary>
         public static void Step(float dt)
         {
+            // A Destroy made between frames (by the host's click, like a tap handled in Unity's Update)
+            // takes effect before this frame's physics, as it would at the end of the tap's frame.
+            FlushDestroys();
             Time.BeginFrame(dt);
             Input.BeginFrame();
 
@@ -400,12 +403,7 @@ namespace UnityEngine
 
             foreach (var d in s_DelayedDestroys.ToArray())
                 if (Time.time >= d.Value) { s_DelayedDestroys.Remove(d); Destroy(d.Key, 0f); }
-            while (s_PendingDestroys.Count > 0)
-            {
-                Object[] batch = s_PendingDestroys.ToArray();
-                s_PendingDestroys.Clear();
-                foreach (Object o in batch) DestroyNow(o);
-            }
+            FlushDestroys();
             if (s_PendingScene != null)
             {
                 string scene = s_PendingScene;
@@ -416,6 +414,16 @@ namespace UnityEngine
                 if (op != null) op.Complete();
             }
             Input.EndFrame();
+        }
+
+        static void FlushDestroys()
+        {
+            while (s_PendingDestroys.Count > 0)
+            {
+                Object[] batch = s_PendingDestroys.ToArray();
+                s_PendingDestroys.Clear();
+                foreach (Object o in batch) DestroyNow(o);
+            }
         }
 
         static bool Ready(Behaviour b)
