@@ -81,7 +81,7 @@ public class UX_GameOverHUD : MonocleBehaviour {
 		gameObject.SetActive (true);
 		ActiveButton ();
 		counter = maxTimeLimit;
-		oldUI = UI.GAMEOVER;
+		oldUI = mainDirector.currentUI;
 		mainDirector.currentUI = UI.GAMECONTINUE;
 		StartCoroutine (Timer ());
 	}

@@ -21,31 +21,31 @@ namespace DG.Tweening
             return Make(new Vector3Plugin(() => target.position, v => target.position = v, endValue, snapping), duration, target);
         }
 
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
             return Make(new FloatPlugin(() => target.position.x, x =>
             {
                 Vector3 p = target.position;
                 target.position = new Vector3(x, p.y, p.z);
-            }, endValue, snapping), duration, target);
+            }, endValue), duration, target);
         }
 
-        public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOMoveY(this Transform target, float endValue, float duration)
         {
             return Make(new FloatPlugin(() => target.position.y, y =>
             {
                 Vector3 p = target.position;
                 target.position = new Vector3(p.x, y, p.z);
-            }, endValue, snapping), duration, target);
+            }, endValue), duration, target);
         }
 
-        public static Tweener DOMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOMoveZ(this Transform target, float endValue, float duration)
         {
             return Make(new FloatPlugin(() => target.position.z, z =>
             {
                 Vector3 p = target.position;
                 target.position = new Vector3(p.x, p.y, z);
-            }, endValue, snapping), duration, target);
+            }, endValue), duration, target);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
@@ -53,13 +53,13 @@ namespace DG.Tweening
             return Make(new Vector3Plugin(() => target.localPosition, v => target.localPosition = v, endValue, snapping), duration, target);
         }
 
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
             return Make(new FloatPlugin(() => target.localPosition.y, y =>
             {
                 Vector3 p = target.localPosition;
                 target.localPosition = new Vector3(p.x, y, p.z);
-            }, endValue, snapping), duration, target);
+            }, endValue), duration, target);
         }
 
         // ---- Transform: rotation ----
@@ -127,10 +127,10 @@ namespace DG.Tweening
             return Make(new FloatPlugin(() => target.pivot.y, y => target.pivot = new Vector2(target.pivot.x, y), endValue), duration, target);
         }
 
-        public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration)
         {
             return Make(new FloatPlugin(() => target.anchoredPosition.y,
-                y => target.anchoredPosition = new Vector2(target.anchoredPosition.x, y), endValue, snapping), duration, target);
+                y => target.anchoredPosition = new Vector2(target.anchoredPosition.x, y), endValue), duration, target);
         }
 
         public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)

@@ -24,15 +24,13 @@ namespace DG.Tweening.Core
         private readonly DOGetter<float> getter;
         private readonly DOSetter<float> setter;
         private readonly float endValue;
-        private readonly bool snapping;
         private float startValue;
 
-        public FloatPlugin(DOGetter<float> getter, DOSetter<float> setter, float endValue, bool snapping = false)
+        public FloatPlugin(DOGetter<float> getter, DOSetter<float> setter, float endValue)
         {
             this.getter = getter;
             this.setter = setter;
             this.endValue = endValue;
-            this.snapping = snapping;
         }
 
         public override void Capture()
@@ -42,7 +40,7 @@ namespace DG.Tweening.Core
 
         public override void Apply(float easedProgress)
         {
-            setter(Snap(startValue + (endValue - startValue) * easedProgress, snapping));
+            setter(startValue + (endValue - startValue) * easedProgress);
         }
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for Prime31's PlayGameServices (Google Play Game Services): a sign-in that never succeeds.
 // isSignedIn() is always false, authenticate() logs and raises nothing, loads of scores log and deliver
-// nothing (leaderboards stay empty), and submitting scores, unlocking or incrementing achievements and
-// showing leaderboards or achievements each log one line.
+// nothing (leaderboards stay empty), and submitting scores, unlocking achievements and showing a
+// leaderboard or the achievements each log one line.
 using UnityEngine;
 
 namespace Prime31
@@ -43,11 +43,6 @@ namespace Prime31
             Debug.Log("PLAY GAMES: not signed in, cannot show leaderboard " + leaderboardId);
         }
 
-        public static void showLeaderboards()
-        {
-            Debug.Log("PLAY GAMES: not signed in, cannot show leaderboards");
-        }
-
         public static void showAchievements()
         {
             Debug.Log("PLAY GAMES: not signed in, cannot show achievements");
@@ -56,11 +51,6 @@ namespace Prime31
         public static void unlockAchievement(string achievementId, bool showsCompletionNotification = true)
         {
             Debug.Log("PLAY GAMES: not signed in, achievement " + achievementId + " not unlocked");
-        }
-
-        public static void incrementAchievement(string achievementId, int numSteps)
-        {
-            Debug.Log("PLAY GAMES: not signed in, achievement " + achievementId + " not incremented by " + numSteps);
         }
     }
 }

@@ -23,8 +23,7 @@ namespace SmartLocalization
 
         private static readonly Dictionary<string, string> SystemLanguageCodes = new Dictionary<string, string>
         {
-            { "English", "en" }, { "French", "fr" }, { "German", "de" }, { "Italian", "it" },
-            { "Portuguese", "pt" }, { "Spanish", "es" }
+            { "English", "en" }
         };
 
         private static LanguageManager instance;

@@ -11,7 +11,5 @@ namespace Soomla.Store
         VirtualGood[] GetGoods();
 
         VirtualCurrencyPack[] GetCurrencyPacks();
-
-        VirtualCategory[] GetCategories();
     }
 }

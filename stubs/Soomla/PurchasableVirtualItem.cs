@@ -10,10 +10,6 @@ namespace Soomla.Store
             : base(name, description, itemId)
         {
             PurchaseType = purchaseType;
-            if (purchaseType != null)
-            {
-                purchaseType.AssociatedItem = this;
-            }
         }
     }
 }

@@ -3,7 +3,5 @@ namespace Soomla.Store
 {
     public abstract class PurchaseType
     {
-        /// <summary>The item this purchase type belongs to (set when the item is built).</summary>
-        public PurchasableVirtualItem AssociatedItem;
     }
 }

@@ -6,13 +6,10 @@ namespace Soomla.Store
     public abstract class VirtualItem
     {
         public readonly string ID;
-        public string Name;
-        public string Description;
 
+        /// <summary>The name and description are the catalogue's text; nothing here shows them.</summary>
         protected VirtualItem(string name, string description, string itemId)
         {
-            Name = name;
-            Description = description;
             ID = itemId;
         }
 
@@ -34,10 +31,5 @@ namespace Soomla.Store
 
         /// <summary>Removes amount (never below zero); raises the balance-changed event only when notify is set.</summary>
         internal abstract int Take(int amount, bool notify);
-
-        public override string ToString()
-        {
-            return GetType().Name + "(" + ID + ")";
-        }
     }
 }

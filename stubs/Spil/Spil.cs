@@ -52,7 +52,7 @@ namespace SelriNex.Unity
         public void PlayVideo()
         {
             Debug.Log("SPIL: no reward video to play");
-            OnAdFinished?.Invoke(new SpilAdFinishedResponse { type = "rewardVideo", reason = "dismiss" });
+            OnAdFinished?.Invoke(new SpilAdFinishedResponse { reason = "dismiss" });
         }
 
         public void SendplayerDiesEvent(string level)

@@ -4,8 +4,6 @@ namespace SelriNex.Unity.Utils
 {
     public class SpilAdFinishedResponse
     {
-        /// <summary>Which kind of ad ended, e.g. "rewardVideo".</summary>
-        public string type;
         public string reason;
     }
 }

@@ -3,7 +3,7 @@
 // Awake finds the ScrollRect on this object, reads the items (the content's children) through the
 // virtual GetItems, works out the margins (half this rect's size plus one item's size) and listens to
 // onValueChanged with the virtual OnScroll. On the first scroll it switches off the content's layout
-// components (layout groups, content size fitter) so hiding items does not reflow the others.
+// groups so hiding items does not reflow the others.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -59,18 +59,15 @@ namespace UnityEngine.UI.Extensions
             }
         }
 
-        /// <summary>Switches off the content's layout components, once.</summary>
+        /// <summary>Switches off the content's layout groups, once.</summary>
         protected void DisableGridComponents()
         {
             RectTransform content = _scrollRect == null ? null : _scrollRect.content;
             if (content != null)
             {
-                foreach (Behaviour component in content.GetComponents<Behaviour>())
+                foreach (LayoutGroup group in content.GetComponents<LayoutGroup>())
                 {
-                    if (component is LayoutGroup || component is ContentSizeFitter)
-                    {
-                        component.enabled = false;
-                    }
+                    group.enabled = false;
                 }
             }
             hasDisabledGridComponents = true;

@@ -8,11 +8,8 @@ namespace UnityEngine
     [Serializable]
     public class AnimatorClip
     {
-        /// <summary>Length in seconds at speed 1.</summary>
+        /// <summary>Length in seconds.</summary>
         public float length;
-
-        /// <summary>Starts again at the end (events fire again each turn) instead of stopping.</summary>
-        public bool loop;
 
         public List<AnimatorClipEvent> events = new List<AnimatorClipEvent>();
     }

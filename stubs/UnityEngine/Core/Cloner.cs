@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
+        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -22,24 +22,8 @@ namespace UnityEngine
                 if (pair.Key is Component c) CopyFields(c, (Component)pair.Value, map);
             clone.name = source.name + "(Clone)";
 
-            Transform t = clone.transform;
-            if (parent != null)
-            {
-                t.m_Parent = parent;
-                parent.m_Children.Add(t);
-                if (worldPositionStays || position.HasValue)
-                {
-                    Vector3 wp = source.transform.position;
-                    Quaternion wr = source.transform.rotation;
-                    t.m_Parent = null;
-                    parent.m_Children.Remove(t);
-                    t.m_LocalPosition = wp;
-                    t.m_LocalRotation = wr;
-                    t.SetParentRaw(parent);
-                }
-            }
-            if (position.HasValue) t.position = position.Value;
-            if (rotation.HasValue) t.rotation = rotation.Value;
+            if (position.HasValue) clone.transform.position = position.Value;
+            if (rotation.HasValue) clone.transform.rotation = rotation.Value;
             Engine.Refresh(clone);
             return original is GameObject ? (Object)clone : (Object)map[original];
         }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's coroutine scheduler and yield instructions: Coroutine, YieldInstruction,
-// WaitForSeconds (scaled time), WaitForSecondsRealtime, WaitForEndOfFrame, WaitForFixedUpdate,
+// WaitForSeconds (scaled time), WaitForEndOfFrame, WaitForFixedUpdate,
 // CustomYieldInstruction, nested IEnumerators and Coroutines. The first step runs inside StartCoroutine.
 using System;
 using System.Collections;
@@ -32,27 +32,6 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float m_Until;
-        public WaitForSecondsRealtime(float time) { m_Until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_Until; } }
-    }
-
-    public class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
-
     /// <summary>The scheduler (engine internal).</summary>
     internal static class Coroutines
     {
@@ -62,7 +41,6 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator root;
-            public string methodName;
             public readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
             public Phase phase;
             public int afterFrame;
@@ -77,7 +55,7 @@ namespace UnityEngine
 
         internal static void Clear() { s_All.Clear(); }
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!owner.gameObject.activeInHierarchy)
@@ -85,7 +63,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var s = new State { owner = owner, root = routine, methodName = methodName };
+            var s = new State { owner = owner, root = routine };
             s.handle = new Coroutine { state = s };
             s.stack.Push(routine);
             s_All.Add(s);
@@ -157,16 +135,6 @@ namespace UnityEngine
         internal static void Stop(MonoBehaviour owner, IEnumerator routine)
         {
             foreach (State s in s_All.ToArray()) if (s.owner == (object)owner && s.root == routine) Finish(s);
-        }
-
-        internal static void Stop(MonoBehaviour owner, Coroutine routine)
-        {
-            if (routine != null && routine.state != null && routine.state.owner == (object)owner) Finish(routine.state);
-        }
-
-        internal static void Stop(MonoBehaviour owner, string methodName)
-        {
-            foreach (State s in s_All.ToArray()) if (s.owner == (object)owner && s.methodName == methodName) Finish(s);
         }
 
         internal static void StopAll(MonoBehaviour owner)

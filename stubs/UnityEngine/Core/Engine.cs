@@ -1,7 +1,7 @@
 // Stand-in for the Unity player loop. Not a Unity type: the host and the tests drive it.
 // It keeps the live objects, sends the messages found by reflection on each Behaviour (Awake, OnEnable,
 // Start, Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy, triggers, OnApplicationPause), runs the
-// frame (fixed steps, physics triggers, coroutines, Invoke, tweens, end of frame, destroys, scene loads).
+// frame (fixed steps, physics triggers, coroutines, tweens, end of frame, destroys, scene loads).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,9 +14,7 @@ namespace UnityEngine
         static readonly List<GameObject> s_Objects = new List<GameObject>();
         static readonly List<Behaviour> s_Behaviours = new List<Behaviour>();
         internal static readonly List<Collider> s_Colliders = new List<Collider>();
-        static readonly List<KeyValuePair<Object, float>> s_DelayedDestroys = new List<KeyValuePair<Object, float>>();
         static readonly List<Object> s_PendingDestroys = new List<Object>();
-        static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         static readonly Dictionary<string, MethodInfo> s_MethodCache = new Dictionary<string, MethodInfo>();
         static float s_FixedAccumulator;
         static string s_PendingScene;
@@ -33,14 +31,6 @@ namespace UnityEngine
 
         public static string ActiveScene = "";
 
-        class InvokeEntry
-        {
-            public MonoBehaviour target;
-            public string method;
-            public float due;
-            public float repeat;
-        }
-
         /// <summary>Destroys everything and clears all static state of the engine and the stand-ins.</summary>
         public static void Reset(string persistentDataPath = null)
         {
@@ -48,9 +38,7 @@ namespace UnityEngine
             s_Objects.Clear();
             s_Behaviours.Clear();
             s_Colliders.Clear();
-            s_DelayedDestroys.Clear();
             s_PendingDestroys.Clear();
-            s_Invokes.Clear();
             s_FixedAccumulator = 0f;
             s_PendingScene = null;
             s_PendingSceneOp = null;
@@ -94,12 +82,6 @@ namespace UnityEngine
                 if (c is Collider col) s_Colliders.Add(col);
             }
             return c;
-        }
-
-        internal static void AdoptLive(Component c)
-        {
-            if (c is Behaviour b && !s_Behaviours.Contains(b)) s_Behaviours.Add(b);
-            if (c is Collider col && !s_Colliders.Contains(col)) s_Colliders.Add(col);
         }
 
         internal static void SwapTransform(GameObject go, Type type)
@@ -251,11 +233,9 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- destroy
 
-        internal static void Destroy(Object obj, float t)
+        internal static void Destroy(Object obj)
         {
-            if (obj == null) return;
-            if (t > 0f) { s_DelayedDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); return; }
-            if (!s_PendingDestroys.Contains(obj)) s_PendingDestroys.Add(obj);
+            if (obj != null && !s_PendingDestroys.Contains(obj)) s_PendingDestroys.Add(obj);
         }
 
         internal static void DestroyNow(Object obj)
@@ -278,7 +258,7 @@ namespace UnityEngine
                 foreach (Component c in g.AllComponents().ToArray())
                 {
                     if (c.m_Awoken) Send(c, "OnDestroy");
-                    if (c is MonoBehaviour mb) { Coroutines.StopAll(mb); CancelInvoke(mb, null); }
+                    if (c is MonoBehaviour mb) Coroutines.StopAll(mb);
                 }
             foreach (GameObject g in all)
             {
@@ -297,7 +277,7 @@ namespace UnityEngine
             if (c.m_Destroyed) return;
             if (c.m_EnabledState) { c.m_EnabledState = false; Send(c, "OnDisable"); }
             if (c.m_Awoken) Send(c, "OnDestroy");
-            if (c is MonoBehaviour mb) { Coroutines.StopAll(mb); CancelInvoke(mb, null); }
+            if (c is MonoBehaviour mb) Coroutines.StopAll(mb);
             c.m_Destroyed = true;
             c.m_GameObject.m_Components.Remove(c);
             s_Behaviours.Remove(c as Behaviour);
@@ -327,37 +307,6 @@ namespace UnityEngine
             ActiveScene = name;
             if (SceneBuilder == null) throw new InvalidOperationException("No scene table: Engine.SceneBuilder is not set");
             SceneBuilder(name);
-        }
-
-        // ---------------------------------------------------------------- Invoke
-
-        internal static void ScheduleInvoke(MonoBehaviour mb, string method, float time, float repeat)
-        {
-            s_Invokes.Add(new InvokeEntry { target = mb, method = method, due = Time.time + time, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour mb, string method)
-        {
-            s_Invokes.RemoveAll(i => i.target == (object)mb && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return s_Invokes.Any(i => i.target == (object)mb && (method == null || i.method == method));
-        }
-
-        static void RunInvokes()
-        {
-            foreach (InvokeEntry e in s_Invokes.ToArray())
-            {
-                if (!s_Invokes.Contains(e)) continue;
-                if (e.target == null) { s_Invokes.Remove(e); continue; }
-                if (Time.time < e.due || !e.target.gameObject.activeInHierarchy) continue;
-                if (e.repeat > 0f) e.due += e.repeat; else s_Invokes.Remove(e);
-                MethodInfo m = FindMethod(e.target.GetType(), e.method, 0);
-                if (m == null) Debug.LogError("Trying to Invoke method: " + e.target.GetType().Name + "." + e.method + " couldn't be called.");
-                else Invoke(e.target, m, null);
-            }
         }
 
         // ---------------------------------------------------------------- the frame
@@ -394,15 +343,12 @@ namespace UnityEngine
             }
             foreach (Behaviour b in s_Behaviours.ToArray())
                 if (Ready(b)) Send(b, "Update");
-            RunInvokes();
             Coroutines.Tick(Coroutines.Phase.Update);
             DG.Tweening.Core.TweenEngine.Update(Time.deltaTime, Time.unscaledDeltaTime);
             foreach (Behaviour b in s_Behaviours.ToArray())
                 if (Ready(b)) Send(b, "LateUpdate");
             Coroutines.Tick(Coroutines.Phase.EndOfFrame);
 
-            foreach (var d in s_DelayedDestroys.ToArray())
-                if (Time.time >= d.Value) { s_DelayedDestroys.Remove(d); Destroy(d.Key, 0f); }
             FlushDestroys();
             if (s_PendingScene != null)
             {

@@ -20,11 +20,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, false, typeof(Transform)) { }
 
-        public GameObject(string name, params Type[] components) : this(name, false, typeof(Transform))
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         internal GameObject(string name, bool asset, Type transformType)
         {
             this.name = name;
@@ -38,7 +33,6 @@ namespace UnityEngine
 
         public string tag { get { return m_Tag; } set { m_Tag = value ?? "Untagged"; } }
         public int layer { get; set; }
-        public bool isStatic { get; set; }
         public bool activeSelf { get { return m_ActiveSelf; } }
 
         public bool activeInHierarchy
@@ -51,8 +45,6 @@ namespace UnityEngine
             }
         }
 
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-
         public void SetActive(bool value)
         {
             if (m_ActiveSelf == value) return;
@@ -60,18 +52,13 @@ namespace UnityEngine
             Engine.Refresh(this);
         }
 
-        public bool CompareTag(string t) { return m_Tag == t; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type r in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (r != null && GetComponent(r) == null) AddComponent(r);
-                }
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             }
             if (typeof(Transform).IsAssignableFrom(type))
             {
@@ -97,34 +84,17 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in AllComponents()) if (c.GetType().Name == type) return c;
-            return null;
-        }
-
-        public Component[] GetComponents(Type type) { return AllComponents().Where(type.IsInstanceOfType).ToArray(); }
         public T[] GetComponents<T>() { return AllComponents().OfType<T>().ToArray(); }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
             foreach (GameObject go in SelfAndDescendants())
             {
-                if (!includeInactive && !go.activeInHierarchy && !m_IsAsset) continue;
-                Component c = go.GetComponent(type);
-                if (c != null) return c;
+                if (!go.activeInHierarchy && !m_IsAsset) continue;
+                Component c = go.GetComponent(typeof(T));
+                if (c != null) return (T)(object)c;
             }
-            return null;
+            return default(T);
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -140,11 +110,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            return GetComponentsInChildren<Component>(includeInactive).Where(type.IsInstanceOfType).ToArray();
-        }
-
         public T GetComponentInParent<T>()
         {
             for (Transform t = m_Transform; t != null; t = t.m_Parent)
@@ -153,13 +118,6 @@ namespace UnityEngine
                 if (c != null && (object)c is Object o && o) return c;
             }
             return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (Transform t = m_Transform; t != null; t = t.m_Parent) list.AddRange(t.gameObject.GetComponents<T>());
-            return list.ToArray();
         }
 
         internal IEnumerable<GameObject> SelfAndDescendants()
@@ -171,8 +129,6 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -192,12 +148,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
 
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (GameObject go in SelfAndDescendants().ToArray())
-                if (go.activeInHierarchy) go.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-        }
-
         public static GameObject Find(string name)
         {
             if (name.Contains("/"))
@@ -212,13 +162,6 @@ namespace UnityEngine
                 return null;
             }
             return Engine.LiveObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-        }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.LiveObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's colliders and trigger events. No rigidbody dynamics: every fixed step the
-// world bounds of the enabled Box, Sphere and Capsule colliders are compared, and where one of a pair is a
+// world bounds of the enabled Box and Sphere colliders are compared, and where one of a pair is a
 // trigger, OnTriggerEnter / OnTriggerStay / OnTriggerExit go to the behaviours on both objects.
 using System.Collections.Generic;
 using System.Linq;
@@ -11,8 +11,6 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
         public Vector3 center = Vector3.zero;
-
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 
         protected virtual Vector3 LocalSize { get { return Vector3.zero; } }
 
@@ -45,31 +43,6 @@ namespace UnityEngine
     {
         public float radius = 0.5f;
         protected override Vector3 LocalSize { get { return Vector3.one * radius * 2f; } }
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        public float radius = 0.5f;
-        public float height = 2f;
-        public int direction = 1;
-
-        protected override Vector3 LocalSize
-        {
-            get
-            {
-                float d = radius * 2f, h = Mathf.Max(height, d);
-                return direction == 0 ? new Vector3(h, d, d) : direction == 2 ? new Vector3(d, d, h) : new Vector3(d, h, d);
-            }
-        }
-    }
-
-    public class MeshCollider : Collider { }
-
-    public class Rigidbody : Component
-    {
-        public bool isKinematic;
-        public bool useGravity = true;
-        public Vector3 velocity;
     }
 
     public static class Physics

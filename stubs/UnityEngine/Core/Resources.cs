@@ -11,7 +11,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; } = "";
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
         public TextAsset() { }
         public TextAsset(string text) { this.text = text; }
         public override string ToString() { return text; }
@@ -87,8 +86,6 @@ namespace UnityEngine
             return o;
         }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-
         public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
 
         /// <summary>The prefabs of a folder, in name order (art placeholders aren't listed: there is no art).</summary>
@@ -112,7 +109,5 @@ namespace UnityEngine
             op.Complete();
             return op;
         }
-
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 }

@@ -18,10 +18,7 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get { return System.Array.IndexOf(SceneManager.BuildOrder, name); } }
-        public bool IsValid() { return !string.IsNullOrEmpty(name); }
     }
-
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
 
     public static class SceneManager
     {
@@ -31,8 +28,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() { return new Scene { name = Engine.ActiveScene }; }
 
         public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName, null); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(BuildOrder[sceneBuildIndex]); }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
@@ -40,7 +35,5 @@ namespace UnityEngine.SceneManagement
             Engine.RequestScene(sceneName, op);
             return op;
         }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(BuildOrder[sceneBuildIndex]); }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.AudioSource: keeps clip/volume/pitch/loop/mute and play state. Play and PlayOneShot
 // log the clip name ("AudioSource.Play <clip>", "AudioSource.PlayOneShot <clip>", with " (muted)" when muted),
-// the only sound there is. A clip plays for its length in real time scaled by |pitch|, or until Stop if it loops.
+// the only sound there is. Clips are blank, with no length: a looping clip plays until Stop, any other one ends
+// at the next frame.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -14,17 +15,9 @@ namespace UnityEngine
 
         bool m_Playing;
         bool m_Paused;
-        float m_Time;
 
         /// <summary>True from Play until Stop, Pause, or the end of a non-looping clip.</summary>
         public bool isPlaying { get { return m_Playing && !m_Paused; } }
-
-        /// <summary>Playback position in seconds.</summary>
-        public float time
-        {
-            get { return m_Time; }
-            set { m_Time = value < 0f ? 0f : value; }
-        }
 
         bool CanPlay()
         {
@@ -45,18 +38,12 @@ namespace UnityEngine
         {
             if (!CanPlay()) return;
             m_Paused = false;
-            m_Time = 0f;
             m_Playing = clip != null;
             if (clip != null) Debug.Log("AudioSource.Play " + Describe(clip));
         }
 
+        /// <summary>Plays the clip over whatever is playing; isPlaying is about the main clip only.</summary>
         public void PlayOneShot(AudioClip clip)
-        {
-            PlayOneShot(clip, 1f);
-        }
-
-        /// <summary>Plays the clip over whatever is playing; isPlaying and time are about the main clip only.</summary>
-        public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             if (clip == null || !CanPlay()) return;
             Debug.Log("AudioSource.PlayOneShot " + Describe(clip));
@@ -66,17 +53,11 @@ namespace UnityEngine
         {
             m_Playing = false;
             m_Paused = false;
-            m_Time = 0f;
         }
 
         public void Pause()
         {
             if (m_Playing) m_Paused = true;
-        }
-
-        public void UnPause()
-        {
-            m_Paused = false;
         }
 
         void OnEnable()
@@ -91,19 +72,7 @@ namespace UnityEngine
 
         void Update()
         {
-            if (!m_Playing || m_Paused || clip == null) return;
-            m_Time += Time.unscaledDeltaTime * Mathf.Abs(pitch);
-            float length = clip.length;
-            if (m_Time < length) return;
-            if (loop && length > 0f)
-            {
-                m_Time %= length;
-            }
-            else if (!loop)
-            {
-                m_Playing = false;
-                m_Time = 0f;
-            }
+            if (m_Playing && !m_Paused && !loop) m_Playing = false;
         }
     }
 }

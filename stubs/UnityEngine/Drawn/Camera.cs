@@ -9,43 +9,16 @@ namespace UnityEngine
         public float fieldOfView = 60f;
         public bool orthographic;
         public float orthographicSize = 5f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public float depth;
-        public int cullingMask = -1;
-        public Color backgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 
         /// <summary>Viewport rectangle, normalized to the screen.</summary>
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
-
-        [SerializeField] float m_Aspect = -1f;
-
-        /// <summary>The first enabled camera on an active object tagged "MainCamera", or null.</summary>
-        public static Camera main
-        {
-            get
-            {
-                foreach (Camera c in FindObjectsOfType<Camera>())
-                {
-                    if (c.gameObject.CompareTag("MainCamera")) return c;
-                }
-                return null;
-            }
-        }
 
         public int pixelWidth { get { return Math.Max(1, (int)Math.Round(Screen.width * rect.width)); } }
 
         public int pixelHeight { get { return Math.Max(1, (int)Math.Round(Screen.height * rect.height)); } }
 
-        /// <summary>Width over height of the pixel rect, unless set.</summary>
-        public float aspect
-        {
-            get { return m_Aspect > 0f ? m_Aspect : (float)pixelWidth / pixelHeight; }
-            set { m_Aspect = value; }
-        }
-
-        public void ResetAspect() { m_Aspect = -1f; }
+        /// <summary>Width over height of the pixel rect.</summary>
+        public float aspect { get { return (float)pixelWidth / pixelHeight; } }
 
         // Camera space: x right, y up, z forward, in world units.
         Vector3 ToCamera(Vector3 world)
@@ -100,6 +73,4 @@ namespace UnityEngine
             return ViewportToWorldPoint(ScreenToViewportPoint(position));
         }
     }
-
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
 }

@@ -10,9 +10,6 @@ namespace UnityEngine
         public float planeDistance = 100f;
         public float scaleFactor = 1f;
         public float referencePixelsPerUnit = 100f;
-        public int sortingOrder;
-        public bool overrideSorting;
-        public bool pixelPerfect;
 
         /// <summary>True when no Canvas above this one.</summary>
         public bool isRootCanvas
@@ -24,20 +21,6 @@ namespace UnityEngine
                     if (t.GetComponent<Canvas>() != null) return false;
                 }
                 return true;
-            }
-        }
-
-        public Canvas rootCanvas
-        {
-            get
-            {
-                Canvas root = this;
-                for (Transform t = transform.parent; t != null; t = t.parent)
-                {
-                    Canvas c = t.GetComponent<Canvas>();
-                    if (c != null) root = c;
-                }
-                return root;
             }
         }
 
@@ -54,8 +37,6 @@ namespace UnityEngine
             if (rt == null) return;
             float scale = scaleFactor > 0f ? scaleFactor : 1f;
             Vector2 size = new Vector2(Screen.width / scale, Screen.height / scale);
-            rt.anchorMin = Vector2.zero;
-            rt.anchorMax = Vector2.zero;
             rt.pivot = new Vector2(0.5f, 0.5f);
             rt.sizeDelta = size;
 

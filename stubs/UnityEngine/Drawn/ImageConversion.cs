@@ -11,14 +11,13 @@ namespace UnityEngine
         static readonly byte[] s_Signature = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
         static uint[] s_CrcTable;
 
-        /// <summary>8-bit RGBA PNG (RGB when the texture format has no alpha).</summary>
+        /// <summary>8-bit RGBA PNG.</summary>
         public static byte[] EncodeToPNG(this Texture2D tex)
         {
             if (tex == null) throw new ArgumentNullException("tex");
-            bool alpha = tex.hasAlpha;
-            int channels = alpha ? 4 : 3;
+            const int channels = 4;
             int w = tex.width, h = tex.height;
-            byte[] pixels = tex.TopDownBytes(alpha);
+            byte[] pixels = tex.TopDownBytes();
 
             // Each scanline starts with filter type 0 (none).
             var raw = new byte[(w * channels + 1) * h];
@@ -46,7 +45,7 @@ namespace UnityEngine
                 WriteUInt32(ihdr, 0, (uint)w);
                 WriteUInt32(ihdr, 4, (uint)h);
                 ihdr[8] = 8;                        // bit depth
-                ihdr[9] = (byte)(alpha ? 6 : 2);    // colour type: RGBA or RGB
+                ihdr[9] = 6;                        // colour type: RGBA
                 ihdr[10] = 0;                       // deflate
                 ihdr[11] = 0;                       // adaptive filtering
                 ihdr[12] = 0;                       // no interlace

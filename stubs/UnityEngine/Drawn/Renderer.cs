@@ -1,11 +1,9 @@
-// Stand-in for UnityEngine.Renderer: enabled and its materials. material/materials hand out this renderer's own
+// Stand-in for UnityEngine.Renderer: its materials. material/materials hand out this renderer's own
 // copies of the shared materials (made on first use, as Unity does), so SetTexture on one model leaves others alone.
 namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public bool enabled = true;
-
         /// <summary>The assets this renderer draws with (prefab: "sharedMaterials": ["@path"]).</summary>
         public Material[] sharedMaterials = new Material[0];
 
@@ -17,17 +15,6 @@ namespace UnityEngine
         {
             get { return m_MaterialsOwnerId == GetInstanceID(); }
             set { m_MaterialsOwnerId = value ? GetInstanceID() : 0; }
-        }
-
-        public Material sharedMaterial
-        {
-            get { return sharedMaterials != null && sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
-            set
-            {
-                if (sharedMaterials == null || sharedMaterials.Length == 0) sharedMaterials = new Material[1];
-                sharedMaterials[0] = value;
-                OwnsMaterials = false;
-            }
         }
 
         /// <summary>This renderer's own first material (a copy of the shared one, or a blank one if it had none).</summary>

@@ -1,25 +1,9 @@
-// Stand-in for UnityEngine.TextureFormat: the pixel formats (values as Unity numbers them).
+// Stand-in for UnityEngine.TextureFormat: the pixel formats the game names (values as Unity numbers them).
 namespace UnityEngine
 {
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        ARGB4444 = 2,
-        RGB24 = 3,
         RGBA32 = 4,
         ARGB32 = 5,
-        RGB565 = 7,
-        R16 = 9,
-        DXT1 = 10,
-        DXT5 = 12,
-        RGBA4444 = 13,
-        BGRA32 = 14,
-        RHalf = 15,
-        RGHalf = 16,
-        RGBAHalf = 17,
-        RFloat = 18,
-        RGFloat = 19,
-        RGBAFloat = 20,
-        R8 = 63,
     }
 }

@@ -10,7 +10,7 @@ namespace UnityEngine.Events
         /// <summary>The GameObject the call goes to (the prefab loader resolves "#path").</summary>
         public GameObject target;
 
-        /// <summary>"TypeName.MethodName": the component type (Name or FullName, or "GameObject") and a public method.</summary>
+        /// <summary>"TypeName.MethodName": the component type's name and a public method.</summary>
         public string method;
 
         /// <summary>Constant argument (long, double, string, bool) or null for none / the event's own argument.</summary>

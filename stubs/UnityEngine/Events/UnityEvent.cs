@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Events.UnityEvent (no argument): AddListener/RemoveListener/Invoke over the
+// Stand-in for UnityEngine.Events.UnityEvent (no argument): AddListener/Invoke over the
 // prefab's persistent calls and the runtime listeners.
 using System;
 
@@ -11,8 +11,6 @@ namespace UnityEngine.Events
         static readonly Type[] s_NoTypes = new Type[0];
 
         public void AddListener(UnityAction call) { AddCall(call); }
-
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
 
         public void Invoke() { InvokeAll(s_NoArgs, s_NoTypes); }
 

@@ -25,37 +25,6 @@ namespace UnityEngine.Events
             m_RuntimeCalls.Add(call);
         }
 
-        protected void RemoveCall(Delegate call)
-        {
-            if (call == null || m_RuntimeCalls == null) return;
-            m_RuntimeCalls.RemoveAll(d => d.Equals(call));
-        }
-
-        /// <summary>Removes the runtime listeners; the persistent calls stay, as in Unity.</summary>
-        public void RemoveAllListeners()
-        {
-            if (m_RuntimeCalls != null) m_RuntimeCalls.Clear();
-        }
-
-        public int GetPersistentEventCount()
-        {
-            return m_PersistentCalls == null ? 0 : m_PersistentCalls.Count;
-        }
-
-        public string GetPersistentMethodName(int index)
-        {
-            string m = m_PersistentCalls[index].method ?? "";
-            int dot = m.LastIndexOf('.');
-            return dot >= 0 ? m.Substring(dot + 1) : m;
-        }
-
-        public Object GetPersistentTarget(int index)
-        {
-            PersistentCall call = m_PersistentCalls[index];
-            object target = ResolveTarget(call.target, TypePart(call.method));
-            return target as Object;
-        }
-
         /// <summary>Runs the persistent calls, then a snapshot of the runtime listeners.</summary>
         protected void InvokeAll(object[] eventArgs, Type[] eventArgTypes)
         {
@@ -78,34 +47,6 @@ namespace UnityEngine.Events
         /// <summary>Overridden by the typed events to call their delegates without reflection.</summary>
         protected abstract void InvokeRuntime(Delegate call, object[] eventArgs);
 
-        static string TypePart(string method)
-        {
-            if (string.IsNullOrEmpty(method)) return null;
-            int dot = method.LastIndexOf('.');
-            return dot > 0 ? method.Substring(0, dot) : null;
-        }
-
-        static object ResolveTarget(GameObject go, string typeName)
-        {
-            if (go == null) return null;
-            if (typeName == null || typeName == "GameObject" || typeName == "UnityEngine.GameObject") return go;
-            Component fallback = null;
-            foreach (Component c in go.GetComponents<Component>())
-            {
-                if (c == null) continue;
-                Type t = c.GetType();
-                if (t.Name == typeName || t.FullName == typeName) return c;
-                if (fallback == null)
-                {
-                    for (Type b = t.BaseType; b != null; b = b.BaseType)
-                    {
-                        if (b.Name == typeName || b.FullName == typeName) { fallback = c; break; }
-                    }
-                }
-            }
-            return fallback;
-        }
-
         static void InvokePersistent(PersistentCall call, object[] eventArgs, Type[] eventArgTypes)
         {
             if (call == null || string.IsNullOrEmpty(call.method)) return;
@@ -114,10 +55,15 @@ namespace UnityEngine.Events
                 Debug.LogWarning("UnityEvent: target of " + call.method + " is missing or destroyed");
                 return;
             }
-            string typeName = TypePart(call.method);
-            string methodName = typeName == null ? call.method : call.method.Substring(typeName.Length + 1);
-            object target = ResolveTarget(call.target, typeName);
-            if (target == null || (target is Object uo && uo == null))
+            int dot = call.method.LastIndexOf('.');
+            string typeName = dot > 0 ? call.method.Substring(0, dot) : null;
+            string methodName = call.method.Substring(dot + 1);
+            Component target = null;
+            foreach (Component c in call.target.GetComponents<Component>())
+            {
+                if (c.GetType().Name == typeName) { target = c; break; }
+            }
+            if (target == null)
             {
                 Debug.LogWarning("UnityEvent: no " + typeName + " on " + call.target.name + " for " + call.method);
                 return;

@@ -9,8 +9,6 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0> call) { AddCall(call); }
 
-        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
-
         public void Invoke(T0 arg0) { InvokeAll(new object[] { arg0 }, new[] { typeof(T0) }); }
 
         protected override void InvokeRuntime(Delegate call, object[] eventArgs)

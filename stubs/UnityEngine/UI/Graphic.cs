@@ -1,10 +1,9 @@
-// Stand-in for UnityEngine.UI.Graphic and MaskableGraphic: the base of drawn UI (colour, raycastTarget, material).
+// Stand-in for UnityEngine.UI.Graphic: the base of drawn UI (colour, material, canvas).
 namespace UnityEngine.UI
 {
     public abstract class Graphic : MonoBehaviour
     {
         public Color color = new Color(1f, 1f, 1f, 1f);
-        public bool raycastTarget = true;
 
         [SerializeField] protected Material m_Material;
 
@@ -29,16 +28,9 @@ namespace UnityEngine.UI
             set { m_Material = value; }
         }
 
-        public virtual Texture mainTexture { get { return null; } }
-
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
         /// <summary>The nearest Canvas at or above this object.</summary>
         public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
-    }
-
-    public abstract class MaskableGraphic : Graphic
-    {
-        public bool maskable = true;
     }
 }

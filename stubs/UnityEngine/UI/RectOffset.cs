@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.RectOffset: left/right/top/bottom insets (layout group padding).
+// Stand-in for UnityEngine.RectOffset: the insets of a layout group's padding.
 using System;
 
 namespace UnityEngine
@@ -7,27 +7,6 @@ namespace UnityEngine
     public class RectOffset
     {
         public int left;
-        public int right;
         public int top;
-        public int bottom;
-
-        public RectOffset() { }
-
-        public RectOffset(int left, int right, int top, int bottom)
-        {
-            this.left = left;
-            this.right = right;
-            this.top = top;
-            this.bottom = bottom;
-        }
-
-        public int horizontal { get { return left + right; } }
-
-        public int vertical { get { return top + bottom; } }
-
-        public override string ToString()
-        {
-            return "RectOffset (l:" + left + " r:" + right + " t:" + top + " b:" + bottom + ")";
-        }
     }
 }

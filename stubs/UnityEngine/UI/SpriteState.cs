@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.SpriteState: the sprites a Selectable swaps to per state.
+// Stand-in for UnityEngine.UI.SpriteState: the sprites a Button swaps to per state.
 using System;
 
 namespace UnityEngine.UI
@@ -6,9 +6,6 @@ namespace UnityEngine.UI
     [Serializable]
     public struct SpriteState
     {
-        public Sprite highlightedSprite;
         public Sprite pressedSprite;
-        public Sprite selectedSprite;
-        public Sprite disabledSprite;
     }
 }

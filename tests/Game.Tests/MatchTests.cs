@@ -1,0 +1,386 @@
+// The match (scene "DirectorTest"), started from the main menu's FreePlay button and played through the
+// host's input only: swipes, taps, the HUD's buttons, back and application pause.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Soomla.Store;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class MatchTests : GameTest
+{
+    static GameDirector Game { get { return Object.FindObjectOfType<GameDirector>(); } }
+    static Player Carrier { get { return Game.playerDirector.currentPlayer; } }
+    static Ball Ball { get { return Game.ballController; } }
+    static int Col(Actor a) { return a.movementController.gridPosition.x; }
+    static int Row(Actor a) { return a.movementController.gridPosition.z; }
+    static int Coins { get { return Main.storeDirector.GetCoins(); } }
+
+    /// <summary>The defenders ahead of the ball up to row z, nearest first.</summary>
+    static List<Enemy> Ahead(int z)
+    {
+        var d = Game.enemyDirector;
+        return d.enemies.Concat(d.specialEnemies).Concat(d.goalies)
+            .Where(e => e && e.gameObject.activeSelf && Row(e) > Row(Ball) && Row(e) <= z).OrderBy(Row).ToList();
+    }
+
+    /// <summary>FreePlay from the main menu, then waits for the ball to drop in.</summary>
+    static void KickOff(string button = "FreePlay")
+    {
+        Assert.True(GameHost.Click(button));
+        GameHost.Wait(4f);
+        Assert.True(Carrier.hasBall);
+    }
+
+    /// <summary>Swipes the current player sideways to column x.</summary>
+    static void MoveTo(int x)
+    {
+        for (int i = 0; i < 5 && Col(Carrier) != x; i++)
+        {
+            GameHost.Swipe(Col(Carrier) < x ? "right" : "left");
+            GameHost.Wait(0.15f);
+        }
+    }
+
+    static void Tap(string button, float wait = 0.6f)
+    {
+        Assert.True(GameHost.Click(button), button);
+        GameHost.Wait(wait);
+    }
+
+    static void WaitUntil(Func<bool> done, float seconds = 3f)
+    {
+        for (float t = 0; t < seconds && !done(); t += GameHost.Frame) GameHost.Wait(GameHost.Frame);
+    }
+
+    /// <summary>A column that no defender up to row z stands in or next to, nearest to x; -1 if none.</summary>
+    static int ClearColumn(int z, int x)
+    {
+        var defenders = Ahead(z);
+        return Enumerable.Range(0, 5).OrderBy(c => Math.Abs(c - x))
+            .Where(c => defenders.All(e => Math.Abs(Col(e) - c) > 1 && Math.Abs(e.transform.position.x + 2 - c) > 1.2f))
+            .DefaultIfEmpty(-1).First();
+    }
+
+    /// <summary>A ground pass (or a double-tap lob) in column c, by default one clear of the defenders: the ball is
+    /// dribbled there, kicked, and the receiver steps under it.</summary>
+    static void Pass(bool lob = false, int c = -1, int prefer = -1)
+    {
+        Player receiver = lob ? Carrier.nextPlayer.nextPlayer : Carrier.nextPlayer;
+        if (c < 0) WaitUntil(() => (c = ClearColumn(Row(receiver), prefer < 0 ? Col(receiver) : prefer)) >= 0);
+        MoveTo(c);
+        if (lob) { GameHost.Tap(); GameHost.Tap(); } else GameHost.Swipe("up");
+        MoveTo(c);
+        WaitUntil(() => !Ball.movementController.isMoving && Carrier.hasBall);
+    }
+
+    /// <summary>The tutorial as a player plays it: passes, two lobs over the cones, a goal beside its keeper.</summary>
+    static void PlayTutorial()
+    {
+        foreach (string kick in new[] { "up", "up", "up", "lob", "lob", "up", "goal" })
+        {
+            MoveTo(Col(Ball));
+            if (kick == "goal") MoveTo(Col(Ball) + 1);
+            if (kick == "lob") { GameHost.Tap(); GameHost.Tap(); } else GameHost.Swipe("up");
+            GameHost.Wait(1.6f);
+            Assert.Equal(0, Game.score);
+        }
+        MoveTo(Col(Ball));
+        Pass();
+        Assert.False(Game.isTutorial);
+    }
+
+    /// <summary>A normal match: the tutorial played through first.</summary>
+    void StartPlaying()
+    {
+        BootToMenu();
+        KickOff();
+        PlayTutorial();
+    }
+
+    /// <summary>Passes straight at the nearest defender until one takes the ball.</summary>
+    static void Lose()
+    {
+        for (int i = 0; i < 8 && !Game.gameLost; i++)
+        {
+            MoveTo(Col(Ahead(Row(Carrier.nextPlayer)).First()));
+            GameHost.Swipe("up");
+            MoveTo(Col(Ball));
+            GameHost.Wait(1f);
+        }
+        Assert.True(Game.gameLost);
+        GameHost.Wait(2.1f);
+    }
+
+    [Fact]
+    public void FreePlayKicksOffAndTheBallDropsInBeforeInputTurnsOn()
+    {
+        BootToMenu();
+        var log = Log(() => Assert.True(GameHost.Click("FreePlay")));
+        Assert.Contains("SPIL EVENT levelStart level=FreePlay", log);
+        GameHost.Wait(1.1f);
+        Assert.Equal("DirectorTest", Engine.ActiveScene);
+        Assert.Equal(UI.GAME, Main.currentUI);
+        PlayerInput input = Game.playerDirector.GetComponent<PlayerInput>();
+        Assert.False(input.enabled);
+        GameHost.Wait(2f);
+        Assert.True(input.enabled);
+        Assert.True(Carrier.hasBall);
+        Assert.Equal((Col(Carrier), Row(Carrier)), (Col(Ball), Row(Ball)));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void SwipesMoveTheCarrierOneColumnWithTheBallAndStopAtTheEdges()
+    {
+        BootToMenu();
+        KickOff();
+        int x = Col(Carrier);
+        GameHost.Swipe("left");
+        GameHost.Wait(0.3f);
+        Assert.Equal((x - 1, x - 1), (Col(Carrier), Col(Ball)));
+        for (int i = 0; i < 3; i++) { GameHost.Swipe("left"); GameHost.Wait(0.3f); }
+        Assert.Equal(0, Col(Carrier));
+        for (int i = 0; i < 6; i++) { GameHost.Swipe("right"); GameHost.Wait(0.3f); }
+        Assert.Equal((4, 4), (Col(Carrier), Col(Ball)));
+        Assert.True(Carrier.hasBall);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void GroundPassesScoreALineEachAndSpawnNewLines()
+    {
+        StartPlaying();
+        int score = Game.score, last = Game.playerDirector.players.Last().id, row = Row(Carrier);
+        Pass();
+        Assert.Equal(score + 1, Game.score);
+        Assert.StartsWith("Score: " + (score + 1) + "\n", Screen());
+        Assert.Equal(row + 7, Row(Carrier));
+        Assert.Equal(last + 1, Game.playerDirector.players.Last().id);
+        Assert.Contains(Game.enemyDirector.enemies, e => Row(e) > Row(Game.playerDirector.players.Last()) - 7);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void DoubleTapLobsTwoLinesOverADefender()
+    {
+        StartPlaying();
+        int score = Game.score, row = Row(Carrier);
+        Enemy defender = Ahead(row + 7).First();
+        Pass(lob: true, c: Col(defender));
+        Assert.Equal(BallMovementType.LOBBED, Ball.GetMovementType());
+        Assert.Equal(row + 14, Row(Carrier));
+        Assert.Equal(score + 2, Game.score);
+        Assert.False(Game.gameLost || defender.isGaandu);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void SwipingWhileTheBallIsInThePerfectZonePassesStraightOn()
+    {
+        StartPlaying();
+        int row = Row(Carrier), c = Col(Carrier.nextPlayer);
+        WaitUntil(() => ClearColumn(row + 14, c) == c);
+        MoveTo(c);
+        GameHost.Swipe("up");
+        WaitUntil(() => Ball.transform.position.z > Carrier.transform.position.z - 2f);
+        Assert.False(Carrier.hasBall);
+        GameHost.Swipe("up");
+        GameHost.Wait(0.2f);
+        Assert.Equal(BallMovementType.GROUNDED_PERFECT, Ball.GetMovementType());
+        Assert.Equal((c, row + 14), (Col(Ball), Row(Ball)));
+        Assert.Equal(row + 14, Row(Carrier));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void APassIntoTheGoalScoresFiveShowsGoalAndTimeRunsAtNormalSpeedAgain()
+    {
+        StartPlaying();
+        Goal goal = Game.playerDirector.goals.Last();
+        for (int i = 0; i < 12 && Row(Carrier) + 7 < goal.position.z; i++) Pass();
+        int score = Game.score;
+        Pass();
+        Assert.Equal(BallMovementType.GOAL_GROUNDED, Ball.GetMovementType());
+        Assert.Equal(score + 5 + 1, Game.score);
+        Assert.Equal(goal.position.z + 7, Row(Carrier));
+        Assert.Contains("GoalText: GOAL!", Screen());
+        GameHost.Wait(1f);
+        Assert.Equal(1f, Time.timeScale);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TheBallTouchingACoinAddsOneToTheStore()
+    {
+        StartPlaying();
+        Coin coin = null;
+        for (int i = 0; i < 20 && coin == null; i++)
+        {
+            Pass();
+            float z = Carrier.nextPlayer.transform.position.z;
+            coin = Game.coinsDirector.coins.FirstOrDefault(k => k.transform.position.z > Ball.transform.position.z && k.transform.position.z < z);
+        }
+        Assert.NotNull(coin);
+        Pass(lob: coin.transform.position.y > 1f, c: Mathf.RoundToInt(coin.transform.position.x + 2));
+        Assert.False(coin);
+        Assert.Equal(1, Coins);
+        GameHost.Wait(1f);
+        Assert.Contains("Coins: 1", Screen().Split('\n'));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void PassesFillTheBlazeBarWhereDefendersPayCoinsUntilItDrains()
+    {
+        StartPlaying();
+        for (int i = 0; i < 25 && !Game.blazeMode; i++) Pass();
+        Assert.True(Game.blazeMode);
+        Assert.True(Game.hudManager.blazeModeFilter.gameObject.activeSelf);
+        Enemy defender = Ahead(Row(Carrier) + 14).First();
+        Assert.False(defender.GetComponent<EnemyModel>().currentModel.activeSelf);
+        int coins = Coins;
+        Pass(c: Col(defender));
+        Assert.False(defender);
+        Assert.True(Coins > coins);
+        Assert.False(Game.gameLost);
+        WaitUntil(() => !Game.blazeMode, 12f);
+        Assert.False(Game.blazeMode);
+        Assert.True(Game.enemyDirector.enemies.First().GetComponent<EnemyModel>().currentModel.activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void ADefenderEndsTheRunAndTwentyFiveCoinsContinueItOnce()
+    {
+        StartPlaying();
+        Main.storeDirector.GiveCoins(30);
+        Pass();
+        int score = Game.score;
+        Lose();
+        Assert.Equal(UI.GAMECONTINUE, Main.currentUI);
+        Assert.Contains("Title: CONTINUE?\nTimer: ", Screen());
+        Assert.Equal(score, Main.gameStorage.lastScore);
+        Assert.True(GameHost.Click("ContinueCoins"));
+        Assert.Equal(5, Coins);
+        GameHost.Wait(1f);
+        Assert.Equal(UI.GAME, Main.currentUI);
+        Assert.False(Game.gameLost);
+        MoveTo(Col(Ball));
+        Assert.True(Carrier.hasBall);
+        Pass();
+        Assert.Equal(score + 1, Game.score);
+
+        Lose();
+        Assert.Equal("Menu", Engine.ActiveScene);
+        Assert.Equal(UI.GAMEOVER, Main.currentUI);
+        Assert.Equal(2, Main.gameStorage.noOfMatches);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void BackAndThePauseButtonFreezeTheMatchAndResumeIt()
+    {
+        StartPlaying();
+        GameHost.Swipe("up");
+        GameHost.Back();
+        Vector3 ball = Ball.transform.position;
+        Assert.Equal((0f, UI.PAUSE), (Time.timeScale, Main.currentUI));
+        Assert.Contains("PauseText: PAUSED", Screen());
+        GameHost.Wait(1f);
+        Assert.Equal(ball, Ball.transform.position);
+        GameHost.Back();
+        Assert.Equal((1f, UI.GAME), (Time.timeScale, Main.currentUI));
+        GameHost.Wait(0.5f);
+        Assert.NotEqual(ball, Ball.transform.position);
+
+        Assert.True(GameHost.Click("Pause"));
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(GameHost.Click("Resume"));
+        Assert.Equal(1f, Time.timeScale);
+        GameHost.Pause(true);
+        GameHost.Pause(false);
+        Assert.Equal((0f, UI.PAUSE), (Time.timeScale, Main.currentUI));
+        Assert.True(GameHost.Click("Home"));
+        Assert.Equal(("Menu", UI.MAINMENU), (Engine.ActiveScene, Main.currentUI));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TheTutorialPromptsKeepsTheScoreAtZeroAndEndsForGood()
+    {
+        BootToMenu();
+        Assert.True(Main.gameStorage.isTutorial);
+        KickOff();
+        Assert.True(Game.isTutorial);
+        Assert.Contains("SwipeUp: SWIPE UP TO PASS", Screen());
+        GameHost.Swipe("up");
+        GameHost.Wait(1.6f);
+        Assert.Contains("SwipeRight: SWIPE RIGHT TO REACH THE BALL", Screen());
+        PlayTutorial();
+        Assert.False(Main.gameStorage.isTutorial);
+
+        Restart();
+        GameHost.Wait(8f);
+        KickOff();
+        Assert.False(Game.isTutorial);
+        Pass();
+        Assert.Equal(1, Game.score);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void ASidelineStarSwitchesInAtTheEdgeAndItsModeRunsForItsDuration()
+    {
+        StartPlaying();
+        Tap("Pause", 0);
+        Tap("Home");
+        Main.levelDirector.GiveXP(150);
+        BillingStandIn.AnswerPaid = true;
+        Tap("StarPlayers");
+        foreach (int i in new[] { 1, 2, 3 }) { Tap("Star3" + i); Tap("Buy"); Tap("AddSlot" + i); }
+        Tap("Back");
+        Main.storeDirector.GiveCoins(100);
+        KickOff("PlayWithStars");
+        StarPlayer star = null;
+        for (int i = 0; i < 20 && star == null; i++)
+        {
+            star = Game.playerDirector.starPlayers.FirstOrDefault(s => Row(s) == Row(Carrier.nextPlayer));
+            Pass(prefer: star == null ? -1 : Col(star) < 0 ? 0 : 4);
+        }
+        Assert.NotNull(star);
+        GameHost.Swipe(Col(star) < 0 ? "left" : "right");
+        GameHost.Wait(0.2f);
+        Assert.Same(star, Carrier);
+        Assert.Equal(star.starMode, Game.starDirector.starPlayerMode);
+        Assert.True(Carrier.hasBall);
+        float end = Time.time + star.duration;
+        while (Time.time < end - 1f)
+        {
+            Assert.Equal(star.starMode, Game.starDirector.starPlayerMode);
+            Pass();
+        }
+        while (Time.time < end) Pass();
+        Assert.Equal(StarMode.NONE, Game.starDirector.starPlayerMode);
+        AssertNoExceptions();
+    }
+}
+public class MatchProbe : GameTest
+{
+    static GameDirector Game { get { return UnityEngine.Object.FindObjectOfType<GameDirector>(); } }
+    [Fact]
+    public void Probe()
+    {
+        BootToMenu();
+        Assert.True(GameHost.Click("FreePlay"));
+        GameHost.Wait(4f);
+        Assert.True(GameHost.Click("Pause"));
+        GameHost.Back();
+        System.Console.WriteLine("## A " + Main.currentUI + " " + Time.timeScale);
+        GameHost.Pause(true);
+        System.Console.WriteLine("## B " + Main.currentUI + " " + Time.timeScale);
+        GameHost.Pause(false);
+        System.Console.WriteLine("## C " + Main.currentUI + " " + Time.timeScale);
+    }
+}
