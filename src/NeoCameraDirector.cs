@@ -148,6 +148,8 @@ public class NeoCameraDirector : MonocleBehaviour
         Initialize();
         // Goal kick types reported by the ball trigger the goal camera.
         d.ballController.ballGridMovement.AddOnTypeChangeCallback(OnBallTypeChange);
+        d.onPause += () => timeTween.Pause();
+        d.onPlay += () => timeTween.Play();
         gameDirector.hudManager.SetCamera(hudCam);
         // WaitForSeconds uses scaled time, so during goal slow motion the culling pass runs less
         // often in real time.

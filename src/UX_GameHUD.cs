@@ -202,7 +202,7 @@ public class UX_GameHUD : MonocleBehaviour {
 
 
 	void OnApplicationPause( bool notActive){
-		if (gameDirector.mainDirector.currentUI == UI.GAME && isPaused == false && notActive == true && isGameActive == true) {
+		if (gameDirector.mainDirector.currentUI == UI.GAME && notActive == true && isGameActive == true) {
 			PauseButton ();
 			isGameActive = false;
 		}else if(isGameActive == false){

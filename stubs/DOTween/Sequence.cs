@@ -28,7 +28,6 @@ namespace DG.Tweening
         {
         }
 
-        /// <summary>Adds the tween at the end of the sequence.</summary>
         public Sequence Append(Tween t)
         {
             return Insert(duration, t);
@@ -67,7 +66,6 @@ namespace DG.Tweening
             return this;
         }
 
-        /// <summary>Adds empty time at the end.</summary>
         public Sequence AppendInterval(float interval)
         {
             if (!CanChange())

@@ -23,7 +23,6 @@ namespace Soomla.Store
             get { return "store.balance." + ID; }
         }
 
-        /// <summary>Current balance of this item.</summary>
         internal abstract int GetBalance();
 
         /// <summary>Adds amount; raises the balance-changed event only when notify is set. Returns the new balance.</summary>

@@ -5,7 +5,7 @@
 // CurrentPage is read back from where content is. The page width is pageWidth, or when that is 0 the
 // width of this object's RectTransform. Paging is instant and raises _scroll_rect.onValueChanged with the
 // normalised position, as a ScrollRect does when its content moves. A horizontal swipe (mouse press moved
-// at least swipeThreshold pixels and released) while this is active goes to the next page (swipe left) or
+// at least 100 pixels and released) while this is active goes to the next page (swipe left) or
 // the previous one (swipe right).
 using UnityEngine;
 
@@ -18,14 +18,11 @@ namespace UnityEngine.UI.Extensions
         /// <summary>The RectTransform whose children are the pages.</summary>
         public RectTransform content;
 
-        /// <summary>Page shown by Init.</summary>
-        public int startingScreen;
-
         /// <summary>Distance between pages; 0 means this object's own rect width.</summary>
         public float pageWidth;
 
         /// <summary>Horizontal travel, in screen pixels, for a press-and-release to count as a swipe.</summary>
-        public float swipeThreshold = 100f;
+        const float SwipeThreshold = 100f;
 
         private bool pressed;
         private Vector3 pressPosition;
@@ -79,7 +76,7 @@ namespace UnityEngine.UI.Extensions
                 return;
             }
             DistributePages();
-            GoToScreen(startingScreen);
+            GoToScreen(0);
         }
 
         /// <summary>Makes the object the last page; the page shown stays the same.</summary>
@@ -162,7 +159,7 @@ namespace UnityEngine.UI.Extensions
             {
                 pressed = false;
                 Vector3 delta = Input.mousePosition - pressPosition;
-                if (content != null && Mathf.Abs(delta.x) >= swipeThreshold && Mathf.Abs(delta.x) > Mathf.Abs(delta.y))
+                if (content != null && Mathf.Abs(delta.x) >= SwipeThreshold && Mathf.Abs(delta.x) > Mathf.Abs(delta.y))
                 {
                     GoToScreen(CurrentPage + (delta.x < 0f ? 1 : -1));
                 }

@@ -65,14 +65,23 @@ public class MatchTests : GameTest
 
     /// <summary>A ground pass (or a double-tap lob) in column c, by default one clear of the defenders: the ball is
     /// dribbled there, kicked, and the receiver steps under it.</summary>
-    static void Pass(bool lob = false, int c = -1, int prefer = -1)
+    static void Pass(bool lob = false, int c = -1, int prefer = -1, bool receive = true)
     {
         Player receiver = lob ? Carrier.nextPlayer.nextPlayer : Carrier.nextPlayer;
         if (c < 0) WaitUntil(() => (c = ClearColumn(Row(receiver), prefer < 0 ? Col(receiver) : prefer)) >= 0);
         MoveTo(c);
         if (lob) { GameHost.Tap(); GameHost.Tap(); } else GameHost.Swipe("up");
         MoveTo(c);
-        WaitUntil(() => !Ball.movementController.isMoving && Carrier.hasBall);
+        if (receive) WaitUntil(() => !Ball.movementController.isMoving && Carrier.hasBall);
+    }
+
+    /// <summary>Passes on until the goal is `lines` lines ahead of the ball.</summary>
+    static Goal PassToTheGoal(int lines)
+    {
+        Goal goal = Game.playerDirector.goals.Last();
+        for (int i = 0; i < 12 && Row(Carrier) + 7 * lines < goal.position.z; i++) Pass();
+        Assert.Equal(goal.position.z, Row(Carrier) + 7 * lines);
+        return goal;
     }
 
     /// <summary>The tutorial as a player plays it: passes, two lobs over the cones, a goal beside its keeper.</summary>
@@ -198,8 +207,7 @@ public class MatchTests : GameTest
     public void APassIntoTheGoalScoresFiveShowsGoalAndTimeRunsAtNormalSpeedAgain()
     {
         StartPlaying();
-        Goal goal = Game.playerDirector.goals.Last();
-        for (int i = 0; i < 12 && Row(Carrier) + 7 < goal.position.z; i++) Pass();
+        Goal goal = PassToTheGoal(1);
         int score = Game.score;
         Pass();
         Assert.Equal(BallMovementType.GOAL_GROUNDED, Ball.GetMovementType());
@@ -273,9 +281,9 @@ public class MatchTests : GameTest
         Assert.Equal(score + 1, Game.score);
 
         Lose();
-        Assert.Equal("Menu", Engine.ActiveScene);
-        Assert.Equal(UI.GAMEOVER, Main.currentUI);
-        Assert.Equal(2, Main.gameStorage.noOfMatches);
+        Assert.Equal(("Menu", UI.GAMEOVER), (Engine.ActiveScene, Main.currentUI));
+        Assert.Equal(score + 1, Main.currentScore);
+        Assert.Equal(score + 1, Main.gameStorage.lastScore);
         AssertNoExceptions();
     }
 
@@ -365,22 +373,66 @@ public class MatchTests : GameTest
         Assert.Equal(StarMode.NONE, Game.starDirector.starPlayerMode);
         AssertNoExceptions();
     }
-}
-public class MatchProbe : GameTest
-{
-    static GameDirector Game { get { return UnityEngine.Object.FindObjectOfType<GameDirector>(); } }
+
+    // Faults on the paths above, each mended in the game.
+
     [Fact]
-    public void Probe()
+    public void WithoutCoinsOrAnAdTheOfferRunsOutAndItsCloseButtonEndsTheRun()
     {
-        BootToMenu();
-        Assert.True(GameHost.Click("FreePlay"));
-        GameHost.Wait(4f);
-        Assert.True(GameHost.Click("Pause"));
+        StartPlaying();
+        Pass();
+        int score = Game.score;
+        Lose();
+        Assert.False(GameHost.Click("ContinueCoins"));
+        Assert.False(GameHost.Click("ContinueVideo"));
+        GameHost.Wait(5f);
+        Assert.Equal(("Menu", UI.GAMEOVER, score), (Engine.ActiveScene, Main.currentUI, Main.currentScore));
+
+        Restart();
+        GameHost.Wait(8f);
+        KickOff();
+        Lose();
+        Assert.True(GameHost.Click("Close"));
+        Assert.Equal(("Menu", UI.GAMEOVER), (Engine.ActiveScene, Main.currentUI));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void PauseHoldsAfterMixedControlsAndThroughTheGoalSlowMotion()
+    {
+        StartPlaying();
+        Tap("Pause", 0);
         GameHost.Back();
-        System.Console.WriteLine("## A " + Main.currentUI + " " + Time.timeScale);
         GameHost.Pause(true);
-        System.Console.WriteLine("## B " + Main.currentUI + " " + Time.timeScale);
-        GameHost.Pause(false);
-        System.Console.WriteLine("## C " + Main.currentUI + " " + Time.timeScale);
+        Assert.Equal((0f, UI.PAUSE), (Time.timeScale, Main.currentUI));
+        GameHost.Back();
+
+        PassToTheGoal(1);
+        Pass(receive: false);
+        GameHost.Wait(0.2f);
+        Assert.InRange(Time.timeScale, 0.3f, 0.99f);
+        GameHost.Back();
+        GameHost.Wait(2f);
+        Assert.Equal(0f, Time.timeScale);
+        GameHost.Back();
+        GameHost.Wait(2f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Carrier.hasBall);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void ALobIntoTheGoalScoresFiveAndLandsWithTheReceiverBeyondIt()
+    {
+        StartPlaying();
+        Goal goal = PassToTheGoal(2);
+        int score = Game.score;
+        Pass(lob: true);
+        Assert.Equal(BallMovementType.GOAL_LOBBED, Ball.GetMovementType());
+        Assert.Equal(goal.position.z + 7, Row(Carrier));
+        Assert.Equal(score + 5 + 2, Game.score);
+        GameHost.Wait(1f);
+        Assert.Equal(1f, Time.timeScale);
+        AssertNoExceptions();
     }
 }

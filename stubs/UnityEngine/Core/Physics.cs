@@ -8,13 +8,11 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled = true;
         public bool isTrigger;
         public Vector3 center = Vector3.zero;
 
         protected virtual Vector3 LocalSize { get { return Vector3.zero; } }
 
-        /// <summary>The world-space box around the collider.</summary>
         public Bounds bounds
         {
             get
@@ -30,7 +28,7 @@ namespace UnityEngine
             }
         }
 
-        internal bool Live { get { return !m_Destroyed && enabled && gameObject.activeInHierarchy; } }
+        internal bool Live { get { return !m_Destroyed && gameObject.activeInHierarchy; } }
     }
 
     public class BoxCollider : Collider

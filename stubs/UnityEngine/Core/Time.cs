@@ -7,14 +7,12 @@ namespace UnityEngine
         static float s_TimeScale = 1f;
         static float s_FrameDelta;
         static bool s_InFixed;
+        const float MaximumDeltaTime = 0.3333333f;
 
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static float unscaledDeltaTime { get; private set; }
         public static float fixedTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount { get; private set; }
 
         public static float deltaTime
@@ -33,7 +31,7 @@ namespace UnityEngine
             s_TimeScale = 1f;
             s_FrameDelta = 0f;
             s_InFixed = false;
-            time = unscaledTime = unscaledDeltaTime = fixedTime = 0f;
+            time = unscaledDeltaTime = fixedTime = 0f;
             fixedDeltaTime = 0.02f;
             frameCount = 0;
         }
@@ -42,8 +40,7 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = dt;
-            unscaledTime += dt;
-            s_FrameDelta = Mathf.Min(dt, maximumDeltaTime) * s_TimeScale;
+            s_FrameDelta = Mathf.Min(dt, MaximumDeltaTime) * s_TimeScale;
             time += s_FrameDelta;
         }
 

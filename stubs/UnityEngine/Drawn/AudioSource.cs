@@ -14,10 +14,9 @@ namespace UnityEngine
         public bool playOnAwake = true;
 
         bool m_Playing;
-        bool m_Paused;
 
-        /// <summary>True from Play until Stop, Pause, or the end of a non-looping clip.</summary>
-        public bool isPlaying { get { return m_Playing && !m_Paused; } }
+        /// <summary>True from Play until Stop or the end of a non-looping clip.</summary>
+        public bool isPlaying { get { return m_Playing; } }
 
         bool CanPlay()
         {
@@ -37,7 +36,6 @@ namespace UnityEngine
         public void Play()
         {
             if (!CanPlay()) return;
-            m_Paused = false;
             m_Playing = clip != null;
             if (clip != null) Debug.Log("AudioSource.Play " + Describe(clip));
         }
@@ -52,12 +50,6 @@ namespace UnityEngine
         public void Stop()
         {
             m_Playing = false;
-            m_Paused = false;
-        }
-
-        public void Pause()
-        {
-            if (m_Playing) m_Paused = true;
         }
 
         void OnEnable()
@@ -72,7 +64,7 @@ namespace UnityEngine
 
         void Update()
         {
-            if (m_Playing && !m_Paused && !loop) m_Playing = false;
+            if (m_Playing && !loop) m_Playing = false;
         }
     }
 }

@@ -1,7 +1,5 @@
 // Stand-in for UnityEngine.Camera: real perspective and orthographic projection from the camera's transform,
-// fieldOfView / orthographicSize, its viewport rect and Screen.width/height. Looks along its local +z.
-using System;
-
+// fieldOfView / orthographicSize and Screen.width/height (the camera fills the screen). Looks along its local +z.
 namespace UnityEngine
 {
     public class Camera : Behaviour
@@ -10,15 +8,7 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5f;
 
-        /// <summary>Viewport rectangle, normalized to the screen.</summary>
-        public Rect rect = new Rect(0f, 0f, 1f, 1f);
-
-        public int pixelWidth { get { return Math.Max(1, (int)Math.Round(Screen.width * rect.width)); } }
-
-        public int pixelHeight { get { return Math.Max(1, (int)Math.Round(Screen.height * rect.height)); } }
-
-        /// <summary>Width over height of the pixel rect.</summary>
-        public float aspect { get { return (float)pixelWidth / pixelHeight; } }
+        static float aspect { get { return (float)Screen.width / Screen.height; } }
 
         // Camera space: x right, y up, z forward, in world units.
         Vector3 ToCamera(Vector3 world)
@@ -54,12 +44,12 @@ namespace UnityEngine
 
         public Vector3 ViewportToScreenPoint(Vector3 position)
         {
-            return new Vector3(rect.x * Screen.width + position.x * pixelWidth, rect.y * Screen.height + position.y * pixelHeight, position.z);
+            return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z);
         }
 
         public Vector3 ScreenToViewportPoint(Vector3 position)
         {
-            return new Vector3((position.x - rect.x * Screen.width) / pixelWidth, (position.y - rect.y * Screen.height) / pixelHeight, position.z);
+            return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
         }
 
         public Vector3 WorldToScreenPoint(Vector3 position)

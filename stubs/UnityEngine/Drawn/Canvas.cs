@@ -1,18 +1,16 @@
-// Stand-in for UnityEngine.Canvas and RenderMode. A root canvas in a screen-space mode fits its RectTransform to
-// the screen as Unity does: rect = screen size / scaleFactor; Overlay puts it at the screen centre in pixels,
-// ScreenSpaceCamera (with a worldCamera) in front of that camera at planeDistance, scaled to fill its view.
+// Stand-in for UnityEngine.Canvas and RenderMode. A root canvas fits its RectTransform to the screen as Unity
+// does: rect = screen size; Overlay puts it at the screen centre in pixels, ScreenSpaceCamera (with a
+// worldCamera) in front of that camera at the plane distance (100), scaled to fill its view.
 namespace UnityEngine
 {
     public class Canvas : Behaviour
     {
         public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
         public Camera worldCamera;
-        public float planeDistance = 100f;
-        public float scaleFactor = 1f;
-        public float referencePixelsPerUnit = 100f;
 
-        /// <summary>True when no Canvas above this one.</summary>
-        public bool isRootCanvas
+        const float PlaneDistance = 100f;
+
+        bool isRootCanvas
         {
             get
             {
@@ -32,11 +30,10 @@ namespace UnityEngine
 
         void FitToScreen()
         {
-            if (renderMode == RenderMode.WorldSpace || !isRootCanvas) return;
+            if (!isRootCanvas) return;
             RectTransform rt = transform as RectTransform;
             if (rt == null) return;
-            float scale = scaleFactor > 0f ? scaleFactor : 1f;
-            Vector2 size = new Vector2(Screen.width / scale, Screen.height / scale);
+            Vector2 size = new Vector2(Screen.width, Screen.height);
             rt.pivot = new Vector2(0.5f, 0.5f);
             rt.sizeDelta = size;
 
@@ -46,9 +43,9 @@ namespace UnityEngine
                 Transform ct = cam.transform;
                 float viewHeight = cam.orthographic
                     ? cam.orthographicSize * 2f
-                    : 2f * planeDistance * Mathf.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad);
+                    : 2f * PlaneDistance * Mathf.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad);
                 float s = viewHeight / size.y;
-                rt.position = ct.position + ct.rotation * new Vector3(0f, 0f, planeDistance);
+                rt.position = ct.position + ct.rotation * new Vector3(0f, 0f, PlaneDistance);
                 rt.rotation = ct.rotation;
                 rt.localScale = new Vector3(s, s, s);
             }
@@ -56,10 +53,10 @@ namespace UnityEngine
             {
                 rt.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
                 rt.rotation = Quaternion.identity;
-                rt.localScale = new Vector3(scale, scale, scale);
+                rt.localScale = Vector3.one;
             }
         }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1 }
 }

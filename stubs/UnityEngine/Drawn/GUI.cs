@@ -4,11 +4,6 @@ namespace UnityEngine
 {
     public static class GUI
     {
-        public static void Label(Rect position, string text)
-        {
-            // Nothing is drawn: the host's "screen" command shows Text and TextMesh only.
-        }
-
         public static void Label(Rect position, string text, GUIStyle style)
         {
             // Nothing is drawn: the host's "screen" command shows Text and TextMesh only.

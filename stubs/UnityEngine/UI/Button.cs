@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine.UI.Button (with the Selectable members the game uses): onClick (the prefab's
-// persistent calls, then listeners added in code), interactable and spriteState. Press is what a tap does: it
-// invokes onClick only if the button is active and enabled, and interactable along with every CanvasGroup above.
+// Stand-in for UnityEngine.UI.Button (with the Selectable member the game uses, spriteState): onClick (the
+// prefab's persistent calls, then listeners added in code). Press is what a tap does: it invokes onClick only if
+// the button is active and enabled and no CanvasGroup above is non-interactable.
 using System;
 using UnityEngine.Events;
 
@@ -13,13 +13,11 @@ namespace UnityEngine.UI
         {
         }
 
-        public bool interactable = true;
         public SpriteState spriteState;
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
 
         bool IsInteractable()
         {
-            if (!interactable) return false;
             for (Transform t = transform; t != null; t = t.parent)
             {
                 foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())

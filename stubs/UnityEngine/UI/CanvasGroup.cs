@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.CanvasGroup: alpha and interactable for a UI subtree. Buttons below a
-// non-interactable group are not interactable.
+// non-interactable group can't be pressed.
 namespace UnityEngine
 {
     public class CanvasGroup : Behaviour

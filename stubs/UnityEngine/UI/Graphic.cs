@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Graphic: the base of drawn UI (colour, material, canvas).
+// Stand-in for UnityEngine.UI.Graphic: the base of drawn UI (colour, material, rectTransform).
 namespace UnityEngine.UI
 {
     public abstract class Graphic : MonoBehaviour
@@ -29,8 +29,5 @@ namespace UnityEngine.UI
         }
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
-
-        /// <summary>The nearest Canvas at or above this object.</summary>
-        public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
     }
 }

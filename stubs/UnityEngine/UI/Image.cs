@@ -5,15 +5,13 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
 
-        /// <summary>Sizes the RectTransform to the sprite's pixel size over the canvas' reference pixels per unit
-        /// (nothing happens without a sprite).</summary>
+        /// <summary>Sizes the RectTransform to the sprite's pixel size (sprites and canvases both have 100 pixels
+        /// per unit; nothing happens without a sprite).</summary>
         public void SetNativeSize()
         {
             RectTransform rt = rectTransform;
             if (sprite == null || rt == null) return;
-            Canvas c = canvas;
-            float ppu = sprite.pixelsPerUnit / (c != null ? c.referencePixelsPerUnit : 100f);
-            rt.sizeDelta = new Vector2(sprite.rect.width / ppu, sprite.rect.height / ppu);
+            rt.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height);
         }
     }
 }
