@@ -149,6 +149,9 @@ public class StoreJerseyStarTests : GameTest
         Assert.Equal(15, Main.storeDirector.GetCoins());
         Assert.True(Main.activeStarPlayer);
         Assert.True(Object.FindObjectOfType<UX_BackgroundPlayer>().GetComponent<Animator>().GetBool("kick"));
+        GameHost.Wait(2f);
+        Assert.Equal("DirectorTest", Engine.ActiveScene);
+        Assert.True(Main.activeStarPlayer);
         AssertNoExceptions();
     }
 
