@@ -108,6 +108,7 @@ public class UX_NeoJerseySelect : MonocleBehaviour
     }
 
     public void Hide(bool animate = false) {
+        rect.DOKill();
         if (animate) {
             ExitAnimation();
         } else {

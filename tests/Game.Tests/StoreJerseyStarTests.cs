@@ -185,6 +185,13 @@ public class StoreJerseyStarTests : GameTest
             Assert.DoesNotContain("\nTitle: ", "\n" + Screen());
         }
 
+        // Back before the jersey screen's entry animation has ended.
+        Tap("Jerseys", 0.1f);
+        GameHost.Back();
+        GameHost.Wait(1f);
+        Assert.Equal(UI.MAINMENU, Main.currentUI);
+        AssertNoExceptions();
+
         Tap("Jerseys");
         Tap("Jersey2");
         Tap("BuyWithCoins");
