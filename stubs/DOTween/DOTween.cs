@@ -23,13 +23,13 @@ namespace DG.Tweening
         /// <summary>Tweens a float from its value when the tween starts.</summary>
         public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
-            return new TweenerCore<float, float, FloatOptions>(new FloatPlugin(getter, setter, endValue), duration, null);
+            return new TweenerCore<float, float, FloatOptions>(Lerps.FloatTo(getter, setter, endValue), duration, null);
         }
 
         /// <summary>Tweens a Vector3 from its value when the tween starts.</summary>
         public static TweenerCore<Vector3, Vector3, VectorOptions> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
-            return new TweenerCore<Vector3, Vector3, VectorOptions>(new Vector3Plugin(getter, setter, endValue), duration, null);
+            return new TweenerCore<Vector3, Vector3, VectorOptions>(Lerps.Vector3To(getter, setter, endValue), duration, null);
         }
     }
 }

@@ -18,12 +18,12 @@ namespace DG.Tweening
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return Make(new Vector3Plugin(() => target.position, v => target.position = v, endValue, snapping), duration, target);
+            return Make(Lerps.Vector3To(() => target.position, v => target.position = v, endValue, snapping), duration, target);
         }
 
         public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.position.x, x =>
+            return Make(Lerps.FloatTo(() => target.position.x, x =>
             {
                 Vector3 p = target.position;
                 target.position = new Vector3(x, p.y, p.z);
@@ -32,7 +32,7 @@ namespace DG.Tweening
 
         public static Tweener DOMoveY(this Transform target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.position.y, y =>
+            return Make(Lerps.FloatTo(() => target.position.y, y =>
             {
                 Vector3 p = target.position;
                 target.position = new Vector3(p.x, y, p.z);
@@ -41,7 +41,7 @@ namespace DG.Tweening
 
         public static Tweener DOMoveZ(this Transform target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.position.z, z =>
+            return Make(Lerps.FloatTo(() => target.position.z, z =>
             {
                 Vector3 p = target.position;
                 target.position = new Vector3(p.x, p.y, z);
@@ -50,12 +50,12 @@ namespace DG.Tweening
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return Make(new Vector3Plugin(() => target.localPosition, v => target.localPosition = v, endValue, snapping), duration, target);
+            return Make(Lerps.Vector3To(() => target.localPosition, v => target.localPosition = v, endValue, snapping), duration, target);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.localPosition.y, y =>
+            return Make(Lerps.FloatTo(() => target.localPosition.y, y =>
             {
                 Vector3 p = target.localPosition;
                 target.localPosition = new Vector3(p.x, y, p.z);
@@ -80,7 +80,7 @@ namespace DG.Tweening
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            return Make(new Vector3Plugin(() => target.localScale, v => target.localScale = v, endValue), duration, target);
+            return Make(Lerps.Vector3To(() => target.localScale, v => target.localScale = v, endValue), duration, target);
         }
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)
@@ -90,7 +90,7 @@ namespace DG.Tweening
 
         public static Tweener DOScaleX(this Transform target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.localScale.x, x =>
+            return Make(Lerps.FloatTo(() => target.localScale.x, x =>
             {
                 Vector3 s = target.localScale;
                 target.localScale = new Vector3(x, s.y, s.z);
@@ -99,7 +99,7 @@ namespace DG.Tweening
 
         public static Tweener DOScaleY(this Transform target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.localScale.y, y =>
+            return Make(Lerps.FloatTo(() => target.localScale.y, y =>
             {
                 Vector3 s = target.localScale;
                 target.localScale = new Vector3(s.x, y, s.z);
@@ -119,23 +119,23 @@ namespace DG.Tweening
 
         public static Tweener DOPivotX(this RectTransform target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.pivot.x, x => target.pivot = new Vector2(x, target.pivot.y), endValue), duration, target);
+            return Make(Lerps.FloatTo(() => target.pivot.x, x => target.pivot = new Vector2(x, target.pivot.y), endValue), duration, target);
         }
 
         public static Tweener DOPivotY(this RectTransform target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.pivot.y, y => target.pivot = new Vector2(target.pivot.x, y), endValue), duration, target);
+            return Make(Lerps.FloatTo(() => target.pivot.y, y => target.pivot = new Vector2(target.pivot.x, y), endValue), duration, target);
         }
 
         public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.anchoredPosition.y,
+            return Make(Lerps.FloatTo(() => target.anchoredPosition.y,
                 y => target.anchoredPosition = new Vector2(target.anchoredPosition.x, y), endValue), duration, target);
         }
 
         public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
         {
-            return Make(new Vector2Plugin(() => target.sizeDelta, v => target.sizeDelta = v, endValue, snapping), duration, target);
+            return Make(Lerps.Vector2To(() => target.sizeDelta, v => target.sizeDelta = v, endValue, snapping), duration, target);
         }
 
         // ---- UI ----
@@ -143,7 +143,7 @@ namespace DG.Tweening
         /// <summary>Fades the alpha of the image's color.</summary>
         public static Tweener DOFade(this Image target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.color.a, a =>
+            return Make(Lerps.FloatTo(() => target.color.a, a =>
             {
                 Color c = target.color;
                 target.color = new Color(c.r, c.g, c.b, a);
@@ -152,13 +152,13 @@ namespace DG.Tweening
 
         public static Tweener DOColor(this Image target, Color endValue, float duration)
         {
-            return Make(new ColorPlugin(() => target.color, c => target.color = c, endValue), duration, target);
+            return Make(Lerps.ColorTo(() => target.color, c => target.color = c, endValue), duration, target);
         }
 
         /// <summary>Fades the alpha of the text's color.</summary>
         public static Tweener DOFade(this Text target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.color.a, a =>
+            return Make(Lerps.FloatTo(() => target.color.a, a =>
             {
                 Color c = target.color;
                 target.color = new Color(c.r, c.g, c.b, a);
@@ -168,7 +168,7 @@ namespace DG.Tweening
         /// <summary>Fades the group's alpha.</summary>
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.alpha, a => target.alpha = a, endValue), duration, target);
+            return Make(Lerps.FloatTo(() => target.alpha, a => target.alpha = a, endValue), duration, target);
         }
 
         // ---- Audio ----
@@ -176,12 +176,12 @@ namespace DG.Tweening
         /// <summary>Fades the source's volume.</summary>
         public static Tweener DOFade(this AudioSource target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.volume, v => target.volume = v, endValue), duration, target);
+            return Make(Lerps.FloatTo(() => target.volume, v => target.volume = v, endValue), duration, target);
         }
 
         public static Tweener DOPitch(this AudioSource target, float endValue, float duration)
         {
-            return Make(new FloatPlugin(() => target.pitch, p => target.pitch = p, endValue), duration, target);
+            return Make(Lerps.FloatTo(() => target.pitch, p => target.pitch = p, endValue), duration, target);
         }
 
         // ---- Kill ----

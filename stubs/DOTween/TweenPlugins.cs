@@ -12,25 +12,23 @@ namespace DG.Tweening.Core
 
         /// <summary>Writes the value at easedProgress (0 = start, 1 = end; eases may overshoot).</summary>
         public abstract void Apply(float easedProgress);
-
-        protected static float Snap(float value, bool snapping)
-        {
-            return snapping ? MathF.Round(value) : value;
-        }
     }
 
-    internal sealed class FloatPlugin : TweenPlugin
+    /// <summary>A value moved from its start to its end by a linear blend of the eased progress.</summary>
+    internal sealed class LerpPlugin<T> : TweenPlugin
     {
-        private readonly DOGetter<float> getter;
-        private readonly DOSetter<float> setter;
-        private readonly float endValue;
-        private float startValue;
+        private readonly DOGetter<T> getter;
+        private readonly DOSetter<T> setter;
+        private readonly T endValue;
+        private readonly Func<T, T, float, T> lerp;
+        private T startValue;
 
-        public FloatPlugin(DOGetter<float> getter, DOSetter<float> setter, float endValue)
+        public LerpPlugin(DOGetter<T> getter, DOSetter<T> setter, T endValue, Func<T, T, float, T> lerp)
         {
             this.getter = getter;
             this.setter = setter;
             this.endValue = endValue;
+            this.lerp = lerp;
         }
 
         public override void Capture()
@@ -40,95 +38,36 @@ namespace DG.Tweening.Core
 
         public override void Apply(float easedProgress)
         {
-            setter(startValue + (endValue - startValue) * easedProgress);
+            setter(lerp(startValue, endValue, easedProgress));
         }
     }
 
-    internal sealed class Vector2Plugin : TweenPlugin
+    internal static class Lerps
     {
-        private readonly DOGetter<Vector2> getter;
-        private readonly DOSetter<Vector2> setter;
-        private readonly Vector2 endValue;
-        private readonly bool snapping;
-        private Vector2 startValue;
-
-        public Vector2Plugin(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, bool snapping = false)
+        private static float L(float a, float b, float p, bool snapping = false)
         {
-            this.getter = getter;
-            this.setter = setter;
-            this.endValue = endValue;
-            this.snapping = snapping;
+            float v = a + (b - a) * p;
+            return snapping ? MathF.Round(v) : v;
         }
 
-        public override void Capture()
+        public static TweenPlugin FloatTo(DOGetter<float> g, DOSetter<float> s, float end)
         {
-            startValue = getter();
+            return new LerpPlugin<float>(g, s, end, (a, b, p) => L(a, b, p));
         }
 
-        public override void Apply(float easedProgress)
+        public static TweenPlugin Vector2To(DOGetter<Vector2> g, DOSetter<Vector2> s, Vector2 end, bool snapping = false)
         {
-            setter(new Vector2(
-                Snap(startValue.x + (endValue.x - startValue.x) * easedProgress, snapping),
-                Snap(startValue.y + (endValue.y - startValue.y) * easedProgress, snapping)));
-        }
-    }
-
-    internal sealed class Vector3Plugin : TweenPlugin
-    {
-        private readonly DOGetter<Vector3> getter;
-        private readonly DOSetter<Vector3> setter;
-        private readonly Vector3 endValue;
-        private readonly bool snapping;
-        private Vector3 startValue;
-
-        public Vector3Plugin(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, bool snapping = false)
-        {
-            this.getter = getter;
-            this.setter = setter;
-            this.endValue = endValue;
-            this.snapping = snapping;
+            return new LerpPlugin<Vector2>(g, s, end, (a, b, p) => new Vector2(L(a.x, b.x, p, snapping), L(a.y, b.y, p, snapping)));
         }
 
-        public override void Capture()
+        public static TweenPlugin Vector3To(DOGetter<Vector3> g, DOSetter<Vector3> s, Vector3 end, bool snapping = false)
         {
-            startValue = getter();
+            return new LerpPlugin<Vector3>(g, s, end, (a, b, p) => new Vector3(L(a.x, b.x, p, snapping), L(a.y, b.y, p, snapping), L(a.z, b.z, p, snapping)));
         }
 
-        public override void Apply(float easedProgress)
+        public static TweenPlugin ColorTo(DOGetter<Color> g, DOSetter<Color> s, Color end)
         {
-            setter(new Vector3(
-                Snap(startValue.x + (endValue.x - startValue.x) * easedProgress, snapping),
-                Snap(startValue.y + (endValue.y - startValue.y) * easedProgress, snapping),
-                Snap(startValue.z + (endValue.z - startValue.z) * easedProgress, snapping)));
-        }
-    }
-
-    internal sealed class ColorPlugin : TweenPlugin
-    {
-        private readonly DOGetter<Color> getter;
-        private readonly DOSetter<Color> setter;
-        private readonly Color endValue;
-        private Color startValue;
-
-        public ColorPlugin(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue)
-        {
-            this.getter = getter;
-            this.setter = setter;
-            this.endValue = endValue;
-        }
-
-        public override void Capture()
-        {
-            startValue = getter();
-        }
-
-        public override void Apply(float easedProgress)
-        {
-            setter(new Color(
-                startValue.r + (endValue.r - startValue.r) * easedProgress,
-                startValue.g + (endValue.g - startValue.g) * easedProgress,
-                startValue.b + (endValue.b - startValue.b) * easedProgress,
-                startValue.a + (endValue.a - startValue.a) * easedProgress));
+            return new LerpPlugin<Color>(g, s, end, (a, b, p) => new Color(L(a.r, b.r, p), L(a.g, b.g, p), L(a.b, b.b, p), L(a.a, b.a, p)));
         }
     }
 
