@@ -106,8 +106,8 @@ public class UX_JerseyUnlocked : MonocleBehaviour
     public void ShowJerseySelect()
     {
 
-        manager.jerseySelect.Show(true ,currentId - 1);
         Hide(false);
+        manager.jerseySelect.Show(true ,currentId - 1);
     }
 
     public void HideWithoutNew ()

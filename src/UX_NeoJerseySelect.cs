@@ -75,6 +75,7 @@ public class UX_NeoJerseySelect : MonocleBehaviour
     }
 
     public void Show(bool animate = true, int id = -1) {
+        rect.DOKill();
         if (animate) {
             rect.pivot = new Vector2(-200, 0.5f);
         }

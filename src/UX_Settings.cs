@@ -152,7 +152,7 @@ public class UX_Settings : MonocleBehaviour
 
     public void Show(bool animate = true)
     {
-        
+        rect.DOKill();
         managerUX.backgroundPlayer.ToggleAudioVolume(true);
         gameObject.SetActive(true);
 

@@ -91,6 +91,7 @@ private void ToggleInteraction( bool t = true )
 #region NAVIGATION
   public void Show( bool animate = true, int id = -1)
   {
+    rect.DOKill();
     gameObject.SetActive( true );
     
     selectedPlayers.Show( false, false );

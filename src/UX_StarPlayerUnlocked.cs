@@ -72,8 +72,8 @@ public class UX_StarPlayerUnlocked : MonocleBehaviour
 
 	public void ShowStarSelect ()
 	{
-		manager.starPlayerSelect.Show ( true, currentId );
 		Hide ( false );
+		manager.starPlayerSelect.Show ( true, currentId );
 	}
 
     public void HideWithoutNewUnlocks()

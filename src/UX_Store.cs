@@ -51,6 +51,7 @@ public class UX_Store : MonocleBehaviour {
 
   public void Show( bool animate = true )
   {
+    rect.DOKill();
     gameObject.SetActive( true );
     
     //Prizes come from store manager

@@ -337,4 +337,26 @@ public class SettingsGameOverTests : GameTest
         Assert.Contains("Level: MAX LEVEL", Screen());
         AssertNoExceptions();
     }
+
+    [Fact]
+    public void EquipOnAnUnlockOpensItsScreenAndBackReturnsToTheNextUnlock()
+    {
+        BootToMenu();
+        EndMatch(200);
+        GameHost.Wait(6f);
+        Assert.True(GameHost.Click("Equip"));
+        GameHost.Wait(0.6f);
+        Assert.Equal(UI.STARPLAYERDETAILS, Main.currentUI);
+        GameHost.Back();
+        GameHost.Back();
+        GameHost.Wait(0.5f);
+        Assert.Equal(UI.NEWJERSEYUNLOCK, Main.currentUI);
+        Assert.False(Menu.starPlayerSelect.gameObject.activeSelf);
+        Assert.True(GameHost.Click("Equip"));
+        GameHost.Wait(0.6f);
+        Assert.Equal(UI.JERSEY, Main.currentUI);
+        GameHost.Back();
+        Assert.Equal(UI.NEWJERSEYUNLOCK, Main.currentUI);
+        AssertNoExceptions();
+    }
 }

@@ -211,4 +211,21 @@ public class StoreJerseyStarTests : GameTest
         Assert.Equal(UI.MAINMENU, Main.currentUI);
         AssertNoExceptions();
     }
+
+    [Fact]
+    public void ReopeningAScreenDuringItsExitKeepsItOpenWithItsWayBack()
+    {
+        BootAtLevel4();
+        foreach (var (button, title) in new[] { ("Store", "STORE"), ("Jerseys", "JERSEYS"), ("StarPlayers", "STAR PLAYERS") })
+        {
+            Tap(button);
+            Tap("Back", 0.1f);
+            Tap(button, 1f);
+            Assert.Contains("\nTitle: " + title + "\n", "\n" + Screen() + "\n");
+            GameHost.Back();
+            GameHost.Wait(0.5f);
+            Assert.Equal(UI.MAINMENU, Main.currentUI);
+        }
+        AssertNoExceptions();
+    }
 }
