@@ -245,6 +245,7 @@ public class PlayerDirector : MonocleBehaviour
         }
 
         playerActions.Reset();
+        givingControlBack = false;
     }
     
 

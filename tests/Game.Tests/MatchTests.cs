@@ -422,6 +422,23 @@ public class MatchTests : GameTest
     }
 
     [Fact]
+    public void AGoalRightAfterAContinueStillScoresFive()
+    {
+        StartPlaying();
+        Main.storeDirector.GiveCoins(25);
+        PassToTheGoal(2);
+        int score = Game.score;
+        Lose();
+        Assert.True(GameHost.Click("ContinueCoins"));
+        GameHost.Wait(1f);
+        MoveTo(Col(Ball));
+        Pass(lob: true);
+        Assert.Equal(BallMovementType.GOAL_LOBBED, Ball.GetMovementType());
+        Assert.Equal(score + 5 + 2, Game.score);
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void ALobIntoTheGoalScoresFiveAndLandsWithTheReceiverBeyondIt()
     {
         StartPlaying();
