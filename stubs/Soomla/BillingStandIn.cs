@@ -41,7 +41,7 @@ namespace Soomla.Store
             string orderId = "STANDIN." + orderCount.ToString("D4");
             Debug.Log("BILLING: " + marketItem.ProductId + " (" + marketItem.MarketPriceAndCurrency + ") paid, order " + orderId);
 
-            pvi.Give(1, true);
+            pvi.Give(1);
 
             string purchaseTime = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
             string token = "token." + orderId;

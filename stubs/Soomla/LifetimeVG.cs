@@ -9,9 +9,9 @@ namespace Soomla.Store
         {
         }
 
-        protected override int SetBalance(int balance, bool notify)
+        protected override int SetBalance(int balance)
         {
-            return base.SetBalance(balance > 1 ? 1 : balance, notify);
+            return base.SetBalance(balance > 1 ? 1 : balance);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Soomla.Store
             VirtualItem item = StoreInfo.GetItem(itemId);
             if (item != null)
             {
-                item.Give(amount, true);
+                item.Give(amount);
             }
         }
 
@@ -29,7 +29,7 @@ namespace Soomla.Store
             VirtualItem item = StoreInfo.GetItem(itemId);
             if (item != null)
             {
-                item.Take(amount, true);
+                item.Take(amount);
             }
         }
 

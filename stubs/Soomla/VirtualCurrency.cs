@@ -9,34 +9,9 @@ namespace Soomla.Store
         {
         }
 
-        internal override int GetBalance()
+        protected override void RaiseBalanceChanged(int balance, int added)
         {
-            return KeyValueStorage.GetInt(BalanceKey, 0);
-        }
-
-        internal override int Give(int amount, bool notify)
-        {
-            return SetBalance(GetBalance() + amount, notify);
-        }
-
-        internal override int Take(int amount, bool notify)
-        {
-            return SetBalance(GetBalance() - amount, notify);
-        }
-
-        private int SetBalance(int balance, bool notify)
-        {
-            if (balance < 0)
-            {
-                balance = 0;
-            }
-            int old = GetBalance();
-            KeyValueStorage.SetInt(BalanceKey, balance);
-            if (notify)
-            {
-                StoreEvents.RaiseCurrencyBalanceChanged(this, balance, balance - old);
-            }
-            return balance;
+            StoreEvents.RaiseCurrencyBalanceChanged(this, balance, added);
         }
     }
 }

@@ -22,22 +22,22 @@ namespace Soomla.Store
             return 0;
         }
 
-        internal override int Give(int amount, bool notify)
+        internal override int Give(int amount)
         {
             VirtualCurrency currency = Currency();
             if (currency != null)
             {
-                currency.Give(amount * CurrencyAmount, notify);
+                currency.Give(amount * CurrencyAmount);
             }
             return 0;
         }
 
-        internal override int Take(int amount, bool notify)
+        internal override int Take(int amount)
         {
             VirtualCurrency currency = Currency();
             if (currency != null)
             {
-                currency.Take(amount * CurrencyAmount, notify);
+                currency.Take(amount * CurrencyAmount);
             }
             return 0;
         }

@@ -1,5 +1,5 @@
 // Stand-in for Soomla.Store.VirtualItem: the base of every catalogue entry (currency, pack, good).
-// Each kind knows how to read, give and take its own balance; balances are kept in PlayerPrefs through
+// Balances are kept in PlayerPrefs through
 // Soomla.KeyValueStorage under "store.balance.<itemId>".
 namespace Soomla.Store
 {
@@ -23,12 +23,38 @@ namespace Soomla.Store
             get { return "store.balance." + ID; }
         }
 
-        internal abstract int GetBalance();
+        internal virtual int GetBalance()
+        {
+            return KeyValueStorage.GetInt(BalanceKey, 0);
+        }
 
-        /// <summary>Adds amount; raises the balance-changed event only when notify is set. Returns the new balance.</summary>
-        internal abstract int Give(int amount, bool notify);
+        /// <summary>Adds amount and raises the balance-changed event. Returns the new balance.</summary>
+        internal virtual int Give(int amount)
+        {
+            return SetBalance(GetBalance() + amount);
+        }
 
-        /// <summary>Removes amount (never below zero); raises the balance-changed event only when notify is set.</summary>
-        internal abstract int Take(int amount, bool notify);
+        /// <summary>Removes amount (never below zero) and raises the balance-changed event.</summary>
+        internal virtual int Take(int amount)
+        {
+            return SetBalance(GetBalance() - amount);
+        }
+
+        protected virtual int SetBalance(int balance)
+        {
+            if (balance < 0)
+            {
+                balance = 0;
+            }
+            int old = GetBalance();
+            KeyValueStorage.SetInt(BalanceKey, balance);
+            RaiseBalanceChanged(balance, balance - old);
+            return balance;
+        }
+
+        /// <summary>The kind's own balance-changed event.</summary>
+        protected virtual void RaiseBalanceChanged(int balance, int added)
+        {
+        }
     }
 }
