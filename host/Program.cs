@@ -1,5 +1,5 @@
 // Starts the game at "Menu" and reads one command a line from standard input (see GameHost.Command).
-// Usage: dotnet run --project host [-- --data FOLDER]
+// Usage: dotnet run --project host [-- --data FOLDER] [--seed N]
 using System;
 using System.IO;
 
@@ -13,6 +13,9 @@ public static class Program
             : Path.Combine(Path.GetTempPath(), "game-data-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
         Console.WriteLine("host: data folder " + data);
+        int s = Array.IndexOf(args, "--seed");
+        UnityEngine.Random.Seed = s >= 0 && s + 1 < args.Length ? int.Parse(args[s + 1]) : Environment.TickCount;
+        Console.WriteLine("host: seed " + UnityEngine.Random.Seed);
         GameHost.Boot(data);
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -85,7 +85,7 @@ public class GameDirector : MonocleBehaviour {
             _score = value;
             if (onScoreChange != null)
                 onScoreChange(_score);
-            if (playerDirector.playerTypes.starPlayers.Count == 0)
+            if (!mainDirector.activeStarPlayer)
             {
                 mainDirector.achievementsDirector.HitScoreWithoutStars(_score);
             }

@@ -60,7 +60,11 @@ public class UX_LevelMeter : MonocleBehaviour {
 		else 
 		{
 			SetText("MAINMENU_MAXLEVEL");
-			if (oldXP != levelDirector.currentXP && onLevelBarComplete != null) { onLevelBarComplete(); onLevelBarComplete = null; }
+			if (oldXP != levelDirector.currentXP && onLevelBarComplete != null)
+			{
+				onLevelBarComplete();
+				onLevelBarComplete = null;
+			}
 		}
 	}
 
@@ -106,7 +110,7 @@ public class UX_LevelMeter : MonocleBehaviour {
 			}
 			if (level == levelData.Length-1){
 				SetText ("MAINMENU_MAXLEVEL");
-				yield break;
+				break;
 			} 
 
 			SetText("MAINMENU_LEVEL,"+(level+1));

@@ -209,11 +209,13 @@ public class MatchTests : GameTest
         StartPlaying();
         Goal goal = PassToTheGoal(1);
         int score = Game.score;
+        int goals = Main.gameStorage.GetTotalGoals();
         Pass();
         Assert.Equal(BallMovementType.GOAL_GROUNDED, Ball.GetMovementType());
         Assert.Equal(score + 5 + 1, Game.score);
         Assert.Equal(goal.position.z + 7, Row(Carrier));
         Assert.Contains("GoalText: GOAL!", Screen());
+        Assert.Equal(goals + 1, Main.gameStorage.GetTotalGoals());
         GameHost.Wait(1f);
         Assert.Equal(1f, Time.timeScale);
         AssertNoExceptions();
@@ -246,6 +248,8 @@ public class MatchTests : GameTest
         for (int i = 0; i < 25 && !Game.blazeMode; i++) Pass();
         Assert.True(Game.blazeMode);
         Assert.True(Game.hudManager.blazeModeFilter.gameObject.activeSelf);
+        Assert.Equal(1, Main.gameStorage.GetTotalBlaze());
+        Assert.True(Main.gameStorage.GetAchievements()[ACHIEVEMENTS.FIRST_BLAZE]);
         Enemy defender = Ahead(Row(Carrier) + 14).First();
         Assert.False(defender.GetComponent<EnemyModel>().currentModel.activeSelf);
         int coins = Coins;
@@ -351,6 +355,8 @@ public class MatchTests : GameTest
         Tap("Back");
         Main.storeDirector.GiveCoins(100);
         KickOff("PlayWithStars");
+        GameStorage storage = Main.gameStorage;
+        Assert.True(storage.GetAchievements()[ACHIEVEMENTS.ALL_STAR_GAME]);
         StarPlayer star = null;
         for (int i = 0; i < 20 && star == null; i++)
         {
@@ -371,6 +377,17 @@ public class MatchTests : GameTest
         }
         while (Time.time < end) Pass();
         Assert.Equal(StarMode.NONE, Game.starDirector.starPlayerMode);
+        int withStars = Game.score;
+        Assert.Equal(withStars, storage.GetAchievementProgress(ACHIEVEMENTS.SCORE_300_WITH_STARS));
+
+        // FREE PLAY with the same three stars in the loadout counts as a match without stars.
+        Tap("Pause", 0);
+        Tap("Home");
+        KickOff();
+        Pass();
+        Pass();
+        Assert.Equal(2, storage.GetAchievementProgress(ACHIEVEMENTS.SCORE_100_WITHOUT_STARS));
+        Assert.Equal(withStars, storage.GetAchievementProgress(ACHIEVEMENTS.SCORE_300_WITH_STARS));
         AssertNoExceptions();
     }
 

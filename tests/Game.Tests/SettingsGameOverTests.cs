@@ -1,8 +1,10 @@
 // Settings, language, credits, game over, level-ups, the gift kick, achievements, reminders and the back
-// button, driven from the host. A match cannot run yet, so a match ends the way GameDirector hands over:
-// GameStorage.AddPlayerScore, MainDirector.currentScore, currentUI = GAMEOVER, then LoadScene("Menu").
+// button, driven from the host. The match tests play a match to its end; here a match ends the way
+// GameDirector hands over: GameStorage.AddPlayerScore, MainDirector.currentScore, currentUI = GAMEOVER,
+// then LoadScene("Menu").
 using System;
-using System.Threading;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -127,6 +129,8 @@ public class SettingsGameOverTests : GameTest
         Assert.Equal(200, Main.gameStorage.PlayerHighScore);
         Assert.Equal(200f, Main.levelDirector.currentXP);
         Assert.Equal(new[] { 1, 2, 3 }, levels);
+        GameStorage storage = Main.gameStorage;
+        Assert.Equal(4, storage.GetAchievementProgress(ACHIEVEMENTS.LEVEL_10));
 
         GameHost.Wait(6f);
         Assert.Equal(10f * 50 / 150, Menu.gameOver.levelMeter.levelMeter.localScale.x, 3);
@@ -146,6 +150,9 @@ public class SettingsGameOverTests : GameTest
         Assert.Contains("PLAY GAMES: sign-in unavailable, not signed in", log);
         Assert.True(GameHost.Click("MainMenu"));
         Assert.Equal(UI.MAINMENU, Main.currentUI);
+        Assert.True(storage.GetAchievements()[ACHIEVEMENTS.FIRST_STAR_PLAYER]);
+        Assert.Equal(3, storage.GetAchievementProgress(ACHIEVEMENTS.ALL_JERSEYS));
+        Assert.Contains("PLAY GAMES: sign-in unavailable, not signed in", Log(() => { GameHost.Click("More"); GameHost.Click("Achievements"); }));
         AssertNoExceptions();
     }
 
@@ -163,6 +170,9 @@ public class SettingsGameOverTests : GameTest
         Assert.Contains("ShareText: SHARE YOUR SCORE", Screen());
         var log = Log(() => { GameHost.Click("Share"); GameHost.Wait(0.5f); });
         Assert.Contains("ANDROID android.content.Intent.putExtra(\"\", \"Beat my score: 15 \")", log);
+        string image = DataPath + "/Image0.png";
+        Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(image).Take(4));
+        Assert.Contains(log, l => l.Contains("parse(\"file://" + image + "\")"));
         Assert.Contains(log, l => l.Contains("startActivity"));
         Assert.True(GameHost.Click("MainMenu"));
 
@@ -216,17 +226,16 @@ public class SettingsGameOverTests : GameTest
         BootToMenu();
         Main.gameStorage.giftFixedInterval = DateTime.Now.AddSeconds(62).ToString();
         EndMatch(10);
-        UX_PeriodicTimer timer = Menu.gameOver.perodicTimer;
-        Assert.False(timer.isGiftAvailable());
-        Assert.Equal("GIFT IN 00:01", timer.buttonText.text);
-        DateTime until = DateTime.Now.AddSeconds(4);
-        while (!timer.isGiftAvailable() && DateTime.Now < until)
-        {
-            Thread.Sleep(50);
-            GameHost.Wait(0.05f);
-        }
+        Assert.False(Menu.gameOver.perodicTimer.isGiftAvailable());
+        Assert.Equal("GIFT IN 00:01", Menu.gameOver.perodicTimer.buttonText.text);
+
+        Main.gameStorage.giftFixedInterval = DateTime.Now.AddSeconds(-1).ToString();
+        Restart();
+        GameHost.Wait(8f);
+        EndMatch(10);
+        Assert.True(Menu.gameOver.perodicTimer.isGiftAvailable());
         Assert.True(Menu.gameOver.gift.GetComponent<Button>().enabled);
-        Assert.Equal("COLLECT GIFT", timer.buttonText.text);
+        Assert.Equal("COLLECT GIFT", Menu.gameOver.perodicTimer.buttonText.text);
         AssertNoExceptions();
     }
 
@@ -277,50 +286,6 @@ public class SettingsGameOverTests : GameTest
         GameHost.Back();
         Assert.Equal(UI.MAINMENU, Main.currentUI);
         Assert.False(Menu.gameOver.gameObject.activeSelf);
-        AssertNoExceptions();
-    }
-
-    [Fact]
-    public void LevelsCollectionsAndGamesMoveTheAchievements()
-    {
-        BootToMenu();
-        Main.levelDirector.GiveXP(1250);
-        GameStorage storage = Main.gameStorage;
-        Assert.True(storage.GetAchievements()[ACHIEVEMENTS.LEVEL_10]);
-        Assert.Equal(10, storage.GetAchievementProgress(ACHIEVEMENTS.LEVEL_20));
-
-        Restart();
-        GameHost.Wait(8f);
-        storage = Main.gameStorage;
-        Assert.True(storage.GetAchievements()[ACHIEVEMENTS.FIRST_STAR_PLAYER]);
-        Assert.Equal(4, storage.GetAchievementProgress(ACHIEVEMENTS.ALL_STAR_PLAYERS));
-        Assert.Equal(6, storage.GetAchievementProgress(ACHIEVEMENTS.ALL_JERSEYS));
-        Assert.Contains("PLAY GAMES: sign-in unavailable, not signed in", Log(() => { GameHost.Click("More"); GameHost.Click("Achievements"); }));
-
-        Main.storeDirector.GiveCoins(1000);
-        Assert.True(GameHost.Click("StarPlayers"));
-        foreach (int i in new[] { 1, 2, 3 })
-        {
-            GameHost.Wait(0.6f);
-            Assert.True(GameHost.Click("Star1" + i));
-            GameHost.Wait(0.6f);
-            Assert.True(GameHost.Click("AddSlot" + i));
-        }
-        GameHost.Wait(0.6f);
-        Assert.True(GameHost.Click("Back"));
-        Assert.True(GameHost.Click("PlayWithStars"));
-        Assert.Equal(1, storage.GetTotalStarPlayerGames());
-        Assert.True(storage.GetAchievements()[ACHIEVEMENTS.ALL_STAR_GAME]);
-
-        // Goals, blazes and environments are reported only from inside a match.
-        Main.achievementsDirector.ScoreGoal();
-        Main.achievementsDirector.EnterBlaze();
-        Main.achievementsDirector.UnlockEnvironment(0);
-        Assert.Equal(1, storage.GetTotalGoals());
-        Assert.Equal(1, storage.GetTotalBlaze());
-        var got = storage.GetAchievements();
-        Assert.True(got[ACHIEVEMENTS.FIRST_GOAL] && got[ACHIEVEMENTS.FIRST_BLAZE] && got[ACHIEVEMENTS.NEW_ENVIRONMENT]);
-        Assert.False(got[ACHIEVEMENTS.GOALS_100] || got[ACHIEVEMENTS.ALL_ENVIRONMENTS]);
         AssertNoExceptions();
     }
 

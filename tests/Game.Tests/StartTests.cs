@@ -16,14 +16,17 @@ public class StartTests : GameTest
         GameHost.Wait(1.5f);
         Assert.Equal(0f, manager.splash.daltavik.color.a);
         Assert.Equal(1f, manager.splash.jalritia.color.a);
-        GameHost.Wait(1.5f);
+        var log = Log(() => GameHost.Wait(1.5f));
         Assert.False(manager.splash.gameObject.activeSelf);
         Assert.True(manager.title.gameObject.activeSelf);
         Assert.NotEqual(UI.MAINMENU, Main.currentUI);
 
-        GameHost.Wait(4.5f);
+        log.AddRange(Log(() => GameHost.Wait(4.5f)));
         Assert.False(manager.title.gameObject.activeSelf);
         Assert.Equal(UI.MAINMENU, Main.currentUI);
+        Assert.Equal(new[] { "TitleBounce", "TitleCombine", "TitleExit" },
+            log.Where(l => l.StartsWith("AudioSource.PlayOneShot Title")).Select(l => l.Split(' ')[1]));
+        Assert.Equal(16f, Object.FindObjectOfType<UX_BackgroundTileSprite>().GetComponent<Image>().material.GetFloat("RepeatY"));
         string screen = Screen();
         Assert.Contains("LEVEL 1", screen);
         Assert.Contains("CoinCount: 0", screen);

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Animator: bool parameters and Play only record state. When a bool set true, or a
 // Play, names one of the prefab's "clips", that clip runs: Update advances it by Time.deltaTime and, at each
-// event's time, sends the event's function to this GameObject.
+// event's time, sends the event's function to this GameObject. The prefab's "defaultState" clip plays each
+// time the object becomes active, as Unity's default state does.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,6 +10,9 @@ namespace UnityEngine
     {
         /// <summary>Clips by parameter or state name, from the prefab.</summary>
         public Dictionary<string, AnimatorClip> clips = new Dictionary<string, AnimatorClip>();
+
+        /// <summary>The state entered on enable, from the prefab.</summary>
+        public string defaultState;
 
         [SerializeField] Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
 
@@ -24,6 +28,11 @@ namespace UnityEngine
             m_Bools.TryGetValue(name, out was);
             m_Bools[name] = value;
             if (value && !was && FindClip(name) != null && m_RunningClip != name) Play(name);
+        }
+
+        void OnEnable()
+        {
+            if (FindClip(defaultState) != null) Play(defaultState);
         }
 
         public bool GetBool(string name)

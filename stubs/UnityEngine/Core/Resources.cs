@@ -88,16 +88,15 @@ namespace UnityEngine
 
         public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
 
-        /// <summary>The prefabs of a folder, in name order (art placeholders aren't listed: there is no art).</summary>
+        /// <summary>The prefabs of a folder, in name order, and its art files as blank placeholders of the type asked for.</summary>
         public static Object[] LoadAll(string path, Type type)
         {
             string dir = Full(path);
             var result = new List<Object>();
             if (!Directory.Exists(dir)) return result.ToArray();
-            foreach (string file in Directory.GetFiles(dir, "*.json").OrderBy(f => Path.GetFileNameWithoutExtension(f), StringComparer.Ordinal))
+            foreach (string name in Directory.GetFiles(dir).Select(f => Path.GetFileNameWithoutExtension(f)).Distinct().OrderBy(n => n, StringComparer.Ordinal))
             {
-                string rel = (path.TrimEnd('/') + "/" + Path.GetFileNameWithoutExtension(file));
-                Object o = Load(rel, type);
+                Object o = Load(path.TrimEnd('/') + "/" + name, type);
                 if (o != null && type.IsInstanceOfType(o)) result.Add(o);
             }
             return result.ToArray();

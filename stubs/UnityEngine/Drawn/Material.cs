@@ -29,6 +29,12 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
 
+        public float GetFloat(string name)
+        {
+            float f;
+            return m_Floats.TryGetValue(name, out f) ? f : 0f;
+        }
+
         internal override Object CloneAsset()
         {
             Material copy = (Material)base.CloneAsset();

@@ -1,10 +1,11 @@
-// Stand-in for UnityEngine.Random: the engine's shared random generator. One seeded System.Random, so runs repeat;
-// Engine.OnReset restarts the sequence.
+// Stand-in for UnityEngine.Random: the engine's shared random generator. One seeded System.Random;
+// Engine.OnReset restarts the sequence from Seed. The host seeds it from the clock, as Unity does each launch.
 namespace UnityEngine
 {
     public static class Random
     {
-        private const int Seed = 12345;
+        /// <summary>The seed each reset starts from: fixed for the tests, set by the host at boot.</summary>
+        public static int Seed = 12345;
 
         private static System.Random s_Generator = new System.Random(Seed);
 
