@@ -2,9 +2,8 @@
  * Tracks the achievements. Each one has a target: the game reports a value (a count, a chain, a
  * score, a level), the best value so far is kept as the achievement's progress in GameStorage,
  * and reaching the target unlocks it once, in GameStorage and on Play Game Services. The running
- * totals of goals, blazes and all-star games are GameStorage's own counters. Unlocks made while
- * signed out are sent again when the player signs in. Init must run first; earlier reports are
- * ignored.
+ * totals of goals, blazes and all-star games are GameStorage's own counters. Init must run first;
+ * earlier reports are ignored.
  */
 using System;
 using System.Collections.Generic;
@@ -212,14 +211,6 @@ public class AchievementsDirector : MonocleBehaviour
 
     private void OnSignIn(string playerId)
     {
-        foreach (KeyValuePair<ACHIEVEMENTS, bool> a in achieved)
-        {
-            if (a.Value)
-            {
-                PlayGameServices.unlockAchievement(achievementList[a.Key]);
-            }
-        }
-
         if (showOnSignIn)
         {
             showOnSignIn = false;

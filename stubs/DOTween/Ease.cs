@@ -62,12 +62,27 @@ namespace DG.Tweening
                 case Ease.OutBounce:
                     return OutBounce(t);
                 case Ease.OutFlash:
-                    // A flash ease makes as many start-to-end flashes as its overshoot says; with the
-                    // default overshoot that is a single flash, decelerating into the end value.
-                    return t * (2f - t);
+                    return OutFlash(t);
                 default:
                     return t;
             }
+        }
+
+        /// <summary>
+        /// A flash ease has no single curve: the value flashes between start and end as many times as the
+        /// ease's overshoot says (an odd count ends on the end value, an even one back on the start), with the
+        /// period as its power in time (0: every flash alike). SetEase(ease) keeps the defaults: the overshoot
+        /// 1.70158 counts as one whole flash, and period 0.
+        /// </summary>
+        private const int FlashCount = 1;
+
+        private static float OutFlash(float t)
+        {
+            float span = t * FlashCount;
+            int flash = Math.Min((int)span, FlashCount - 1);
+            // Each flash decelerates into its end, as a quarter sine does.
+            float u = MathF.Sin((span - flash) * MathF.PI / 2f);
+            return flash % 2 == 0 ? u : 1f - u;
         }
 
         private static float OutBounce(float t)

@@ -2,8 +2,8 @@
 // There is no money here: by default every purchase comes back unpaid, so
 // StoreEvents.OnMarketPurchaseCancelled fires and nothing is given.
 // Tests only: set BillingStandIn.AnswerPaid = true to have purchases answered paid; a paid delivery gives
-// the item (a pack gives its coins, raising OnCurrencyBalanceChanged; a good raises OnGoodBalanceChanged),
-// then raises OnMarketPurchase with extra["orderId"] (plus "originalJson", "signature", "token").
+// the item (a pack gives its coins, raising OnCurrencyBalanceChanged), then raises OnMarketPurchase with
+// extra["orderId"] and extra["originalJson"].
 // AnswerPaid and the order counter go back to unpaid / 0 on UnityEngine.Engine.OnReset.
 using System.Collections.Generic;
 using UnityEngine;
@@ -28,7 +28,7 @@ namespace Soomla.Store
             orderCount = 0;
         }
 
-        internal static void Purchase(PurchasableVirtualItem pvi, MarketItem marketItem, string payload)
+        internal static void Purchase(PurchasableVirtualItem pvi, MarketItem marketItem)
         {
             if (!AnswerPaid)
             {
@@ -43,19 +43,13 @@ namespace Soomla.Store
 
             pvi.Give(1);
 
-            string purchaseTime = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
-            string token = "token." + orderId;
             var extra = new Dictionary<string, string>
             {
                 { "orderId", orderId },
-                { "purchaseTime", purchaseTime },
-                { "token", token },
-                { "signature", string.Empty },
                 { "originalJson", "{\"orderId\":\"" + orderId + "\",\"productId\":\"" + marketItem.ProductId +
-                                  "\",\"purchaseTime\":" + purchaseTime + ",\"purchaseState\":0,\"developerPayload\":\"" +
-                                  payload.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\"purchaseToken\":\"" + token + "\"}" }
+                                  "\",\"purchaseState\":0}" }
             };
-            StoreEvents.RaiseMarketPurchase(pvi, payload, extra);
+            StoreEvents.RaiseMarketPurchase(pvi, string.Empty, extra);
         }
     }
 }

@@ -14,8 +14,6 @@ namespace Soomla.Store
         public static event Action<int> OnUnexpectedStoreError;
         /// <summary>(currency, new balance, amount added: negative when taken).</summary>
         public static event Action<VirtualCurrency, int, int> OnCurrencyBalanceChanged;
-        /// <summary>(good, new balance, amount added: negative when taken).</summary>
-        public static event Action<VirtualGood, int, int> OnGoodBalanceChanged;
         public static event Action OnRestoreTransactionsStarted;
         public static event Action<bool> OnRestoreTransactionsFinished;
 
@@ -32,7 +30,6 @@ namespace Soomla.Store
             OnMarketPurchaseCancelled = null;
             OnUnexpectedStoreError = null;
             OnCurrencyBalanceChanged = null;
-            OnGoodBalanceChanged = null;
             OnRestoreTransactionsStarted = null;
             OnRestoreTransactionsFinished = null;
         }
@@ -65,11 +62,6 @@ namespace Soomla.Store
         internal static void RaiseCurrencyBalanceChanged(VirtualCurrency currency, int balance, int amountAdded)
         {
             OnCurrencyBalanceChanged?.Invoke(currency, balance, amountAdded);
-        }
-
-        internal static void RaiseGoodBalanceChanged(VirtualGood good, int balance, int amountAdded)
-        {
-            OnGoodBalanceChanged?.Invoke(good, balance, amountAdded);
         }
 
         internal static void RaiseRestoreTransactionsStarted()

@@ -35,11 +35,6 @@ namespace Soomla.Store
 
         public static void BuyItem(string itemId)
         {
-            BuyItem(itemId, string.Empty);
-        }
-
-        public static void BuyItem(string itemId, string payload)
-        {
             PurchasableVirtualItem pvi = StoreInfo.GetItem(itemId) as PurchasableVirtualItem;
             if (pvi == null)
             {
@@ -53,7 +48,7 @@ namespace Soomla.Store
                 StoreEvents.RaiseUnexpectedStoreError(0);
                 return;
             }
-            BillingStandIn.Purchase(pvi, market.MarketItem, payload ?? string.Empty);
+            BillingStandIn.Purchase(pvi, market.MarketItem);
         }
     }
 }

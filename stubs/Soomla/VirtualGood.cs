@@ -1,5 +1,5 @@
 // Stand-in for Soomla.Store.VirtualGood: the base of purchasable goods; a good's balance is kept in
-// PlayerPrefs and changes raise StoreEvents.OnGoodBalanceChanged.
+// PlayerPrefs.
 namespace Soomla.Store
 {
     public abstract class VirtualGood : PurchasableVirtualItem
@@ -7,11 +7,6 @@ namespace Soomla.Store
         protected VirtualGood(string name, string description, string itemId, PurchaseType purchaseType)
             : base(name, description, itemId, purchaseType)
         {
-        }
-
-        protected override void RaiseBalanceChanged(int balance, int added)
-        {
-            StoreEvents.RaiseGoodBalanceChanged(this, balance, added);
         }
     }
 }

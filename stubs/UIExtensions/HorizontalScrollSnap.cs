@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.UI.Extensions.HorizontalScrollSnap (Unity UI Extensions): pages through the
 // children of its content RectTransform, one page width apart.
-// Pages are the transform children of `content` (by default the ScrollRect's content), laid out at
+// Pages are the transform children of the ScrollRect's content, laid out at
 // x = i * page width; showing page i puts content's anchoredPosition.x at -i * page width, so
 // CurrentPage is read back from where content is. The page width is pageWidth, or when that is 0 the
 // width of this object's RectTransform. Paging is instant and raises _scroll_rect.onValueChanged with the
@@ -16,7 +16,7 @@ namespace UnityEngine.UI.Extensions
         public ScrollRect _scroll_rect;
 
         /// <summary>The RectTransform whose children are the pages.</summary>
-        public RectTransform content;
+        private RectTransform content;
 
         /// <summary>Distance between pages; 0 means this object's own rect width.</summary>
         public float pageWidth;

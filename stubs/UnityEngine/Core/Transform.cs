@@ -2,12 +2,11 @@
 // rotation and scale (world values composed through the parents), SetParent with and without keeping the
 // world position, child look-ups and point conversions. RectTransform keeps its layout values and maps
 // anchoredPosition onto the local position.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_Parent;
         internal readonly List<Transform> m_Children = new List<Transform>();
@@ -114,8 +113,6 @@ namespace UnityEngine
         }
 
         public Transform FindChild(string n) { return Find(n); }
-
-        public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
     }
 
     public class RectTransform : Transform
