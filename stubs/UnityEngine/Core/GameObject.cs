@@ -129,23 +129,15 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, SendMessageOptions options)
         {
-            bool received = false;
             foreach (Component c in AllComponents().ToArray())
             {
                 if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
-                MethodInfo m = Engine.FindMethod(c.GetType(), methodName, value == null ? 0 : 1);
-                if (m == null && value == null) m = Engine.FindMethod(c.GetType(), methodName, 1);
+                MethodInfo m = Engine.FindMethod(c.GetType(), methodName, 0) ?? Engine.FindMethod(c.GetType(), methodName, 1);
                 if (m == null) continue;
-                received = true;
-                object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
-                Engine.Invoke(c, m, args);
+                Engine.Invoke(c, m, m.GetParameters().Length == 0 ? null : new object[] { null });
             }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
 
         public static GameObject Find(string name)
@@ -165,5 +157,5 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+    public enum SendMessageOptions { DontRequireReceiver = 1 }
 }

@@ -48,17 +48,16 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Set(key, new JValue(value)); }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
+        public static float GetFloat(string key)
+        {
+            return Values.TryGetValue(key, out JValue v) && v.Type == JTokenType.Float ? v.Value<float>() : 0f;
+        }
+
         public static string GetString(string key) { return GetString(key, ""); }
 
         public static int GetInt(string key, int defaultValue)
         {
             return Values.TryGetValue(key, out JValue v) && v.Type == JTokenType.Integer ? v.Value<int>() : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return Values.TryGetValue(key, out JValue v) && v.Type == JTokenType.Float ? v.Value<float>() : defaultValue;
         }
 
         public static string GetString(string key, string defaultValue)

@@ -11,9 +11,7 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; } = "";
-        public TextAsset() { }
         public TextAsset(string text) { this.text = text; }
-        public override string ToString() { return text; }
     }
 
     public static class Resources

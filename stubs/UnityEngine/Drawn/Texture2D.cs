@@ -30,20 +30,14 @@ namespace UnityEngine
             return (byte)Mathf.Round(Mathf.Clamp01(v) * 255f);
         }
 
-        public Color[] GetPixels() { return GetPixels(0, 0, m_Width, m_Height); }
-
-        /// <summary>A block of pixels, row by row from the block's bottom row.</summary>
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        /// <summary>All the pixels, row by row from the bottom row.</summary>
+        public Color[] GetPixels()
         {
-            CheckBlock(x, y, blockWidth, blockHeight);
-            var result = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++)
+            var result = new Color[m_Width * m_Height];
+            for (int i = 0; i < result.Length; i++)
             {
-                for (int i = 0; i < blockWidth; i++)
-                {
-                    int p = ((y + j) * m_Width + x + i) * 4;
-                    result[j * blockWidth + i] = new Color(m_Pixels[p] / 255f, m_Pixels[p + 1] / 255f, m_Pixels[p + 2] / 255f, m_Pixels[p + 3] / 255f);
-                }
+                int p = i * 4;
+                result[i] = new Color(m_Pixels[p] / 255f, m_Pixels[p + 1] / 255f, m_Pixels[p + 2] / 255f, m_Pixels[p + 3] / 255f);
             }
             return result;
         }
