@@ -72,17 +72,12 @@ namespace DG.Tweening
         /// A flash ease has no single curve: the value flashes between start and end as many times as the
         /// ease's overshoot says (an odd count ends on the end value, an even one back on the start), with the
         /// period as its power in time (0: every flash alike). SetEase(ease) keeps the defaults: the overshoot
-        /// 1.70158 counts as one whole flash, and period 0.
+        /// 1.70158 counts as one whole flash, and period 0, so OutFlash is one flash decelerating into the end
+        /// value, as a quarter sine does.
         /// </summary>
-        private const int FlashCount = 1;
-
         private static float OutFlash(float t)
         {
-            float span = t * FlashCount;
-            int flash = Math.Min((int)span, FlashCount - 1);
-            // Each flash decelerates into its end, as a quarter sine does.
-            float u = MathF.Sin((span - flash) * MathF.PI / 2f);
-            return flash % 2 == 0 ? u : 1f - u;
+            return MathF.Sin(t * MathF.PI / 2f);
         }
 
         private static float OutBounce(float t)
