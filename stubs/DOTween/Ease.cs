@@ -62,22 +62,11 @@ namespace DG.Tweening
                 case Ease.OutBounce:
                     return OutBounce(t);
                 case Ease.OutFlash:
-                    return OutFlash(t);
+                    // The default overshoot counts as one flash; one out-flash with period 0 decelerates as t·(2−t).
+                    return t * (2f - t);
                 default:
                     return t;
             }
-        }
-
-        /// <summary>
-        /// A flash ease has no single curve: the value flashes between start and end as many times as the
-        /// ease's overshoot says (an odd count ends on the end value, an even one back on the start), with the
-        /// period as its power in time (0: every flash alike). SetEase(ease) keeps the defaults: the overshoot
-        /// 1.70158 counts as one whole flash, and period 0, so OutFlash is one flash decelerating into the end
-        /// value, as a quarter sine does.
-        /// </summary>
-        private static float OutFlash(float t)
-        {
-            return MathF.Sin(t * MathF.PI / 2f);
         }
 
         private static float OutBounce(float t)
