@@ -41,6 +41,8 @@ namespace DG.Tweening
                 case Ease.InQuad:
                     return t * t;
                 case Ease.OutQuad:
+                // The default overshoot counts as one flash; one out-flash with period 0 decelerates as t·(2−t).
+                case Ease.OutFlash:
                     return t * (2f - t);
                 case Ease.OutQuint:
                 {
@@ -61,9 +63,6 @@ namespace DG.Tweening
                 }
                 case Ease.OutBounce:
                     return OutBounce(t);
-                case Ease.OutFlash:
-                    // The default overshoot counts as one flash; one out-flash with period 0 decelerates as t·(2−t).
-                    return t * (2f - t);
                 default:
                     return t;
             }
