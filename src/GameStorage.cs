@@ -383,7 +383,7 @@ public class GameStorage : MonocleBehaviour
 
 
         List<int> p = new List<int>();
-        for (int i = playerScores.Count-1; i >= playerScores.Count - scoresCount; i--)
+        for (int i = playerScores.Count - scoresCount; i < playerScores.Count; i++)
         {
             p.Add(playerScores[i]);
         }

@@ -157,6 +157,20 @@ public class SettingsGameOverTests : GameTest
     }
 
     [Fact]
+    public void AverageScoreKeepsTheLatestMatchesAcrossARestart()
+    {
+        BootToMenu();
+        Main.gameStorage.noOfMatchesToAverage = 3; // no scene sets it on the director made on first use
+        foreach (int score in new[] { 10, 20, 30 }) { EndMatch(score); Assert.True(GameHost.Click("MainMenu")); }
+        Restart();
+        GameHost.Wait(8f);
+        Main.gameStorage.noOfMatchesToAverage = 3;
+        EndMatch(40);
+        Assert.Equal(30, Main.gameStorage.GetAverageScore());
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void MiddleBarOffersShareNearTheBestAndNeverAnAdThatIsNotThere()
     {
         BootToMenu();
