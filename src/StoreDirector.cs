@@ -51,6 +51,7 @@ public class StoreDirector : MonocleBehaviour
 	}
 
 	void OnDestroy(){
+		StoreEvents.OnSoomlaStoreInitialized -= OnStoreInitialized;
 		StoreEvents.OnMarketItemsRefreshFinished -= OnStoreRefreshed;
 		StoreEvents.OnMarketPurchase -= OnMarketPurchase;
 		StoreEvents.OnUnexpectedStoreError -= OnError;
@@ -308,26 +309,26 @@ public class StoreDirector : MonocleBehaviour
     {
         if (onEnd == null)
         {
-            onRestoreFinished += (s) =>
+            onRestoreFinished = (s) =>
             {
                 UnityEngine.Debug.Log("RESTORE ENDEED");
             };
         }
         else
         {
-            onRestoreFinished += onEnd;
+            onRestoreFinished = onEnd;
         }
 
         if (onStart == null)
         {
-            onRestoreStarted += () =>
+            onRestoreStarted = () =>
             {
                 UnityEngine.Debug.Log("RESTORE STARTED");
             };
         }
         else
         {
-            onRestoreStarted += onStart;
+            onRestoreStarted = onStart;
         }
 
 
@@ -386,6 +387,7 @@ public class StoreDirector : MonocleBehaviour
 
     public void RemoveAds()
     {
+        isRestoring = false;
         StoreInventory.BuyItem(Store.Assets.ItemList[Store.ASSETTYPES.REMOVEADS]);
 
 

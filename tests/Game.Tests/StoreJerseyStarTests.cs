@@ -48,6 +48,19 @@ public class StoreJerseyStarTests : GameTest
     }
 
     [Fact]
+    public void APaidAdRemovalIsSentAsAPurchaseNotARestore()
+    {
+        BootToMenu();
+        Soomla.Store.BillingStandIn.AnswerPaid = true;
+        Tap("Store");
+        var log = Log(() => Tap("RemoveAds", 0.1f));
+        Assert.Contains(log, l => l.StartsWith("SPIL EVENT iapPurchased skuId=omp.iap.removead"));
+        Assert.DoesNotContain(log, l => l.StartsWith("SPIL EVENT iapRestored"));
+        Assert.False(Main.storeDirector.HasAds());
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void JerseyPreviewsUnlocksForCoinsAndTheKitHoldsAfterARestart()
     {
         BootToMenu();
