@@ -75,6 +75,7 @@ public class UX_GameOver : MonocleBehaviour
 
     Sequence seqq;
     private bool shareHighScore = false;
+    int oldHighScore;
 
     public void Init(UX_Manager m)
     {
@@ -121,7 +122,7 @@ public class UX_GameOver : MonocleBehaviour
 
 	public void Show ( bool animate = false )
 	{
-
+        oldHighScore = gameStorage.PlayerHighScore;
         if(mainDirector.currentScore > gameStorage.PlayerHighScore)
         {
             gameStorage.PlayerHighScore = mainDirector.currentScore;
@@ -197,9 +198,12 @@ public class UX_GameOver : MonocleBehaviour
 			starPlayerUnlocked.Hide ( false );
 			jerseyUnlocked.Hide ( false );
 
+			levelMeter.onLevelBarFilling -=ActiveLevelPlusParticle;
 			levelMeter.onLevelBarFilling +=ActiveLevelPlusParticle;
 
+			levelMeter.onLevelBarComplete -= TweenCameraToFinalPositon;
 			levelMeter.onLevelBarComplete += TweenCameraToFinalPositon;
+			levelMeter.onLevelBarComplete -= ShowAllUnlocks;
 			levelMeter.onLevelBarComplete += ShowAllUnlocks;
 
 
@@ -545,6 +549,7 @@ public class UX_GameOver : MonocleBehaviour
         if (gameStorage.GameOverAdButtonShownCount >= 3)
         {
             disableAds = true;
+            gameStorage.GameOverAdButtonShownCount--;
         }
         else
         {
@@ -579,7 +584,7 @@ public class UX_GameOver : MonocleBehaviour
             middleBarImage.color = new Color32(255, 204, 0, (byte)(255 * 0.5882353f));
             outlineImage.color = new Color32(230, 184, 0, (byte) (255 * 0.5882353f) );
         }
-        else if (mainDirector.currentScore > gameStorage.PlayerHighScore)
+        else if (mainDirector.currentScore > oldHighScore)
         {
             shareHighScore = true;
             shareText.SetActive(true);

@@ -199,6 +199,37 @@ public class SettingsGameOverTests : GameTest
     }
 
     [Fact]
+    public void ANewHighScoreOffersItsShareBeforeAReadyAd()
+    {
+        BootToMenu();
+        Main.gameStorage.giftFixedInterval = DateTime.Now.AddMinutes(10).ToString();
+        EndMatch(20);
+        Assert.True(GameHost.Click("MainMenu"));
+        Main.adsDirector.isAdReady = true; // Spil's stand-in never has one
+        EndMatch(30);
+        Assert.True(Menu.gameOver.share.activeSelf);
+        Assert.False(Menu.gameOver.ads.activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void AnAdOfferShownThreeTimesUnwatchedRestsOneRoundThenComesBack()
+    {
+        BootToMenu();
+        Main.gameStorage.giftFixedInterval = DateTime.Now.AddMinutes(10).ToString();
+        var shown = new System.Collections.Generic.List<bool>();
+        for (int i = 0; i < 5; i++)
+        {
+            Main.adsDirector.isAdReady = true;
+            EndMatch(0);
+            shown.Add(Menu.gameOver.ads.activeSelf);
+            Assert.True(GameHost.Click("MainMenu"));
+        }
+        Assert.Equal(new[] { true, true, true, false, true }, shown);
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void GiftKickBySwipeFliesTheBallPaysOnceAndSetsTheNextGift()
     {
         BootToMenu();
