@@ -93,7 +93,8 @@ public class LevelDirector : MonocleBehaviour
     LevelData GetLevelData(int tempLevel)
     {
         string path = levelDataPath + "LevelData" + (tempLevel + 1);
-        LevelData data = ((GameObject)Resources.Load(path)).GetComponent<LevelData>();
+        GameObject prefab = (GameObject)Resources.Load(path);
+        LevelData data = prefab != null ? prefab.GetComponent<LevelData>() : null;
         return data;
     }
 
@@ -167,7 +168,7 @@ public class LevelDirector : MonocleBehaviour
 
     public void GiveXP(float xp)
     {
-        currentXP += xp;
+        currentXP = _currentXP + xp;
         CalculateLevel();
         achievementsDirector.ReachLevel(_currentLevel);
     }
