@@ -72,12 +72,11 @@ public class TimeDirector : MonoBehaviour {
             }
             else
             {
-                timerText = difference.Hours + ":" + difference.Minutes;
+                timerText = difference.Hours.ToString("00") + ":" + difference.Minutes;
             }
 
             if (isdone )
             {
-                isdone = false;
                 buttonText.text = "TIME LEFT\n" + timerText;
             }
 

@@ -84,7 +84,7 @@ public class UX_PeriodicTimer : MonocleBehaviour {
 			}else if (difference.Minutes < 10) {
 				timerText = "" + difference.Hours + ":0" + difference.Minutes;
 			}else {
-				timerText = "" + difference.Hours + ":" + difference.Minutes;
+				timerText = difference.Hours.ToString("00") + ":" + difference.Minutes;
 			}
 
 			buttonText.text = languageDirector.GetString("GAMEOVER_BAND_COLLECTIN") + " " + timerText;

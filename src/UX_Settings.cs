@@ -225,7 +225,7 @@ public class UX_Settings : MonocleBehaviour
 
     public void FeedBackButton()
     {
-        Application.OpenURL("mailto:support@game-studio.example?subject=ONE MORE PASS | FEEDBACK");
+        Application.OpenURL("mailto:support@game-studio.example?subject=ONE%20MORE%20PASS%20%7C%20FEEDBACK");
     }
 
     public void RateUsButton()
