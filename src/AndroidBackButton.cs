@@ -25,6 +25,8 @@ public class AndroidBackButton : MonoBehaviour
                 AndroidJavaClass activityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject activity = activityClass.GetStatic<AndroidJavaObject>("currentActivity");
                 bool abc = activity.Call<bool>("moveTaskToBack", true);
+                activity.Dispose();
+                activityClass.Dispose();
                 break;
             case GAME_PLAY:
                 gameDirector.GamePause();

@@ -38,8 +38,9 @@ public class AndroidRotationDirectior : MonocleBehaviour
     bool AllowAutorotation() {
       bool result = false;
 
-      using (AndroidJavaClass plugin = new AndroidJavaClass("com.unityutils.RotationLockUtil")) {
-        int settingId =plugin.CallStatic<int>("GetAutorotateSetting", new object[] {GetUnityActivity()});
+      using (AndroidJavaClass plugin = new AndroidJavaClass("com.unityutils.RotationLockUtil"))
+      using (AndroidJavaObject activity = GetUnityActivity()) {
+        int settingId =plugin.CallStatic<int>("GetAutorotateSetting", new object[] {activity});
 
         if (settingId == 0) {
           result = false;

@@ -36,6 +36,7 @@ public class NativeShare : MonocleBehaviour {
 			rt.Apply ();
 
 			byte[] p = rt.EncodeToPNG ();
+			Destroy (rt);
 			File.WriteAllBytes (dataPath, p);
 		}
 
@@ -120,20 +121,27 @@ public class NativeShare : MonocleBehaviour {
 	    AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
 	    AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
  
-	    intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+	    intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND")).Dispose();
 	    AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
 	    AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + imagePath);
 	   
-	    intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
+	    intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject).Dispose();
 	         
-	    intentObject.Call<AndroidJavaObject>("setType", "image/png");
-	    intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), shareText);
+	    intentObject.Call<AndroidJavaObject>("setType", "image/png").Dispose();
+	    intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), shareText).Dispose();
  
 	    AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 	    AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
  
 	    AndroidJavaObject chooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, subject);
 	    currentActivity.Call("startActivity", chooser);
+	    chooser.Dispose();
+	    currentActivity.Dispose();
+	    unity.Dispose();
+	    uriObject.Dispose();
+	    uriClass.Dispose();
+	    intentObject.Dispose();
+	    intentClass.Dispose();
      }
 
 }

@@ -34,6 +34,8 @@ public class PlayScene : MonoBehaviour {
 			AndroidJavaObject playerActivity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
 			
 			bool b = playerActivity.Call<bool>("moveTaskToBack", true);
+			playerActivity.Dispose();
+			playerClass.Dispose();
 		}
 	}
 }
