@@ -30,6 +30,7 @@ public class UX_JerseySelectStudio : MonocleBehaviour
     public void AddModel(GameObject m, bool animate) {
         if(currentModel != null) {
             GameObject.Destroy(currentModel);
+            headRenderer = null;
         }
 
         currentModel = GameObject.Instantiate(m) as GameObject;

@@ -58,6 +58,7 @@ public class UX_StarPlayerStudio : MonocleBehaviour
     if( currentModel != null )
     {
       Destroy( currentModel );
+      headRenderer = null;
     }
 
     if( rotateTween != null )

@@ -94,6 +94,37 @@ public class StoreJerseyStarTests : GameTest
     }
 
     [Fact]
+    public void JerseyStudioTexturesAModelSwappedInBeforeTheOldOneIsGone()
+    {
+        BootToMenu();
+        Tap("Jerseys");
+        UX_NeoJerseySelect select = Object.FindObjectOfType<UX_NeoJerseySelect>();
+        select.jerseySelectStudio.AddModel(select.playerModel, false);
+        select.jerseySelectStudio.ChangeBaseTexture(select.textureData[0], "Type2", "Type3");
+        GameHost.Wait(0.1f);
+        Assert.StartsWith("Jersey2_", Ramp("player_body"));
+        Assert.StartsWith("Shorts3_", Ramp("player_legs"));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void StarStudioTexturesAModelSwappedInBeforeTheOldOneIsGone()
+    {
+        BootToMenu();
+        UX_StarPlayerStudio studio = Object.FindObjectsOfType<UX_StarPlayerStudio>().First(s => s.name == "UnlockStudio");
+        PlayerTextureData d = Main.mainTextureDirector.playerTextureData[1];
+        for (int i = 0; i < 2; i++)
+        {
+            studio.AddModel("Prefabs/Player/player_model_for_ui", 21, false);
+            studio.SetTexture(d);
+        }
+        GameHost.Wait(0.5f);
+        Renderer body = studio.modelHolder.GetComponentsInChildren<Renderer>().Single(r => r.name == "player_body");
+        Assert.Equal("Jersey", body.material.GetTexture("_MainTex")?.name);
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void StarScreenShowsDetailsAndFillsAndEmptiesTheSlots()
     {
         BootToMenu();
