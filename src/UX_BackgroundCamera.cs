@@ -21,6 +21,7 @@ public class UX_BackgroundCamera : MonocleBehaviour {
 		if (camTween != null)
 		{
 			camTween.Kill(false);
+			transform.DOKill();
 		}
 		if (t < 0.1f)
 		{

@@ -35,6 +35,19 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void CameraEndsOnItsLastLookWhenAnEarlierTurnIsStillRunning()
+    {
+        BootToMenu();
+        UX_Manager manager = Object.FindObjectOfType<UX_Manager>();
+        manager.backgroundCamera.LookAtPos(manager.gameOver.gameOverCameraPosition, manager.gameOver.gameOverCameraRotation, 1f);
+        GameHost.Wait(0.2f);
+        manager.backgroundCamera.LookAtPos(manager.mainMenu.mainMenuPosition, manager.mainMenu.mainMenuRotation, 0f);
+        GameHost.Wait(1.2f);
+        Assert.True(Vector3.Distance(manager.mainMenu.mainMenuRotation, manager.backgroundCamera.transform.localEulerAngles) < 0.01f);
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void SecondStartShowsTheSavedLanguageAndCoins()
     {
         BootToMenu();
