@@ -56,8 +56,8 @@ public class UI_JerseyPanelScript : MonocleBehaviour {
 
     private RectTransform rect;
 
-    private int button1;
-    private int button2;
+    private int button1 = 1;
+    private int button2 = 1;
 
     private string tempJerseyTexture = string.Empty;
     private string tempShortTexture = string.Empty;

@@ -56,7 +56,7 @@ public class UI_MainMenuPanel : MonoBehaviour {
     public void GameOverReplayButton(bool em)
     {
         gameObject.SetActive(em);
-        StartCoroutine(GameOverRoutine(em));
+        MainDirector.Instance.StartCoroutine(GameOverRoutine(em));
     }
 
     IEnumerator GameOverRoutine(bool em)

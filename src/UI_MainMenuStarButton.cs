@@ -18,6 +18,8 @@ public class UI_MainMenuStarButton : MonoBehaviour {
         MainDirector md = MainDirector.Instance;
 
         gs = md.gameStorage;
+        starDirector = md.GetComponent<StarPlayerDirector>();
+        starPlayerManager = starDirector.starPlayerManager;
 
         SetButtonImages();
 	}

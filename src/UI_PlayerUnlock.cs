@@ -85,6 +85,9 @@ public class UI_PlayerUnlock : MonoBehaviour {
 	}
 
 	void OnEnable () {
+		if (sequence != null) {
+			sequence.Kill ();
+		}
 		sequence = DOTween.Sequence ();
 		sequence.Append (Player.transform.DOLocalRotate (new Vector3(0,180,0),0.5f).SetEase(Ease.Linear));
 		sequence.Append (Player.transform.DOLocalRotate (new Vector3(0,359,0),0.5f).SetEase(Ease.Linear));

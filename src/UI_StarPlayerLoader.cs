@@ -30,6 +30,7 @@ public class UI_StarPlayerLoader : MonoBehaviour {
 	void Start () {
 		MainDirector mainDirector = Singleton<MainDirector>.Instance;
 		gameStorage = mainDirector.gameStorage;
+		starPlayerManager = mainDirector.GetComponent<StarPlayerDirector>().starPlayerManager;
 
 		Button1Tag = gameStorage.starPlayer_1;
 		Button2Tag = gameStorage.starPlayer_2;

@@ -219,6 +219,7 @@ public class UX_JerseySelect : MonocleBehaviour
         }
 
         float moveTime = 0.4f;
+        RectTransform outRect = currentButtonsRect;
         transitionSeq.Append(currentButtonsRect.DOPivotX(outPivot, moveTime).SetEase(Ease.OutQuad));
         if(currentButtonsRect == jerseyButtons.rectTrans)
         {
@@ -226,7 +227,7 @@ public class UX_JerseySelect : MonocleBehaviour
         }
 
         transitionSeq.AppendCallback(()=> {
-            currentButtonsRect.gameObject.SetActive(false);
+            outRect.gameObject.SetActive(false);
             inRect.gameObject.SetActive(true);
             inRect.pivot = new Vector2(inPivot, 0.5f);
             if(moveShorts)
@@ -443,8 +444,8 @@ public class UX_JerseySelect : MonocleBehaviour
 			gameStorage.SetModelJerseyUnlockData(currentJerseySet, currentModel);
 
 			textureDirector.headTexture 	= textureData[currentModel].headTexture;
-			textureDirector.jerseyTexture 	= tempJerseyTexture;
-			textureDirector.shortTexture 	= tempShortTexture;
+			textureDirector.jerseyTexture 	= textureData[currentModel].jerseyTexture;
+			textureDirector.shortTexture 	= textureData[currentModel].shortsTexture;
 			textureDirector.jerseyName      = textureData[currentModel].jerseyRamps[tempJerseyName];
 			textureDirector.shortName = textureData[currentModel].shortRamps[tempShortName];
 
