@@ -18,15 +18,15 @@ public class UX_BlinkEffect : MonoBehaviour {
 	Sequence sequence;
 
 	/// <summary>
-	/// Start runs only once per component, so the pulse begins only on the first enable.
+	/// Start runs only once per component; OnEnable runs it again when the button is enabled again.
 	/// </summary>
 	void Start () 
 	{
 		button = GetComponent<Button> ();
 		image = button.GetComponent<Image> ();
 		
-		pressed = image.sprite;
-		unPressed = button.spriteState.pressedSprite;
+		unPressed = image.sprite;
+		pressed = button.spriteState.pressedSprite;
 
 		StopAllCoroutines ();
 		StartCoroutine(changeState());
@@ -42,6 +42,14 @@ public class UX_BlinkEffect : MonoBehaviour {
 		sequence.Append (transform.DOScale (new Vector3(0.3f, 0.3f, 0.3f), 0.2f));
 		sequence.SetLoops(-1);
 	
+	}
+
+	void OnEnable () 
+	{
+		if (image != null) {
+			image.sprite = unPressed;
+			Start ();
+		}
 	}
 
 	IEnumerator changeState () 

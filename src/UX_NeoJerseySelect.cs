@@ -83,7 +83,7 @@ public class UX_NeoJerseySelect : MonocleBehaviour
         UpdateButtons();
         gameObject.SetActive(true);
         InitializeData();
-        if(id > 0) {
+        if(id >= 0) {
             currentPage = id; 
         }
 

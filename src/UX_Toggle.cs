@@ -26,6 +26,7 @@ public class UX_Toggle : MonoBehaviour
     {
         currentState = current;
         onToggle = s;
+        SetImage();
     }
 
     void OnEnable()
