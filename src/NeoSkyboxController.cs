@@ -128,6 +128,6 @@ public class NeoSkyboxController : MonocleBehaviour
         if (!initialized)
             return;
         oldPos = transform.position;
-        transform.position = new Vector3(oldPos.x, oldPos.x, offset.z + cameraTransform.position.z);
+        transform.position = new Vector3(oldPos.x, oldPos.y, offset.z + cameraTransform.position.z);
     }
 }

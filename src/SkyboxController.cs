@@ -16,7 +16,7 @@ public class SkyboxController : MonocleBehaviour {
         if (!initialized)
             return;
         oldPos = transform.position;
-		transform.position = new Vector3(oldPos.x,oldPos.x,offset.z + cameraTransform.position.z);
+		transform.position = new Vector3(oldPos.x,oldPos.y,offset.z + cameraTransform.position.z);
 		transform.Rotate(0, rotationMultiplier * Time.deltaTime/ (float)numberOfEnvironemnt, 0);
 	}
 }
