@@ -23,6 +23,7 @@ public class NeoSkyboxController : MonocleBehaviour
     int currentCount;
     int currentIndex;
     int currentLineCount;
+    bool wrapped;
 
     public Vector3 offset;
     public Material leftMat;
@@ -91,7 +92,7 @@ public class NeoSkyboxController : MonocleBehaviour
     void OnBallEnterNewLine()
     {
         //start the change early
-        if (currentIndex > 0 && currentLineCount == changeBackgroundLine)
+        if ((currentIndex > 0 || wrapped) && currentLineCount == changeBackgroundLine)
         {
             //if we are transiiton, put the faker texture
             //then fade out
@@ -111,7 +112,10 @@ public class NeoSkyboxController : MonocleBehaviour
             currentLineCount = 0;
             currentIndex++;
             if (currentIndex >= data.Count)
+            {
                 currentIndex = 0;
+                wrapped = true;
+            }
             currentType = data[currentIndex].type;
             countToNext = data[currentIndex].count;
         }

@@ -222,6 +222,27 @@ public class MatchTests : GameTest
     }
 
     [Fact]
+    public void AfterTheLastEnvironmentTheSkyboxTurnsBackToTheFirst()
+    {
+        StartPlaying();
+        var sky = Object.FindObjectOfType<NeoSkyboxController>();
+        Func<string, int> field = n => (int)typeof(NeoSkyboxController)
+            .GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(sky);
+        Func<string> shown = () => sky.centerMat.GetTexture("_MainTex").name;
+        string first = shown();
+        while (field("currentIndex") != 3) Game.OnGoalAnimation();
+        PassToTheGoal(2);
+        GameHost.Wait(1f);
+        Assert.NotEqual(first, shown());
+        while (field("currentIndex") != 0) Game.OnGoalAnimation();
+        Pass(lob: true);
+        while (field("currentLineCount") <= sky.changeBackgroundLine) Pass();
+        GameHost.Wait(1f);
+        Assert.Equal(first, shown());
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void TheBallTouchingACoinAddsOneToTheStore()
     {
         StartPlaying();
