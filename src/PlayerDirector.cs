@@ -760,7 +760,7 @@ public class PlayerDirector : MonocleBehaviour
         {
             StarPlayer s = starPlayers[i];
             if (s == inGameStarPlayer)
-                return;
+                continue;
             if (s.movementController.gridPosition.z - currentPlayer.movementController.gridPosition.z > n)
                 return;
             s.LeaveTheGround();
