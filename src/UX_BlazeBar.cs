@@ -33,6 +33,7 @@ public class UX_BlazeBar : MonocleBehaviour {
 	bool isDecreasing;
 	float blazeVolume;
 	float divisor = 1;
+	IEnumerator blink;
 
 	public void Init(UX_GameHUD h){
 		hud = h;
@@ -154,9 +155,11 @@ public class UX_BlazeBar : MonocleBehaviour {
 	}
 
 	public void EndBlink(){
-		StopCoroutine (blinkEnd());
+		if (blink != null)
+			StopCoroutine (blink);
 		outline.SetActive (true);
-		StartCoroutine (blinkEnd());
+		blink = blinkEnd();
+		StartCoroutine (blink);
 	}
 
 	IEnumerator blinkEnd(){
