@@ -30,7 +30,7 @@ public class UI_HUDManager : MonocleBehaviour {
     void Awake() {
 
         fadePanel.SetActive(true);
-        FadeInPanel.color = new Color(0,0,0,255);
+        FadeInPanel.color = new Color(0,0,0,1);
 
         blazeBarRect = blazeBar.GetComponent<RectTransform>();
     }

@@ -135,7 +135,7 @@ public class UX_GameHUD : MonocleBehaviour {
 			coinImageSequence.Kill ();
 		}
 		coinImage.gameObject.SetActive (true);
-		coinImage.color = new Color (255, 255, 255, 255);
+		coinImage.color = new Color (1, 1, 1, 1);
 		DOTween.defaultTimeScaleIndependent = true;
 		Vector3 mod = hudCam.WorldToViewportPoint(ballTransform.position);
 		coinImage.transform.localPosition = new Vector3((mod.x - 0.5f)* hudRect.rect.width,(mod.y- 0.5f)*hudRect.rect.height + hudRect.rect.height * 0.1f, 0);
