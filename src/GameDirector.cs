@@ -256,8 +256,10 @@ public class GameDirector : MonocleBehaviour {
         playerDirector.GameOver();
         //add score
         storage.AddPlayerScore(score);
-        StopCoroutine(GoToGameOverScene());
-        StartCoroutine(GoToGameOverScene());
+        if (gameOverCoroutine != null)
+            StopCoroutine(gameOverCoroutine);
+        gameOverCoroutine = GoToGameOverScene();
+        StartCoroutine(gameOverCoroutine);
         cameraDirector.ResetCamera();
         mainDirector.currentScore = score;
     }
@@ -267,6 +269,8 @@ public class GameDirector : MonocleBehaviour {
         if (onGoal != null)
             onGoal();
     }
+
+    IEnumerator gameOverCoroutine;
 
     IEnumerator GoToGameOverScene()
     {
