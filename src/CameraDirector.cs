@@ -158,6 +158,7 @@ public class CameraDirector:MonocleBehaviour
 		ballPosition = new Vector3(isFollowingX ? ballPosition.x : transform.position.x, offset.y, isFollowingZ ? ballPosition.z : transform.position.z);
 
 		Quaternion newRotation = Quaternion.Euler(transform.eulerAngles.x, -transform.position.x * rotationMultiplier, transform.eulerAngles.z);
+		transform.rotation = newRotation;
 		transform.position = Vector3.SmoothDamp(transform.position, ballPosition, ref velocity, smoothTime, Mathf.Infinity, Time.unscaledDeltaTime);
 		oldBallPosition = ball.transform.position;
 		oldPlayerPosition = currentPlayerPosition;
