@@ -103,6 +103,8 @@ public class NeoCameraDirector : MonocleBehaviour
 
     private Tween rotationOffsetTween;
 
+    private Tween fieldOfViewTween;
+
     /// <summary>
     /// Set by the goal camera and cleared only when the reset time tween completes. While set,
     /// FollowBall centres on the ball alone and ResetCamera is allowed to run.
@@ -353,7 +355,11 @@ public class NeoCameraDirector : MonocleBehaviour
         // either.
         if (fieldOfView != end)
         {
-            DOTween.To(() => fieldOfView, delegate (float x)
+            if (fieldOfViewTween != null)
+            {
+                fieldOfViewTween.Kill();
+            }
+            fieldOfViewTween = DOTween.To(() => fieldOfView, delegate (float x)
             {
                 fieldOfView = x;
             }, end, duration * 2f).SetEase(Ease.OutQuad);
