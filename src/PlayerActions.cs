@@ -37,6 +37,7 @@ public class PlayerActions : MonocleBehaviour {
 
 
 	private IEnumerator dbTimeCoroutine;
+	private IEnumerator hideKickCoroutine;
 
 	private bool hasHitPerfectSwipe = false;
 	private bool hasHitPerfectTap = false;
@@ -241,7 +242,7 @@ public class PlayerActions : MonocleBehaviour {
 				});
 				isGoalKick = false;
 				lastNoOfPlayers = noOfPlayers;
-				gameDirector.AddBlaze (lobPassBlazeValue);
+				gameDirector.AddBlaze (perfectLobPassBlazeValue);
 			}
 		} else {
 			int goalInRange = playerDirector.IsGoalInRange(currentPlayer.movementController.gridPosition, distance);
@@ -278,7 +279,7 @@ public class PlayerActions : MonocleBehaviour {
 				});
 				isGoalKick = false;
 				lastNoOfPlayers = noOfPlayers;
-				gameDirector.AddBlaze (lobPassBlazeValue);
+				gameDirector.AddBlaze (perfectLobPassBlazeValue);
 			}
 		}
 		audioDirector.PlayAudioKick (perfectLobEffect);
@@ -526,7 +527,10 @@ public class PlayerActions : MonocleBehaviour {
 		kickAnimation.transform.position = this.currentPlayer.transform.position + kickAnimationOffset;
 		kickAnimation.SetActive (true);
 		KickAnimationProperties kickAnimationProperty = kickAnimationProperties.Find (x => x.type == type);
-		StartCoroutine (HideKickAnimation (kickAnimationProperty.animationTime));
+		if (hideKickCoroutine != null)
+			StopCoroutine (hideKickCoroutine);
+		hideKickCoroutine = HideKickAnimation (kickAnimationProperty.animationTime);
+		StartCoroutine (hideKickCoroutine);
 	}
 
 	IEnumerator HideKickAnimation(float time)
