@@ -71,6 +71,7 @@ public class UIBlazeBar : MonoBehaviour
                     nextValue = 0;
                     timer = false;
                     isDone = false;
+                    count = 0;
                     toggleEndBar(false);
                 }
             }

@@ -39,6 +39,6 @@ public class UIBlazeText : MonoBehaviour
         blazeBar.blinkEndBar();
         gameObject.SetActive(false);
         transform.position = new Vector3(Screen.width * .5f, Screen.height* .9f, 0);
-        transform.GetComponent<Text>().DOFade(1, 0.2f);
+        transform.GetComponent<Text>().DOFade(0, 0.2f);
     }
 }

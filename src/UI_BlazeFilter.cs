@@ -20,13 +20,15 @@ public class UI_BlazeFilter : MonoBehaviour {
         Color colored = new Color(oldImage.color.r, oldImage.color.g, oldImage.color.b, 0.6f);
 
         if(t) {
+            if (transition != null)
+                transition.Kill();
             oldImage.DOColor(colored,0.2f);
             gameObject.SetActive(true);
         }
         else {
 
             if (transition != null)
-                transform.DOKill();
+                transition.Kill();
 
             transition = DOTween.Sequence().SetLoops(3);
             transition.Append(oldImage.DOColor(colored, 0.1f));
