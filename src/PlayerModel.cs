@@ -54,7 +54,7 @@ public class PlayerModel : ActorModel {
         if (clipInfo.Length > 0) {
             yield return new WaitForSeconds(clipInfo[0].clip.length);
         } else {
-            yield break;
+            yield return null;
         }
         SetNewModel(model, null);
         PlayAnimation("rotate_in");
