@@ -61,6 +61,7 @@ public class StarModeDirector : MonocleBehaviour
 
 	public void SetStarMode(StarMode t, float duration)
 	{
+		StopAllCoroutines();
 		starPlayerMode = t;
 		StartCoroutine(ScheduleVisualBeforeSwitchOff(duration - 1.5f));
 		StartCoroutine(ScheduleSwitchOffStarMode(duration));
