@@ -33,11 +33,8 @@ public class ActorCollider<T> : MonocleBehaviour where T : Actor
 
     void OnTriggerEnter(Collider c) {
       if (c.tag == tg && OnEnter != null) {
-        // The actor from the first matching collider is cached and reused for every later event,
-        // even one from a different collider with the same tag.
-        if (collisionObject == null) {
-          collisionObject = c.GetComponentInParent<T>();
-        }
+        // The actor of the collider that entered, so each event names the actor that collided.
+        collisionObject = c.GetComponentInParent<T>();
 
         OnEnter(collisionObject);
       }
@@ -45,9 +42,7 @@ public class ActorCollider<T> : MonocleBehaviour where T : Actor
 
     void OnTriggerExit(Collider c) {
       if (c.tag == tg && OnExit != null) {
-        if (collisionObject == null) {
-          collisionObject = c.GetComponentInParent<T>();
-        }
+        collisionObject = c.GetComponentInParent<T>();
 
         OnExit(collisionObject);
       }

@@ -185,6 +185,30 @@ public class MatchTests : GameTest
         AssertNoExceptions();
     }
 
+    /// <summary>A press released after the finger drifts a few pixels, as taps on a phone do.</summary>
+    static void DriftingTap()
+    {
+        Vector3 mid = new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0f);
+        Input.FeedMousePosition(mid);
+        Input.FeedKeyDown(KeyCode.Mouse0);
+        GameHost.Wait(2 * GameHost.Frame);
+        Input.FeedMousePosition(mid + new Vector3(12f, 8f, 0f));
+        GameHost.Wait(2 * GameHost.Frame);
+        Input.FeedKeyUp(KeyCode.Mouse0);
+        GameHost.Wait(2 * GameHost.Frame);
+    }
+
+    [Fact]
+    public void ADoubleTapWhoseFingerDriftsAFewPixelsStillLobs()
+    {
+        StartPlaying();
+        DriftingTap();
+        DriftingTap();
+        GameHost.Wait(0.2f);
+        Assert.Equal(BallMovementType.LOBBED, Ball.GetMovementType());
+        AssertNoExceptions();
+    }
+
     [Fact]
     public void SwipingWhileTheBallIsInThePerfectZonePassesStraightOn()
     {
@@ -288,6 +312,23 @@ public class MatchTests : GameTest
         Assert.Equal(("Menu", UI.GAMEOVER), (Engine.ActiveScene, Main.currentUI));
         Assert.Equal(score + 1, Main.currentScore);
         Assert.Equal(score + 1, Main.gameStorage.lastScore);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void AChasingDefenderPushesEachPlayerItRunsIntoOffTheLine()
+    {
+        StartPlaying();
+        Pass();
+        Enemy chaser = Game.enemyDirector.enemies.First(e => e.isGaandu);
+        chaser.StopGandu();
+        GameHost.Wait(0.5f);
+        foreach (Player p in new[] { Carrier.nextPlayer, Carrier.nextPlayer.nextPlayer })
+        {
+            chaser.transform.position = p.transform.position;
+            GameHost.Wait(0.1f);
+            Assert.True(p.isOffTheLine, p.name);
+        }
         AssertNoExceptions();
     }
 
