@@ -70,7 +70,7 @@ public class PlayerInput : MonocleBehaviour {
         if (onHold != null && (Time.fixedTime - timeHeldDown) > minHoldTime) {
             Vector2 dif = position - initialPosition;
             SwipeDirection dir = SwipeDirection.RIGHT;
-            if (Mathf.Abs(dif.x) > minSwipeDistanceHorizontal) {
+            if (Mathf.Abs(dif.x) > minSwipeDistanceHorizontal * Screen.width) {
                 if (dif.x > 0) {
                     dir = SwipeDirection.RIGHT;
                 } else {
@@ -90,22 +90,22 @@ public class PlayerInput : MonocleBehaviour {
         }
 
         Vector2 difference = position - initialPosition;
-        if (Mathf.Abs(difference.x) > minSwipeDistanceHorizontal || Mathf.Abs(difference.y) > minSwipeDistanceVertical) {
+        if (Mathf.Abs(difference.x) > minSwipeDistanceHorizontal * Screen.width || Mathf.Abs(difference.y) > minSwipeDistanceVertical * Screen.height) {
             SwipeDirection direction = SwipeDirection.UP;
             if (Mathf.Abs(difference.x) > Mathf.Abs(difference.y)) {
                 if (isHeld) {
                     return;
                 }
                 
-                if (difference.x > minSwipeDistanceHorizontal) {
+                if (difference.x > minSwipeDistanceHorizontal * Screen.width) {
                     direction = SwipeDirection.RIGHT;
-                } else if (-difference.x > minSwipeDistanceHorizontal) {
+                } else if (-difference.x > minSwipeDistanceHorizontal * Screen.width) {
                     direction = SwipeDirection.LEFT;
                 } 
             } else {
-                if (difference.y > minSwipeDistanceVertical) {
+                if (difference.y > minSwipeDistanceVertical * Screen.height) {
                     direction = SwipeDirection.UP;
-                } else if (-difference.y > minSwipeDistanceVertical) {
+                } else if (-difference.y > minSwipeDistanceVertical * Screen.height) {
                     direction = SwipeDirection.DOWN;
                 } 
             }
