@@ -71,6 +71,7 @@ public  class EnemyGoalKeeperLeftRight : Enemy
 	public override void PlaceEnemy(GridPosition p, float del = -1)
 	{
 		isCatchingBall = false;
+		isStoppingInLine = false;
 		hasFreeze = false;
 
 

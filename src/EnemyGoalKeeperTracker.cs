@@ -82,6 +82,7 @@ public  class EnemyGoalKeeperTracker : Enemy
 	public override void PlaceEnemy(GridPosition p, float del = -1)
 	{
 		isCatchingBall = false;
+		isStoppingInLine = false;
 		hasFreeze = false;
 
 		base.PlaceEnemy(p, del);

@@ -13,7 +13,7 @@ public class EnemyTutorialDumbGoalKeeper : Enemy
 
 	public override void PlaceEnemy(GridPosition p, float del = 0)
 	{
-		base.PlaceEnemy(p);
+		base.PlaceEnemy(p, del);
 		enemyModelController.StopTracking();
 	}
 }
@@ -34,7 +34,7 @@ public class EnemyTutorialRowOfCones : Enemy
 
 	public override void PlaceEnemy(GridPosition p, float del = 0)
 	{
-		base.PlaceEnemy(p);
+		base.PlaceEnemy(p, del);
 		movementController.SetPosition(grid.properties.totalX/2, p.z, false);
 		enemyModelController.StopTracking();
 	}
@@ -57,7 +57,7 @@ public class EnemyTutorialStupid : Enemy
 
 	public override void PlaceEnemy(GridPosition p, float del = 0)
 	{
-		base.PlaceEnemy(p);
+		base.PlaceEnemy(p, del);
 		enemyModelController.StopTracking();
 	}
 }

@@ -118,7 +118,7 @@ public class GridDirector : MonocleBehaviour {
 			e = GridEdge.BOTTOM;
 		}
 
-		if (p.z >= properties.totalZ && properties.restrictMaxZ)
+		if (p.z >= properties.totalZ - 1 && properties.restrictMaxZ)
 		{
 			e = GridEdge.TOP;
 		}

@@ -49,6 +49,6 @@ public class GridPosition
 
 	public override int GetHashCode ()
 	{
-		return base.GetHashCode ();
+		return x * 31 + z;
 	}
 }
