@@ -54,6 +54,7 @@ public  class EnemyGoalKeeperLeftRight : Enemy
 		ganduSpeed = data.ganduSpeed.GetRandom();
 
 		activationRange = data.activationRange.GetRandom();
+		stepRange = data.stepRange.GetRandom();
 
 		gridSpan = data.gridSpan.GetRandom();
 

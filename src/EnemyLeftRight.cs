@@ -43,6 +43,7 @@ public  class EnemyLeftRight : Enemy
 		maxGridX = minGridX + gridSpan;
 
 		ganduSpeed = data.ganduSpeed.GetRandom();
+		stepRange = data.stepRange.GetRandom();
 	}
 
 	protected override IEnumerator Action()

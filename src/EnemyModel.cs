@@ -198,7 +198,7 @@ public class EnemyModel : ActorModel {
         handR.material.SetTexture("_ColorRamp", set.headRamps[type]);
 
         if (modelType != EnemyModelType.GOALKEEPER_LEFT_RIGHT && modelType != EnemyModelType.GOALKEEPER_TRACKER) {
-            jNumber.sprite = set.jerseyNumbers[UnityEngine.Random.Range(1,set.jerseyNumbers.Length-1)];
+            jNumber.sprite = set.jerseyNumbers[UnityEngine.Random.Range(1,set.jerseyNumbers.Length)];
         }
     }
 

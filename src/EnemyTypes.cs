@@ -12,7 +12,7 @@ public class RangeSetInt {
     }
 
     public int GetRandom () {
-        return UnityEngine.Random.Range(this.Minimum,this.Maximum);
+        return UnityEngine.Random.Range(this.Minimum,this.Maximum + 1);
     }
 
     public bool ContainsValue(int value) { 

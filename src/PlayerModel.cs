@@ -94,7 +94,7 @@ public class PlayerModel : ActorModel {
         handR.material.SetTexture("_ColorRamp", set.jerseyRamps[type]);
         legsR.material.SetTexture("_MainTex", set.shortTexture);
         legsR.material.SetTexture("_ColorRamp", set.shortRamps[type]);
-        numberR.sprite = set.jerseyNumbers[Random.Range(1, set.jerseyNumbers.Length - 1)];
+        numberR.sprite = set.jerseyNumbers[Random.Range(1, set.jerseyNumbers.Length)];
 
     }
     public void PlayAnimation(string animationName) {

@@ -72,7 +72,7 @@ public class MatchTests : GameTest
         MoveTo(c);
         if (lob) { GameHost.Tap(); GameHost.Tap(); } else GameHost.Swipe("up");
         MoveTo(c);
-        if (receive) WaitUntil(() => !Ball.movementController.isMoving && Carrier.hasBall);
+        if (receive) WaitUntil(() => !Ball.movementController.isMoving && Carrier.hasBall, 5f);
     }
 
     /// <summary>Passes on until the goal is `lines` lines ahead of the ball.</summary>
@@ -213,10 +213,11 @@ public class MatchTests : GameTest
     public void SwipingWhileTheBallIsInThePerfectZonePassesStraightOn()
     {
         StartPlaying();
-        int row = Row(Carrier), c = Col(Carrier.nextPlayer);
-        WaitUntil(() => ClearColumn(row + 14, c) == c);
+        int row = Row(Carrier), c = -1;
+        WaitUntil(() => (c = ClearColumn(row + 14, Col(Carrier.nextPlayer))) >= 0);
         MoveTo(c);
         GameHost.Swipe("up");
+        MoveTo(c);
         WaitUntil(() => Ball.transform.position.z > Carrier.transform.position.z - 2f);
         Assert.False(Carrier.hasBall);
         GameHost.Swipe("up");
@@ -353,6 +354,25 @@ public class MatchTests : GameTest
         AssertNoExceptions();
     }
 
+    static int Hops(Enemy e)
+    {
+        var history = typeof(Enemy).GetField("history", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        return ((System.Collections.IList)history.GetValue(e)).Count;
+    }
+
+    [Fact]
+    public void SideToSideDefendersAndTheKeeperKeepCountOfTheirHopsToRestEveryFew()
+    {
+        StartPlaying();
+        PassToTheGoal(1);
+        var d = Game.enemyDirector;
+        bool defender = false, keeper = false;
+        WaitUntil(() => (defender |= d.enemies.Any(e => e is EnemyLeftRight && Hops(e) > 0))
+            & (keeper |= d.goalies.Any(e => e is EnemyGoalKeeperLeftRight && Hops(e) > 0)), 6f);
+        Assert.True(defender && keeper);
+        AssertNoExceptions();
+    }
+
     [Fact]
     public void BackAndThePauseButtonFreezeTheMatchAndResumeIt()
     {
@@ -426,6 +446,7 @@ public class MatchTests : GameTest
             Pass(prefer: star == null ? -1 : Col(star) < 0 ? 0 : 4);
         }
         Assert.NotNull(star);
+        MoveTo(Col(star) < 0 ? 0 : 4);
         GameHost.Swipe(Col(star) < 0 ? "left" : "right");
         GameHost.Wait(0.2f);
         Assert.Same(star, Carrier);
