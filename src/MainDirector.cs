@@ -127,5 +127,7 @@ public class MainDirector : Singleton<MainDirector>
         AndroidJavaObject activity = activityClass.GetStatic<AndroidJavaObject>("currentActivity");
 
         bool success = activity.Call<bool>("moveTaskToBack", true);
+        activity.Dispose();
+        activityClass.Dispose();
     }
 }
