@@ -19,16 +19,14 @@ public class UI_BlazeFilter : MonoBehaviour {
         Color tran = new Color(oldImage.color.r, oldImage.color.g, oldImage.color.b, 0);
         Color colored = new Color(oldImage.color.r, oldImage.color.g, oldImage.color.b, 0.6f);
 
+        if (transition != null)
+            transition.Kill();
+
         if(t) {
-            if (transition != null)
-                transition.Kill();
             oldImage.DOColor(colored,0.2f);
             gameObject.SetActive(true);
         }
         else {
-
-            if (transition != null)
-                transition.Kill();
 
             transition = DOTween.Sequence().SetLoops(3);
             transition.Append(oldImage.DOColor(colored, 0.1f));
