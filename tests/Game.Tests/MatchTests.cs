@@ -17,6 +17,12 @@ public class MatchTests : GameTest
     static int Row(Actor a) { return a.movementController.gridPosition.z; }
     static int Coins { get { return Main.storeDirector.GetCoins(); } }
 
+    /// <summary>A private field of T's, read where no player action shows it.</summary>
+    static object Field<T>(T o, string name)
+    {
+        return typeof(T).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+    }
+
     /// <summary>The defenders ahead of the ball up to row z, nearest first.</summary>
     static List<Enemy> Ahead(int z)
     {
@@ -251,8 +257,7 @@ public class MatchTests : GameTest
     {
         StartPlaying();
         var sky = Object.FindObjectOfType<NeoSkyboxController>();
-        Func<string, int> field = n => (int)typeof(NeoSkyboxController)
-            .GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(sky);
+        Func<string, int> field = n => (int)Field(sky, n);
         Func<string> shown = () => sky.centerMat.GetTexture("_MainTex").name;
         string first = shown();
         while (field("currentIndex") != 3) Game.OnGoalAnimation();
@@ -354,11 +359,7 @@ public class MatchTests : GameTest
         AssertNoExceptions();
     }
 
-    static int Hops(Enemy e)
-    {
-        var history = typeof(Enemy).GetField("history", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        return ((System.Collections.IList)history.GetValue(e)).Count;
-    }
+    static int Hops(Enemy e) { return ((System.Collections.IList)Field(e, "history")).Count; }
 
     [Fact]
     public void SideToSideDefendersAndTheKeeperKeepCountOfTheirHopsToRestEveryFew()
