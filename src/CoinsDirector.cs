@@ -97,54 +97,54 @@ public class CoinsDirector : MonocleBehaviour
             return;
         }
         
-        int num = Random.Range(0, 100);
-        if (num > rowProbability)
+        int rowRoll = Random.Range(0, 100);
+        if (rowRoll > rowProbability)
         {
             return;
         }
         lastLine = lineNo;
-        GameObject gameObject = Object.Instantiate(coin);
-        gameObject.name = "Coin" + ++coinIndex;
-        gameObject.transform.SetParent(base.transform);
-        gameObject.transform.localPosition = Vector3.zero;
+        GameObject coinObject = Object.Instantiate(coin);
+        coinObject.name = "Coin" + ++coinIndex;
+        coinObject.transform.SetParent(transform);
+        coinObject.transform.localPosition = Vector3.zero;
 
 
         // Weighted pick. With weights [1,2,1] and roll 2.5, the sum reaches 1 and then 3, stopping
-        // with num4 at 2, which gives column 1. A roll of exactly 0 leaves num4 at 0 and is
+        // with index at 2, which gives column 1. A roll of exactly 0 leaves index at 0 and is
         // clamped to column 0.
-        float num2 = Random.Range(0f, totalProbability);
-        float num3 = 0f;
-        int num4 = 0;
-        while (num3 < num2 && num4 < columnProbabilities.Count)
+        float columnRoll = Random.Range(0f, totalProbability);
+        float weightSum = 0f;
+        int index = 0;
+        while (weightSum < columnRoll && index < columnProbabilities.Count)
         {
-            num3 += columnProbabilities[num4++];
+            weightSum += columnProbabilities[index++];
         }
 
-        int num5 = num4 - 1;
-        if (num5 < 0)
+        int column = index - 1;
+        if (column < 0)
         {
-            num5 = 0;
+            column = 0;
         }
-        else if (num5 >= grid.properties.totalX)
+        else if (column >= grid.properties.totalX)
         {
-            num5 = grid.properties.totalX - 1;
+            column = grid.properties.totalX - 1;
         }
         // Four rows up from p, with the column then replaced by the weighted pick.
         GridPosition nextGridPosition = grid.GetNextGridPosition(p, GridDirection.UP, 4, false);
-        nextGridPosition.x = num5;
+        nextGridPosition.x = column;
         Vector3 worldPoint = grid.GetWorldPoint(nextGridPosition, false);
-        float num6 = Random.Range(0, 100);
-        if (num6 < airProbability)
+        float airRoll = Random.Range(0, 100);
+        if (airRoll < airProbability)
         {
             worldPoint.y = 2.3f;
         }
-        gameObject.transform.position = worldPoint;
-        Coin component = gameObject.GetComponent<Coin>();
-        component.Init(this);
+        coinObject.transform.position = worldPoint;
+        Coin newCoin = coinObject.GetComponent<Coin>();
+        newCoin.Init(this);
         // The model must be set before StartRotation, which needs a current model to spin.
-        component.modelController.SetNewModel(coinModel, null);
-        component.StartRotation();
-        coins.Add(component);
+        newCoin.modelController.SetNewModel(coinModel, null);
+        newCoin.StartRotation();
+        coins.Add(newCoin);
     }
 
     public void UpdateCoins(Vector3 camPosition)
