@@ -25,11 +25,11 @@ public class Coin : MonocleBehaviour
     {
         modelController = GetComponent<ActorModel>();
         // The ballCollider prefab must carry a CoinBallCollider, which is read just below.
-        GameObject gameObject = Object.Instantiate(ballCollider);
-        gameObject.name = "CoinCollider";
-        gameObject.transform.SetParent(base.transform);
-        gameObject.transform.localPosition = Vector3.zero;
-        coinBallCollider = gameObject.GetComponent<CoinBallCollider>();
+        GameObject colliderObject = Object.Instantiate(ballCollider);
+        colliderObject.name = "CoinCollider";
+        colliderObject.transform.SetParent(transform);
+        colliderObject.transform.localPosition = Vector3.zero;
+        coinBallCollider = colliderObject.GetComponent<CoinBallCollider>();
     }
 
     public void Init(CoinsDirector d)
