@@ -19,13 +19,13 @@ public class EnemyModel : ActorModel {
     string freezeExtraItem = "Prefabs/StarPlayers/Extras/ice";
     string bounceExtraItem = "Prefabs/StarPlayers/Extras/ducky";
 
-    string type = "light";
+    string rampName = "light";
     string freezeItem = "ice";
     string ducky = "ducky";
     public float turnSpeed = 5f;
 
     public override void Init () {
-        type = UnityEngine.Random.Range(0,100) > 33 ? UnityEngine.Random.Range(0,100) > 50 ? "dark" : "blonde" : "light";
+        rampName = UnityEngine.Random.Range(0,100) > 33 ? UnityEngine.Random.Range(0,100) > 50 ? "dark" : "blonde" : "light";
         base.Init();
     }
 
@@ -193,9 +193,9 @@ public class EnemyModel : ActorModel {
         Renderer handR = currentModel.transform.FindChild("player_handR").GetComponent<Renderer>();
         SpriteRenderer jNumber = currentModel.transform.FindChild("player_number").GetComponent<SpriteRenderer>();
 
-        body.material.SetTexture("_ColorRamp", set.headRamps[type]);
-        handL.material.SetTexture("_ColorRamp", set.headRamps[type]);
-        handR.material.SetTexture("_ColorRamp", set.headRamps[type]);
+        body.material.SetTexture("_ColorRamp", set.headRamps[rampName]);
+        handL.material.SetTexture("_ColorRamp", set.headRamps[rampName]);
+        handR.material.SetTexture("_ColorRamp", set.headRamps[rampName]);
 
         if (modelType != EnemyModelType.GOALKEEPER_LEFT_RIGHT && modelType != EnemyModelType.GOALKEEPER_TRACKER) {
             jNumber.sprite = set.jerseyNumbers[UnityEngine.Random.Range(1,set.jerseyNumbers.Length)];
