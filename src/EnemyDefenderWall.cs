@@ -29,8 +29,8 @@ public class EnemyDefenderWall : Enemy {
             e.transform.parent = transform;
             e.transform.localPosition = Vector3.zero;
             e.Init(enemyDirector,grid);
-            GameObject type = enemyDirector.enemyModels.GetEnemyModel(e.enemyModelController.modelType);
-            e.modelController.SetNewModel(type,enemyDirector.enemyTextures[e.enemyModelController.modelType]);
+            GameObject model = enemyDirector.enemyModels.GetEnemyModel(e.enemyModelController.modelType);
+            e.modelController.SetNewModel(model,enemyDirector.enemyTextures[e.enemyModelController.modelType]);
             defenders.Add(e);
         }
 
