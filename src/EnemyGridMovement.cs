@@ -20,12 +20,12 @@ public class EnemyGridMovement : ActorGridMovement {
 	public override void MoveTo() {
 		GridPoint g = gridPoint;
 		Vector3 targPos = new Vector3(g.x, g.y_base, g.z);
-		float axisX = grid.properties.width * moveSpeed;
+		float axisSpeed = grid.properties.width * moveSpeed;
 		if (targPos.z != transform.position.z) {
-			axisX = grid.properties.length * moveSpeed;
+			axisSpeed = grid.properties.length * moveSpeed;
 		}
 		float dist = Vector3.Distance(transform.position, targPos);
-		float totalTime = dist / axisX;
+		float totalTime = dist / axisSpeed;
 		if (currentTween != null) {
 			currentTween.Kill();
 		}
