@@ -6,12 +6,12 @@ public class EvenFakerSkybox : MonocleBehaviour
     public Material fakeRight;
     public Material fakeCenter;
 
-    string fakeMat = "_MainTex";
+    string textureProperty = "_MainTex";
 
     public void SetTexture(Texture2D left, Texture2D right, Texture2D center)
     {
-        fakeLeft.SetTexture(fakeMat, left);
-        fakeCenter.SetTexture(fakeMat, center);
-        fakeRight.SetTexture(fakeMat, right);
+        fakeLeft.SetTexture(textureProperty, left);
+        fakeCenter.SetTexture(textureProperty, center);
+        fakeRight.SetTexture(textureProperty, right);
     }
 }
