@@ -128,8 +128,8 @@ public class CameraDirector:MonocleBehaviour
 		if(isSlowingDown)
 			average_x = ballPosition.x;
 		
-		float _x = Mathf.Abs(ballPosition.x - currentPlayerPosition.x);
-		if(_x > 3)
+		float gapX = Mathf.Abs(ballPosition.x - currentPlayerPosition.x);
+		if(gapX > 3)
 			ballPosition = new Vector3(average_x, ballPosition.y, ballPosition.z - 1f);
 		else
 			ballPosition = new Vector3(average_x, ballPosition.y, ballPosition.z);
