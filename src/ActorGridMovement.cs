@@ -102,8 +102,7 @@ public class ActorGridMovement : MonocleBehaviour
         cb = null;
       }
 
-      GridPosition check = grid.GetNextGridPosition(gridPosition, d, steps, ig);
-      gridPosition = check;
+      gridPosition = grid.GetNextGridPosition(gridPosition, d, steps, ig);
     }
 
     public void IgnoreGridBounds(bool t = true) {

@@ -24,7 +24,7 @@ public class AndroidBackButton : MonoBehaviour
 
                 AndroidJavaClass activityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject activity = activityClass.GetStatic<AndroidJavaObject>("currentActivity");
-                bool abc = activity.Call<bool>("moveTaskToBack", true);
+                activity.Call<bool>("moveTaskToBack", true);
                 activity.Dispose();
                 activityClass.Dispose();
                 break;

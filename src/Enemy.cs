@@ -195,8 +195,7 @@ public class Enemy : Actor {
 
     float GetDirectionOfEntry(Ball b) {
         Vector3 d = b.transform.position - transform.position;
-        float t = Vector3.Dot(transform.forward, d);
-        return t;
+        return Vector3.Dot(transform.forward, d);
     }
 
     void OnBallEnterBody(Ball b) {

@@ -357,9 +357,7 @@ public class GameDirector : MonocleBehaviour {
         if (targetBlazeNo > blazeModeActivationNumber + 1)
             targetBlazeNo = blazeModeActivationNumber + 1;
         increasingBlaze = true;
-        DG.Tweening.Core.TweenerCore<float,float,DG.Tweening.Plugins.Options.FloatOptions> t = 
-            DOTween.To(()=> blazeNo, x=> blazeNo = x, targetBlazeNo, 0.5f);
-        t.OnComplete(()=> {
+        DOTween.To(()=> blazeNo, x=> blazeNo = x, targetBlazeNo, 0.5f).OnComplete(()=> {
             increasingBlaze = false;
         });
     }
