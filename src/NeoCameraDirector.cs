@@ -121,10 +121,10 @@ public class NeoCameraDirector : MonocleBehaviour
         cameras = new List<Camera>();
         for (int i = 0; i < cameraObjects.Count; i++)
         {
-            GameObject gameObject = Object.Instantiate(cameraObjects[i]);
-            gameObject.transform.SetParent(base.transform);
-            gameObject.transform.localPosition = Vector3.zero;
-            cameras.Add(gameObject.GetComponent<Camera>());
+            GameObject cameraObject = Object.Instantiate(cameraObjects[i]);
+            cameraObject.transform.SetParent(base.transform);
+            cameraObject.transform.localPosition = Vector3.zero;
+            cameras.Add(cameraObject.GetComponent<Camera>());
         }
         fieldOfView = normalFieldOfView;
         // Replaces the prefab reference with its own clone, so from here on hudCam is the
@@ -267,16 +267,16 @@ public class NeoCameraDirector : MonocleBehaviour
         {
             rotationOffsetTween.Kill();
         }
-        Vector3 vector = normalPositionOffset;
+        Vector3 targetPositionOffset = normalPositionOffset;
         // Position returns to the blaze offset if blaze mode is on, but rotation always returns to
         // the normal offset.
         if (gameDirector.blazeMode)
-            vector = blazeModePositionOffset;
+            targetPositionOffset = blazeModePositionOffset;
 
         positionOffsetTween = DOTween.To(() => positionOffset, delegate (Vector3 x)
         {
             positionOffset = x;
-        }, vector, tweenTimeForReset * 3f);
+        }, targetPositionOffset, tweenTimeForReset * 3f);
         rotationOffsetTween = DOTween.To(() => rotationOffset, delegate (Vector3 x)
         {
             rotationOffset = x;
@@ -298,33 +298,33 @@ public class NeoCameraDirector : MonocleBehaviour
 
     private void FollowBall()
     {
-        Vector3 position = ball.transform.position;
-        Vector3 position2 = playerDirector.currentPlayer.transform.position;
+        Vector3 ballPosition = ball.transform.position;
+        Vector3 playerPosition = playerDirector.currentPlayer.transform.position;
         // Target x is the ball's x during a goal shot, otherwise the midpoint: ball x 2 and player
         // x -1 give 0.5. Target y is 0 and z follows the ball, then positionOffset is added.
-        float num = 0f;
+        float targetX = 0f;
         if (goalShot)
         {
-            num = position.x;
+            targetX = ballPosition.x;
         }
         else
         {
-            num = (position.x + position2.x) / 2f;
+            targetX = (ballPosition.x + playerPosition.x) / 2f;
         }
-        Vector3 b = new Vector3(num, 0f, position.z) + positionOffset;
+        Vector3 target = new Vector3(targetX, 0f, ballPosition.z) + positionOffset;
         // Uses unscaled delta so position keeps real-time speed in slow motion; velocity carries
         // over between frames.
-        base.transform.position = Vector3.SmoothDamp(base.transform.position, b, ref velocity, smoothTime, float.PositiveInfinity, Time.unscaledDeltaTime);
+        base.transform.position = Vector3.SmoothDamp(base.transform.position, target, ref velocity, smoothTime, float.PositiveInfinity, Time.unscaledDeltaTime);
     }
 
     private void LookAtBall()
     {
         // Yaw comes from the camera's x: at x 2 with multiplier 1.5, y becomes -3 degrees.
         rotationOffset = new Vector3(rotationOffset.x, (0f - base.transform.position.x) * rotationMultiplier, rotationOffset.z);
-        Vector3 vector = originalRotation + rotationOffset;
-        Quaternion b = Quaternion.Euler(vector.x, vector.y, vector.z);
+        Vector3 targetAngles = originalRotation + rotationOffset;
+        Quaternion targetRotation = Quaternion.Euler(targetAngles.x, targetAngles.y, targetAngles.z);
         // Uses scaled Time.deltaTime, so rotation slows during goal slow motion, unlike position.
-        base.transform.rotation = Quaternion.Lerp(base.transform.rotation, b, Time.deltaTime * rotationSpeed);
+        base.transform.rotation = Quaternion.Lerp(base.transform.rotation, targetRotation, Time.deltaTime * rotationSpeed);
         // Compares only against the first camera, and writes only when the gap exceeds 0.1, then
         // updates every camera.
         if (Mathf.Abs(cameras[0].fieldOfView - fieldOfView) > 0.1f)
@@ -339,16 +339,16 @@ public class NeoCameraDirector : MonocleBehaviour
     public void OnBlazeMode(bool t)
     {
         float end = normalFieldOfView;
-        Vector3 vector = normalPositionOffset;
-        Vector3 vector2 = normalRotationOffset;
+        Vector3 targetPositionOffset = normalPositionOffset;
+        Vector3 targetRotationOffset = normalRotationOffset;
         // Entering blaze mode, offsets take 0.3 s and the field of view 0.6 s; leaving, 0.5 s and
         // 1 s.
         float duration = 0.5f;
         if (t)
         {
             end = blazeFieldOfView;
-            vector = blazeModePositionOffset;
-            vector2 = blazeModeRotationOffset;
+            targetPositionOffset = blazeModePositionOffset;
+            targetRotationOffset = blazeModeRotationOffset;
             duration = 0.3f;
         }
         // When the field of view is already at the target, the offset tweens are not restarted
@@ -374,11 +374,11 @@ public class NeoCameraDirector : MonocleBehaviour
             positionOffsetTween = DOTween.To(() => positionOffset, delegate (Vector3 x)
             {
                 positionOffset = x;
-            }, vector, duration);
+            }, targetPositionOffset, duration);
             rotationOffsetTween = DOTween.To(() => rotationOffset, delegate (Vector3 x)
             {
                 rotationOffset = x;
-            }, vector2, duration);
+            }, targetRotationOffset, duration);
         }
     }
 
