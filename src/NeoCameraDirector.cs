@@ -121,16 +121,16 @@ public class NeoCameraDirector : MonocleBehaviour
         cameras = new List<Camera>();
         for (int i = 0; i < cameraObjects.Count; i++)
         {
-            GameObject cameraObject = Object.Instantiate(cameraObjects[i]);
-            cameraObject.transform.SetParent(base.transform);
+            GameObject cameraObject = Instantiate(cameraObjects[i]);
+            cameraObject.transform.SetParent(transform);
             cameraObject.transform.localPosition = Vector3.zero;
             cameras.Add(cameraObject.GetComponent<Camera>());
         }
         fieldOfView = normalFieldOfView;
         // Replaces the prefab reference with its own clone, so from here on hudCam is the
         // instance.
-        hudCam = Object.Instantiate(hudCam);
-        hudCam.transform.SetParent(base.transform);
+        hudCam = Instantiate(hudCam);
+        hudCam.transform.SetParent(transform);
         cameras.Add(hudCam);
         // If cameraObjects is empty, this ends up being the HUD camera.
         getCam = cameras[0];
@@ -168,7 +168,7 @@ public class NeoCameraDirector : MonocleBehaviour
     public void StartTracking()
     {
         shouldTrack = true;
-        originalRotation = base.transform.eulerAngles;
+        originalRotation = transform.eulerAngles;
         positionOffset = normalPositionOffset;
         rotationOffset = normalRotationOffset;
     }
@@ -187,10 +187,10 @@ public class NeoCameraDirector : MonocleBehaviour
         while (true)
         {
             // Each director receives the camera position to decide what to cull.
-            enemyDirector.UpdateUnits(base.transform.position);
-            playerDirector.UpdateUnits(base.transform.position);
-            coinsDirector.UpdateCoins(base.transform.position);
-            envDirector.UpdateEnvironment(base.transform.position);
+            enemyDirector.UpdateUnits(transform.position);
+            playerDirector.UpdateUnits(transform.position);
+            coinsDirector.UpdateCoins(transform.position);
+            envDirector.UpdateEnvironment(transform.position);
             yield return new WaitForSeconds(2f);
         }
     }
@@ -314,17 +314,17 @@ public class NeoCameraDirector : MonocleBehaviour
         Vector3 target = new Vector3(targetX, 0f, ballPosition.z) + positionOffset;
         // Uses unscaled delta so position keeps real-time speed in slow motion; velocity carries
         // over between frames.
-        base.transform.position = Vector3.SmoothDamp(base.transform.position, target, ref velocity, smoothTime, float.PositiveInfinity, Time.unscaledDeltaTime);
+        transform.position = Vector3.SmoothDamp(transform.position, target, ref velocity, smoothTime, float.PositiveInfinity, Time.unscaledDeltaTime);
     }
 
     private void LookAtBall()
     {
         // Yaw comes from the camera's x: at x 2 with multiplier 1.5, y becomes -3 degrees.
-        rotationOffset = new Vector3(rotationOffset.x, (0f - base.transform.position.x) * rotationMultiplier, rotationOffset.z);
+        rotationOffset = new Vector3(rotationOffset.x, (0f - transform.position.x) * rotationMultiplier, rotationOffset.z);
         Vector3 targetAngles = originalRotation + rotationOffset;
         Quaternion targetRotation = Quaternion.Euler(targetAngles.x, targetAngles.y, targetAngles.z);
         // Uses scaled Time.deltaTime, so rotation slows during goal slow motion, unlike position.
-        base.transform.rotation = Quaternion.Lerp(base.transform.rotation, targetRotation, Time.deltaTime * rotationSpeed);
+        transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * rotationSpeed);
         // Compares only against the first camera, and writes only when the gap exceeds 0.1, then
         // updates every camera.
         if (Mathf.Abs(cameras[0].fieldOfView - fieldOfView) > 0.1f)
