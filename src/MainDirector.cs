@@ -86,7 +86,7 @@ public class MainDirector : Singleton<MainDirector>
      
     void SetupChildren()
     {
-        GameObject newObj = (GameObject)Instantiate((GameObject)Resources.Load(Extras_Prefab));
+        GameObject newObj = Instantiate((GameObject)Resources.Load(Extras_Prefab));
         newObj.transform.SetParent(transform);
         newObj.transform.name = "Extras";
         extrasHolder = newObj.GetComponent<ExtrasHolder>();

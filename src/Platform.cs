@@ -18,7 +18,7 @@ public class Platform : MonocleBehaviour
         {
             Destroy(environment);
         }
-        environment = Instantiate(obj) as GameObject;
+        environment = Instantiate(obj);
         environment.transform.SetParent(transform);
         environment.transform.localPosition = Vector3.zero;
     }

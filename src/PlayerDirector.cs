@@ -658,7 +658,7 @@ public class PlayerDirector : MonocleBehaviour
     void DrawHelperLine(Transform t)
     {
         Vector3 position = new Vector3(0, 0.01f, t.position.z);
-        GameObject line = Instantiate(helperLine, position, Quaternion.Euler(90, 0, 0)) as GameObject;
+        GameObject line = Instantiate(helperLine, position, Quaternion.Euler(90, 0, 0));
         line.name = "HelperLine";
         line.transform.parent = helperLineParent.transform;
         SpriteRenderer render = line.GetComponent<SpriteRenderer>();
