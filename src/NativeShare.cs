@@ -55,14 +55,14 @@ public class NativeShare : MonocleBehaviour {
 		if(str == null) { return string.Empty; }
 
 		string[] strs = str.Split (',');
-		string rim = string.Empty;
+		string extra = string.Empty;
 
 		int pos = strs[0].Length;
 		string response = l.GetTextValue(strs[0]);
 
 		if (strs.Length > 1)
 		{
-			rim = strs[1];
+			extra = strs[1];
 			string getPos = l.GetTextValue(strs[0] + "_POS");
 
 			if (!int.TryParse (getPos, out pos))
@@ -77,9 +77,9 @@ public class NativeShare : MonocleBehaviour {
 
 		}
 
-		if (rim != string.Empty)
+		if (extra != string.Empty)
 		{
-			response = response.Insert (pos, " " + rim + " ");
+			response = response.Insert (pos, " " + extra + " ");
 			return response;
 		}
 
@@ -97,8 +97,7 @@ public class NativeShare : MonocleBehaviour {
 	{
 		// Range with int bounds excludes the maximum, so the result is 0 to numberOfImages - 1, or
 		// 0 with no images. The result is kept in randomImage for the next share.
-		int r = UnityEngine.Random.Range (0, numberOfImages);
-		randomImage = r;
+		randomImage = UnityEngine.Random.Range (0, numberOfImages);
 		return randomImage;
 	}
 
