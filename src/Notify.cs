@@ -51,10 +51,8 @@ public class Notify : MonocleBehaviour {
 
 		if (gameStorage.hasReminders && isGameActive)
 		{
-			string getF = gameStorage.giftFixedInterval;
-
 			DateTime endTime;
-			DateTime.TryParse (getF, out endTime);
+			DateTime.TryParse (gameStorage.giftFixedInterval, out endTime);
 			// Computed once per active period as the stored gift time minus one minute after now,
 			// so a gift due in 30 minutes gives about 29. If the time cannot be parsed, endTime
 			// stays DateTime.MinValue, the duration is negative and nothing is scheduled.
