@@ -81,18 +81,18 @@ public class LevelDirector : MonocleBehaviour
         LoadLevelData(_currentLevel);
     }
 
-    void LoadLevelData(int tempLevel)
+    void LoadLevelData(int level)
     {
-        currentLevelData = GetLevelData(tempLevel);
+        currentLevelData = GetLevelData(level);
         if (currentLevelData == null)
         {
-            Debug.Log("CURRENT LEVEL " + tempLevel + " DATA NOT FOUND");
+            Debug.Log("CURRENT LEVEL " + level + " DATA NOT FOUND");
         }  
     }
 
-    LevelData GetLevelData(int tempLevel)
+    LevelData GetLevelData(int level)
     {
-        string path = levelDataPath + "LevelData" + (tempLevel + 1);
+        string path = levelDataPath + "LevelData" + (level + 1);
         GameObject prefab = (GameObject)Resources.Load(path);
         LevelData data = prefab != null ? prefab.GetComponent<LevelData>() : null;
         return data;

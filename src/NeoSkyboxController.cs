@@ -55,13 +55,13 @@ public class NeoSkyboxController : MonocleBehaviour
 
     void SetSkyboxTexture(bool animate = true)
     {
-        var temp = skyboxTextures.Find(x => x.type == currentType);
-        if (temp == null)
+        var skybox = skyboxTextures.Find(x => x.type == currentType);
+        if (skybox == null)
             return;
         if (animate)
-            BringInFaker(temp);
+            BringInFaker(skybox);
         else
-            SetMainTexture(temp);
+            SetMainTexture(skybox);
     }
 
     void BringInFaker(EnvironmentSkyboxData d)
