@@ -137,18 +137,18 @@ public class StoreDirector : MonocleBehaviour
 
     public void Unlock (LevelData data)
     {
-        List<int> starPlayers = data.unlockJerseys;
-        List<int> jerseys = data.unlockStars;
-
-        for (int i = 0; i < starPlayers.Count; i++)
-        {
-            int n = starPlayers[i];
-            GiveJerseyType(n);
-        }
+        List<int> jerseys = data.unlockJerseys;
+        List<int> starPlayers = data.unlockStars;
 
         for (int i = 0; i < jerseys.Count; i++)
         {
             int n = jerseys[i];
+            GiveJerseyType(n);
+        }
+
+        for (int i = 0; i < starPlayers.Count; i++)
+        {
+            int n = starPlayers[i];
             GiveStarPlayer(n);
         }
     }
