@@ -56,8 +56,8 @@ public class UI_MenuPlayer : MonocleBehaviour {
         Renderer headR = head.GetComponent<Renderer>();
         Renderer bodyR = playerBody.GetComponent<Renderer>();
 
-        Renderer handRightR = playerHandL.GetComponent<Renderer>();
-        Renderer handLeftR = playerHandR.GetComponent<Renderer>();
+        Renderer handLeftR = playerHandL.GetComponent<Renderer>();
+        Renderer handRightR = playerHandR.GetComponent<Renderer>();
 
         Renderer legsR = legs.GetComponent<Renderer>();
 
