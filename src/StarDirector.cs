@@ -13,11 +13,11 @@ public class StarDirector : MonocleBehaviour {
 	private MainDirector mainDirector;
 	private GameStorage gameStorage;
 
-	private string starPlayerManagerPrefab = "Prefabs/StarPlayerData/StarPlayerSet";
+	private string starPlayerSetPrefab = "Prefabs/StarPlayerData/StarPlayerSet";
 
 	void Awake()
 	{
-		starPlayerSet = (Resources.Load (starPlayerManagerPrefab) as GameObject).GetComponent<StarPlayerSet> ();
+		starPlayerSet = (Resources.Load (starPlayerSetPrefab) as GameObject).GetComponent<StarPlayerSet> ();
 	}
 
 	public void Init(MainDirector m)
