@@ -29,11 +29,11 @@ public class UIBlazeText : MonoBehaviour
         seq = DOTween.Sequence();
         seq.Join(transform.DOMove(new Vector3(Screen.width*.65f, Screen.height*.91f, 0), 0.2f));
         seq.Join(transform.GetComponent<Text>().DOFade(1, 0.3f));
-        seq.OnComplete(First);
+        seq.OnComplete(OnFlyInComplete);
         DOTween.defaultTimeScaleIndependent = false;
     }
 
-    void First()
+    void OnFlyInComplete()
     {
         seq.Kill();
         blazeBar.blinkEndBar();

@@ -25,7 +25,7 @@ public class UI_LevelIndicatorGameOver : MonoBehaviour {
         TweenLevelIndicator();
     }
 
-    IEnumerator doThis()
+    IEnumerator LevelUpAnimation()
     {
         while(totalLoop > 0)
         {
@@ -84,6 +84,6 @@ public class UI_LevelIndicatorGameOver : MonoBehaviour {
         totalLoop = level2 - level;
 
         // start level up
-        StartCoroutine(doThis());
+        StartCoroutine(LevelUpAnimation());
     }
 }
