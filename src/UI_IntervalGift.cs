@@ -32,8 +32,7 @@ public class UI_IntervalGift : MonocleBehaviour {
         else if (random < 6f)
             giveCoins = coinList[7];
         else {
-            int _random = Random.Range(0, 7);
-            giveCoins = coinList[_random];
+            giveCoins = coinList[Random.Range(0, 7)];
         }
         coinText.text = giveCoins.ToString() + "\nCOINS";
     }

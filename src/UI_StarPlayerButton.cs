@@ -17,8 +17,7 @@ public class UI_StarPlayerButton : MonoBehaviour {
 
 	// Use this for initialization
 	public void Start () {
-		Sprite asprite = Resources.Load<Sprite>(starPlayerDetails.ButtonImage);
-		starPlayerDetails.Button.sprite = asprite;
+		starPlayerDetails.Button.sprite = Resources.Load<Sprite>(starPlayerDetails.ButtonImage);
 	}
 	
 	public void StarButton () {

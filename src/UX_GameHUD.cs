@@ -63,8 +63,7 @@ public class UX_GameHUD : MonocleBehaviour {
 		blazeModeFilter.gameObject.SetActive (false);
 		coinImage.gameObject.SetActive (false);
 
-		int coinsSum = gameDirector.mainDirector.storeDirector.GetCoins ();
-		coinsText.text = coinsSum.ToString ();
+		coinsText.text = gameDirector.mainDirector.storeDirector.GetCoins ().ToString ();
 	}
 
 	void OnPause(){
@@ -144,8 +143,7 @@ public class UX_GameHUD : MonocleBehaviour {
 		coinImageSequence.Join ( coinImage.DOFade(0, 0.2f));
 		coinImageSequence.Append (coinsText.transform.DOScale (new Vector3 (1.2f, 1.2f, 1.2f), 0.15f));
 		coinImageSequence.AppendCallback (delegate {
-			int c = gameDirector.mainDirector.storeDirector.GetCoins();
-			coinsText.text = c.ToString();
+			coinsText.text = gameDirector.mainDirector.storeDirector.GetCoins().ToString();
 		});
 		coinImageSequence.Append (coinsText.transform.DOScale (Vector3.one, 0.15f));
 		coinImageSequence.OnComplete (delegate {

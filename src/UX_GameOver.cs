@@ -191,8 +191,7 @@ public class UX_GameOver : MonocleBehaviour
             photo.SetActive(false);
             activePhoto = false;
 
-            int tempRandom = manager.mainDirector.shareDirector.GetShareImageRandomNumber();
-            ShareImage.sprite = spriteList[tempRandom];
+            ShareImage.sprite = spriteList[manager.mainDirector.shareDirector.GetShareImageRandomNumber()];
 
 
 			starPlayerUnlocked.Hide ( false );
