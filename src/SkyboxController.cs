@@ -17,6 +17,6 @@ public class SkyboxController : MonocleBehaviour {
             return;
         oldPos = transform.position;
 		transform.position = new Vector3(oldPos.x,oldPos.y,offset.z + cameraTransform.position.z);
-		transform.Rotate(0, rotationMultiplier * Time.deltaTime/ (float)numberOfEnvironemnt, 0);
+		transform.Rotate(0, rotationMultiplier * Time.deltaTime/ numberOfEnvironemnt, 0);
 	}
 }

@@ -41,7 +41,7 @@ public class UI_ColliderScript : MonoBehaviour {
             if (_other != null) // to eliminate last clone
                 Destroy(_other.gameObject);
 
-            _other = Instantiate(collider.gameObject, temPosition, temRotation) as GameObject;
+            _other = Instantiate(collider.gameObject, temPosition, temRotation);
 
             _otherModel = _other.GetComponent<UI_ModelScipt>();
 

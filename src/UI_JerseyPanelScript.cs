@@ -155,7 +155,7 @@ public class UI_JerseyPanelScript : MonocleBehaviour {
             for (int i = 0; i < textureData.Count; i++)
             {
                 // instatiate base model
-                GameObject tempM = Instantiate(baseModel) as GameObject;
+                GameObject tempM = Instantiate(baseModel);
                 // set base model parent
                 tempM.transform.parent = ScrollRect.transform;
                 // add model script to model

@@ -64,7 +64,7 @@ public class UX_BlazeBar : MonocleBehaviour {
 
 	void CreateBlazeBars(){
 		for(int i = 0; i < 10; i++){
-			GameObject go = (GameObject)GameObject.Instantiate (blazeBarUnit);
+			GameObject go = GameObject.Instantiate (blazeBarUnit);
 			go.transform.SetParent(mainBar);
 			go.transform.localScale = Vector3.one;
 			go.transform.localEulerAngles = Vector3.zero;

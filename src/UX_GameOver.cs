@@ -134,7 +134,7 @@ public class UX_GameOver : MonocleBehaviour
         }
         else
         {
-            mainDirector.leaderBoardsDirector.currentPlayerScore = (long) gameStorage.PlayerHighScore;
+            mainDirector.leaderBoardsDirector.currentPlayerScore = gameStorage.PlayerHighScore;
         }
 
         TapAnim.SetActive(false);
