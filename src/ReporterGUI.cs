@@ -7,10 +7,6 @@ public class ReporterGUI : MonoBehaviour
 {
 	Reporter reporter;
 	
-	public ReporterGUI()
-	{
-	}
-	
 	void Awake()
 	{
 		reporter = this.gameObject.GetComponent<Reporter>();
