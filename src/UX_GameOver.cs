@@ -134,7 +134,7 @@ public class UX_GameOver : MonocleBehaviour
         }
         else
         {
-            mainDirector.leaderBoardsDirector.currentPlayerScore = (long) gameStorage.PlayerHighScore;
+            mainDirector.leaderBoardsDirector.currentPlayerScore = gameStorage.PlayerHighScore;
         }
 
         TapAnim.SetActive(false);
@@ -191,8 +191,7 @@ public class UX_GameOver : MonocleBehaviour
             photo.SetActive(false);
             activePhoto = false;
 
-            int tempRandom = manager.mainDirector.shareDirector.GetShareImageRandomNumber();
-            ShareImage.sprite = spriteList[tempRandom];
+            ShareImage.sprite = spriteList[manager.mainDirector.shareDirector.GetShareImageRandomNumber()];
 
 
 			starPlayerUnlocked.Hide ( false );
