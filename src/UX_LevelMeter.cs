@@ -10,7 +10,7 @@ public class UX_LevelMeter : MonocleBehaviour {
 	public Transform levelMeter;
 	public UX_TextMesh[] levelText;
 	public GameObject particle;
-	private UX_Manager mainMenu;
+	private UX_Manager manager;
 	private LevelDirector levelDirector;
 	private float[] levelData;
 	private Vector3 oldScale;
@@ -24,7 +24,7 @@ public class UX_LevelMeter : MonocleBehaviour {
 		if (particle != null){
 			particle.SetActive(false);
 		}
-		mainMenu = m;
+		manager = m;
 		levelDirector = m.mainDirector.levelDirector;
 		levelData = levelDirector.levelData;
 		oldScale = levelMeter.localScale;
@@ -37,8 +37,7 @@ public class UX_LevelMeter : MonocleBehaviour {
 		if (currentLevel != levelData.Length-1){
 			float levelDiff = levelData[currentLevel + 1] - levelData[currentLevel];
 			float currentXpDiff = levelDirector.currentXP - levelData[currentLevel];
-			float currenLength = currentXpDiff / levelDiff * maxLength;
-			length = currenLength;
+			length = currentXpDiff / levelDiff * maxLength;
 			SetText("MAINMENU_LEVEL,"+(currentLevel+1));
 		}else {
 			SetText ("MAINMENU_MAXLEVEL");
