@@ -64,10 +64,8 @@ public class UX_JerseyModel : MonocleBehaviour
 	//JERSEY
 	public void SetJersey(string t)
 	{
-		PlayerTextureData d = data;
-		string skinType = this.skinType;
-		Texture2D jerseyRamp = Resources.Load(d.jerseyRamps[t] + "_" + skinType) as Texture2D;
-		Texture2D jerseyTexture = Resources.Load(d.jerseyTexture) as Texture2D;
+		Texture2D jerseyRamp = Resources.Load(data.jerseyRamps[t] + "_" + skinType) as Texture2D;
+		Texture2D jerseyTexture = Resources.Load(data.jerseyTexture) as Texture2D;
 
 		for(int i = 0; i < upperPart.Count; i++)
 		{
@@ -84,10 +82,8 @@ public class UX_JerseyModel : MonocleBehaviour
 	//SHORTS
 	public void SetShorts(string t)
 	{
-		PlayerTextureData d = data;
-		string skinType = this.skinType;
-		Texture2D shortsRamp = Resources.Load(d.shortRamps[t] + "_" + skinType) as Texture2D;
-		Texture2D shortsTexture = Resources.Load(d.shortsTexture) as Texture2D;
+		Texture2D shortsRamp = Resources.Load(data.shortRamps[t] + "_" + skinType) as Texture2D;
+		Texture2D shortsTexture = Resources.Load(data.shortsTexture) as Texture2D;
 
 		lowerPart.material.SetTexture("_MainTex", shortsTexture);
         lowerPart.material.SetTexture("_ColorRamp", shortsRamp);
