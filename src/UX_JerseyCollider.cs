@@ -29,7 +29,7 @@ public class UX_JerseyCollider : MonocleBehaviour
 
         modelList.ResetModelsScale();
         modelList.SetCurrentModel(m);
-        m.transform.localScale = new Vector3(3, 3, 3);
+        m.transform.localScale = scaleTo;
         jerseyPanel.jerseySelect.NewModelCollided(m.id);
     }
 }
