@@ -33,7 +33,7 @@ public class UX_JerseySelectStudio : MonocleBehaviour
             headRenderer = null;
         }
 
-        currentModel = GameObject.Instantiate(m) as GameObject;
+        currentModel = GameObject.Instantiate(m);
         currentModel.layer = 13;
         currentModel.transform.SetParent(modelHolder);
         currentModel.transform.localPosition = Vector3.zero;
