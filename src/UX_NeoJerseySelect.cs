@@ -213,9 +213,9 @@ public class UX_NeoJerseySelect : MonocleBehaviour
             return;
         }
 
-        bool hasFlag = storeDirector.HasJerseyType(currentPage);
+        bool hasJersey = storeDirector.HasJerseyType(currentPage);
 
-        if (!hasFlag) {
+        if (!hasJersey) {
             jerseyCost.text = storeDirector.GetJerseyPrice(currentPage);
             int level = manager.mainDirector.levelDirector.UnlockJerseyAtLevel(currentPage + 1);
             unlockAt.dynamicText = "STAR_DESCRIPTION_UNLOCK_01," + level;
@@ -308,7 +308,7 @@ public class UX_NeoJerseySelect : MonocleBehaviour
         Text testTitleJ = null;
         Text testTitleS = null;
         for (int i = 0; i < textureData.Count; i++) {
-            GameObject jerseyUIObject = Instantiate(jerseySet) as GameObject;
+            GameObject jerseyUIObject = Instantiate(jerseySet);
             horizontalScrollSnap.AddChild(jerseyUIObject);
             UX_JerseySet script = jerseyUIObject.GetComponent<UX_JerseySet>();
             script.Init(i, textureData[i], gameStorage.GetModelJerseyUnlockData(i));
