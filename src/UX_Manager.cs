@@ -148,9 +148,7 @@ public class UX_Manager : MonocleBehaviour
 
 		// Sends one level-start event per roster size. A count of 0 or more than 3 sends none, and
 		// only a full roster of three reports the achievement.
-		int v = mainDirector.starPlayerDirector.starPlayerList.Count;
-
-		switch (v) {
+		switch (mainDirector.starPlayerDirector.starPlayerList.Count) {
 		case 1:
 			eventsDirector.SendLevelStartEvent ("OneStarPlay");
 			break;
