@@ -54,9 +54,9 @@ public class UX_Settings : MonocleBehaviour
         audioDirector = mainDirector.audioDirector;
         languageSelect.Init(manager);
 
-        var getSound = mainDirector.gameStorage.hasSound;
-        toggleSound.Init(getSound, ToggleSound);
-        ToggleSound(getSound);
+        var hasSound = mainDirector.gameStorage.hasSound;
+        toggleSound.Init(hasSound, ToggleSound);
+        ToggleSound(hasSound);
 
         var hasShadows = mainDirector.gameStorage.hasShadows;
         toggleShadows.Init(hasShadows, ToggleShadows);
