@@ -36,7 +36,7 @@ public class ActorModel : MonocleBehaviour
     }
 
     void CreateModel(GameObject model) {
-      currentModel = Instantiate(model) as GameObject;
+      currentModel = Instantiate(model);
 
       currentModel.transform.parent = modelHolder.transform;
       currentModel.transform.localPosition = new Vector3(0, 0, 0);
@@ -85,7 +85,7 @@ public class ActorModel : MonocleBehaviour
 
     public void AddExtraItem(GameObject mod, string name, Vector3 t) {
 
-      GameObject spawnTemp = Instantiate(mod) as GameObject;
+      GameObject spawnTemp = Instantiate(mod);
       spawnTemp.name = name;
 
       // Passing false keeps the prefab's local transform, which is then given the requested

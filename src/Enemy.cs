@@ -48,11 +48,11 @@ public class Enemy : Actor {
 
     protected override void Awake() {
         base.Awake();
-        GameObject wallTrigger = Object.Instantiate(wallColliderPrefab) as GameObject;
+        GameObject wallTrigger = Object.Instantiate(wallColliderPrefab);
         wallTrigger.transform.SetParent(transform);
         wallTrigger.name = "Wall";
         wallCollider = wallTrigger.GetComponent<EnemyBallCollider>();
-        GameObject bodyTrigger = Object.Instantiate(bodyColliderPrefab) as GameObject;
+        GameObject bodyTrigger = Object.Instantiate(bodyColliderPrefab);
         bodyTrigger.transform.SetParent(transform);
         bodyTrigger.name = "Collider";
         bodyCollider = bodyTrigger.GetComponent<EnemyBallCollider>();

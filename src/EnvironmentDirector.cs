@@ -36,12 +36,12 @@ public class EnvironmentDirector : MonoBehaviour {
         initialStadiumObject = Instantiate(InitialStadium);
         initialStadiumObject.transform.parent = transform;
         initialStadiumObject.transform.localPosition = initialStadiumOffset;
-        GameObject skyBoxGameObject = Instantiate(FakeSkyBox, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject skyBoxGameObject = Instantiate(FakeSkyBox, Vector3.zero, Quaternion.identity);
         skyBoxGameObject.transform.parent = transform;
         skyBoxGameObject.transform.position = Vector3.zero;
         skyBoxGameObject.GetComponent<NeoSkyboxController>().Init(this);
 
-        GameObject platformSpawnerTemp = Instantiate(PlatformSpawner, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject platformSpawnerTemp = Instantiate(PlatformSpawner, Vector3.zero, Quaternion.identity);
         platformSpawnerTemp.transform.parent = transform;
         platformsDirector = platformSpawnerTemp.GetComponent<PlatformsDirector>();
         platformsDirector.Init(gameDirector, environmentOrder);

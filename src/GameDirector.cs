@@ -143,7 +143,7 @@ public class GameDirector : MonocleBehaviour {
         coinsDirector.Init(this);
         score = 0;
         //prep ball
-        GameObject b = Instantiate(ball) as GameObject;
+        GameObject b = Instantiate(ball);
         b.name = "Ball";
         b.transform.parent = transform;
         ballController = b.GetComponent<Ball>();
