@@ -109,7 +109,7 @@ public class GameStorage : MonocleBehaviour
         }
     }
 
-    public bool hasRatedGame
+    public bool hasNotRatedGame
     {
         set
         {

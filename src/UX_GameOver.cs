@@ -614,7 +614,7 @@ public class UX_GameOver : MonocleBehaviour
         else
         {
             int random = Random.Range(1, 101);
-            if (random <= 50 && gameStorage.hasRatedGame)
+            if (random <= 50 && gameStorage.hasNotRatedGame)
             {
                 rateText.SetActive(true);
                 ActiveButton(rate, RateButton, RateButtonImage);
@@ -646,7 +646,7 @@ public class UX_GameOver : MonocleBehaviour
 
     public void RateUsGUI_MiddleBar()
     {
-        gameStorage.hasRatedGame = false;
+        gameStorage.hasNotRatedGame = false;
         audioDirector.ButtonClick();
         Application.OpenURL("market://details?id=com.example.OneMorePass");
     }
