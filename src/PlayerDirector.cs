@@ -892,7 +892,7 @@ public class PlayerDirector : MonocleBehaviour
     void SetupScoreLines()
     {
         int gridSize = 14;
-        int yPosition = 2;
+        int zOffset = 2;
 
         //PLAYER HIGHSCORE
         int score = gameDirector.mainDirector.gameStorage.PlayerHighScore;
@@ -905,7 +905,7 @@ public class PlayerDirector : MonocleBehaviour
             var go = Instantiate(groundTextPrefab.gameObject).GetComponent<UX_GroundText>();
             go.transform.SetParent(this.transform);
             Vector3 gPos = grid.GetWorldPoint(grid.GetGridPointAt(0, actualScore * distanceZ));
-            go.transform.localPosition = new Vector3(0, 0, gPos.z - yPosition);
+            go.transform.localPosition = new Vector3(0, 0, gPos.z - zOffset);
             go.Init(gameDirector.languageDirector.GetString("INGAME_HS"));
 
             go.name = "HIGHSCORE";
@@ -923,7 +923,7 @@ public class PlayerDirector : MonocleBehaviour
             var go1 = Instantiate(groundTextPrefab.gameObject).GetComponent<UX_GroundText>();
             go1.transform.SetParent(this.transform);
             Vector3 gPos1 = grid.GetWorldPoint(grid.GetGridPointAt(0, actualScoreThreshold * distanceZ));
-            go1.transform.localPosition = new Vector3(0, 0, gPos1.z - yPosition);
+            go1.transform.localPosition = new Vector3(0, 0, gPos1.z - zOffset);
             go1.Init(gameDirector.languageDirector.GetString("INGAME_TODAYHS"));
             go1.name = "TODAYS's HIGHSCORE";
 
@@ -952,7 +952,7 @@ public class PlayerDirector : MonocleBehaviour
                 var go1 = Instantiate(groundTextPrefab.gameObject).GetComponent<UX_GroundText>();
                 go1.transform.SetParent(this.transform);
                 Vector3 gPos1 = grid.GetWorldPoint(grid.GetGridPointAt(0, (int)actualScoreThreshold * distanceZ));
-                go1.transform.localPosition = new Vector3(0, 0, gPos1.z - yPosition);
+                go1.transform.localPosition = new Vector3(0, 0, gPos1.z - zOffset);
                
                 go1.Init(friendScore[i].name);
 
