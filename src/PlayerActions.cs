@@ -123,9 +123,9 @@ public class PlayerActions : MonocleBehaviour {
 
 
 
-	private void SetNextPlayers(int i = 1)
+	private void SetNextPlayers(int count = 1)
 	{
-		for (int a = i; a > 0; a--)
+		for (int a = count; a > 0; a--)
 		{
 			playerDirector.GiveControlToNextPlayer ();
 		}
@@ -135,9 +135,9 @@ public class PlayerActions : MonocleBehaviour {
 	{
 	}
 
-	void OnBallReachDestination(int dist, bool isGoal=false)
+	void OnBallReachDestination(int count, bool isGoal=false)
 	{
-		playerDirector.OnBallReachedDestination (dist,isGoal);
+		playerDirector.OnBallReachedDestination (count,isGoal);
 		isGoalKick = false;
 	}
 
