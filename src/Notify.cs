@@ -33,9 +33,7 @@ public class Notify : MonocleBehaviour {
 		if (!initialized) { return; }
 
 		// The delay is truncated to whole seconds.
-		long d = (long)delay;
-
-		LocalNotification.SendNotification (id, d, title, message, new Color32 (255, 68, 68, 255), true, true, true, string.Empty, LocalNotification.NotificationExecuteMode.Inexact);
+		LocalNotification.SendNotification (id, (long)delay, title, message, new Color32 (255, 68, 68, 255), true, true, true, string.Empty, LocalNotification.NotificationExecuteMode.Inexact);
 	}
 
 	public void CancelNotification(int id)

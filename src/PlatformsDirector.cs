@@ -55,8 +55,7 @@ public class PlatformsDirector : MonocleBehaviour
         {
             newEnv = environments[0];
         }
-        GameObject envObj = newEnv.obj;
-        p.LoadEnvironment(envObj);
+        p.LoadEnvironment(newEnv.obj);
         p.ResetToEnd(platformCount);
         noOfPlatformsOfEnvironment++;
         if (noOfPlatformsOfEnvironment >= order[environmentCount % order.Count].count)

@@ -33,7 +33,7 @@ public class PlayScene : MonoBehaviour {
 			AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject playerActivity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
 			
-			bool b = playerActivity.Call<bool>("moveTaskToBack", true);
+			playerActivity.Call<bool>("moveTaskToBack", true);
 			playerActivity.Dispose();
 			playerClass.Dispose();
 		}

@@ -78,11 +78,11 @@ public class Player : Actor {
 		perfectCollider = p.GetComponent<PlayerBallCollider> ();
 
 		// Body
-		GameObject d = Instantiate (bodyColliderPrefab);
-		d.name = "BodyCollider";
-		d.transform.SetParent (this.transform);
-		d.transform.localPosition = Vector3.zero;
-		bodyCollider = d.GetComponent<PlayerBallCollider> ();
+		GameObject b = Instantiate (bodyColliderPrefab);
+		b.name = "BodyCollider";
+		b.transform.SetParent (this.transform);
+		b.transform.localPosition = Vector3.zero;
+		bodyCollider = b.GetComponent<PlayerBallCollider> ();
 
 		playerModelController = this.modelController as PlayerModel;
 		playerMovementController = this.movementController as PlayerGridMovement;
@@ -218,8 +218,7 @@ public class Player : Actor {
 		// A player at z 0 facing +z gets -1 for a ball at z -1 and 2 for a ball at z 2; callers
 		// use only the sign.
 		Vector3 d = (b.transform.position - this.transform.position);
-        float dot = Vector3.Dot (this.transform.forward, d);
-		return dot;
+		return Vector3.Dot (this.transform.forward, d);
 	}
 
 	public void ResetFlags()
