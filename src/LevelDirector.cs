@@ -137,33 +137,33 @@ public class LevelDirector : MonocleBehaviour
 
     void CalculateLevel()
     {
-        int tempLevel = 0;
+        int targetLevel = 0;
         for (int i = levelData.Length - 1; i >= 0; i--)
         {
             if (_currentXP >= levelData[i])
             {
-                tempLevel = i;
+                targetLevel = i;
                 break;
             }
         }
 
-        while(_currentLevel != tempLevel)
+        while(_currentLevel != targetLevel)
         {
             _currentLevel++;
             LoadLevelData(_currentLevel);
             if (onLevelChange != null && currentLevelData != null)
             {
                 onLevelChange(_currentLevel, currentLevelData);
-                string s1,s2;
+                string nextLevelName,levelName;
                 if(_currentLevel < 10)
-                { s1 = "Level0" + (_currentLevel + 1); s2 = "Level0" + (_currentLevel); }
+                { nextLevelName = "Level0" + (_currentLevel + 1); levelName = "Level0" + (_currentLevel); }
                 else
-                { s1 = "Level" + (_currentLevel + 1); s2 = "Level" + (_currentLevel); }
-                eventsDirector.SendmilestoneAchievedEvent(s2);
+                { nextLevelName = "Level" + (_currentLevel + 1); levelName = "Level" + (_currentLevel); }
+                eventsDirector.SendmilestoneAchievedEvent(levelName);
             }
         }
 
-        _currentLevel = tempLevel;
+        _currentLevel = targetLevel;
     }
 
     public void GiveXP(float xp)
