@@ -23,16 +23,16 @@ public class LanguageDirector  : MonocleBehaviour
         languageManager = LanguageManager.Instance;
         gameStorage = m.gameStorage;
 
-        string s = gameStorage.currentLanguage;
+        string savedLanguage = gameStorage.currentLanguage;
         if (currentLanguage == "default")
         {
-            if (s == "default")
+            if (savedLanguage == "default")
             {
                 currentLanguage = languageManager.GetSupportedSystemLanguageCode();
             }
             else
             {
-                currentLanguage = s;
+                currentLanguage = savedLanguage;
             }
         }
 

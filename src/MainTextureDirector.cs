@@ -31,11 +31,11 @@ public class MainTextureDirector : MonocleBehaviour {
 	{
 		director = d;
 		LoadTextureData ();
-		GameStorage s = director.gameStorage;
+		GameStorage storage = director.gameStorage;
 
-		int model = s.modelNumber;
-		string jersey = s.jeryseyType;
-		string shorts = s.shortType;
+		int model = storage.modelNumber;
+		string jersey = storage.jeryseyType;
+		string shorts = storage.shortType;
 
 		// modelNumber indexes the order that Resources.LoadAll returned, so it must lie between 0
 		// and the number of texture prefabs minus one. The head ramp is always the "Type1" entry,

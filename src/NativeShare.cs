@@ -35,9 +35,9 @@ public class NativeShare : MonocleBehaviour {
 			rt.SetPixels (0, 0, t.width, t.height, t.GetPixels ());
 			rt.Apply ();
 
-			byte[] p = rt.EncodeToPNG ();
+			byte[] png = rt.EncodeToPNG ();
 			Destroy (rt);
-			File.WriteAllBytes (dataPath, p);
+			File.WriteAllBytes (dataPath, png);
 		}
 
 	}
@@ -50,7 +50,7 @@ public class NativeShare : MonocleBehaviour {
 	/// </summary>
 	private string GetLocalizedText(string str)
 	{
-		SmartLocalization.LanguageManager l = SmartLocalization.LanguageManager.Instance;
+		SmartLocalization.LanguageManager languageManager = SmartLocalization.LanguageManager.Instance;
 
 		if(str == null) { return string.Empty; }
 
@@ -58,12 +58,12 @@ public class NativeShare : MonocleBehaviour {
 		string extra = string.Empty;
 
 		int pos = strs[0].Length;
-		string response = l.GetTextValue(strs[0]);
+		string response = languageManager.GetTextValue(strs[0]);
 
 		if (strs.Length > 1)
 		{
 			extra = strs[1];
-			string getPos = l.GetTextValue(strs[0] + "_POS");
+			string getPos = languageManager.GetTextValue(strs[0] + "_POS");
 
 			if (!int.TryParse (getPos, out pos))
 			{
@@ -83,7 +83,7 @@ public class NativeShare : MonocleBehaviour {
 			return response;
 		}
 
-		return l.GetTextValue (strs[0]);
+		return languageManager.GetTextValue (strs[0]);
 	}
 
 	public void Init(MainDirector md)

@@ -83,10 +83,10 @@ public class NeoSkyboxController : MonocleBehaviour
 
     void SetMainTexture(EnvironmentSkyboxData d)
     {
-        var s = "_MainTex";
-        centerMat.SetTexture(s, d.centerTexture);
-        leftMat.SetTexture(s, d.leftTexture);
-        rightMat.SetTexture(s, d.rightTexture);
+        var textureProperty = "_MainTex";
+        centerMat.SetTexture(textureProperty, d.centerTexture);
+        leftMat.SetTexture(textureProperty, d.leftTexture);
+        rightMat.SetTexture(textureProperty, d.rightTexture);
     }
 
     void OnBallEnterNewLine()

@@ -92,7 +92,7 @@ public class PlayerTutorialDirector : MonocleBehaviour {
         if (!gameDirector.isTutorial) {
             return -1;
         }
-        List<Enemy> e = gameDirector.enemyDirector.enemies;
+        List<Enemy> enemies = gameDirector.enemyDirector.enemies;
         if (steps == 0) {
             //Middle of the screen, without any obstacles for now
             return gameDirector.grid.properties.totalX / 2;
@@ -104,7 +104,7 @@ public class PlayerTutorialDirector : MonocleBehaviour {
             return 3;
         } else if (steps == 3) {
             //Same as the first enemy
-            return e[steps - 1].movementController.gridPosition.x;
+            return enemies[steps - 1].movementController.gridPosition.x;
         }
         return -1;
     }
