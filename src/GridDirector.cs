@@ -13,11 +13,6 @@ public class GridDirector : MonocleBehaviour {
 	private float minX, maxX, minZ, maxZ;
 	public bool isDebug = true;
 
-	public GridDirector()
-	{
-
-	}
-
 	public void Init()
 	{
 		origin = properties.origin;
