@@ -5,7 +5,7 @@ using DG.Tweening;
 public class UIBlazeText : MonoBehaviour
 {
     Sequence seq;
-    Vector3 FinalPos;
+    Vector3 ballScreenPos;
     public RectTransform rectTransform;
     public Transform ballTransform;
     public Camera cam;
@@ -22,8 +22,8 @@ public class UIBlazeText : MonoBehaviour
         //RESET THE SEQUENCE IF IT EXISTS
         if (seq != null) { seq.Kill(); }
 
-        FinalPos = cam.WorldToScreenPoint(ballTransform.position);
-        rectTransform.transform.position = new Vector3(FinalPos.x, FinalPos.y + 120f, 0 ); 
+        ballScreenPos = cam.WorldToScreenPoint(ballTransform.position);
+        rectTransform.transform.position = new Vector3(ballScreenPos.x, ballScreenPos.y + 120f, 0 ); 
         
         //CREATE SEQUENCE
         seq = DOTween.Sequence();
