@@ -7,8 +7,8 @@ public class UI_AutoRotation : MonoBehaviour {
     public GameObject list3;
 
     int[] pos = { 120, 0, -120 };
-    bool isHorizantal = true;
-    bool isVertical = true;
+    bool canTurnHorizontal = true;
+    bool canTurnVertical = true;
 
     UnityEngine.UI.HorizontalLayoutGroup list1HorizantalGroup;
     UnityEngine.UI.HorizontalLayoutGroup list2HorizantalGroup;
@@ -31,16 +31,16 @@ public class UI_AutoRotation : MonoBehaviour {
 
     void Update()
     {
-        if (isHorizantal && Screen.width > Screen.height)
+        if (canTurnHorizontal && Screen.width > Screen.height)
         {
-            isHorizantal = false;
-            isVertical = true;
+            canTurnHorizontal = false;
+            canTurnVertical = true;
             StartCoroutine(HorizontalRotation());
         }
-        else if (isVertical && Screen.height > Screen.width)
+        else if (canTurnVertical && Screen.height > Screen.width)
         {
-            isVertical = false;
-            isHorizantal = true;
+            canTurnVertical = false;
+            canTurnHorizontal = true;
             StartCoroutine(VerticalRotation());
         }
     }
