@@ -38,11 +38,11 @@ public class UX_BackgroundPlayer : MonocleBehaviour {
 		manager = man;
 	}
 
-	public void ToggleAudioVolume(bool em){
+	public void ToggleAudioVolume(bool mute){
 		if (!initialized || !storage.hasSound){
 			return;
 		}
-		menuAudioSource.mute = em;
+		menuAudioSource.mute = mute;
 	}
 
 	public void SetJerseyAndShorts (){
