@@ -8,7 +8,7 @@ public class UI_MainMenuStarButton : MonoBehaviour {
     public Image Button3;
 
     private StarPlayerManager starPlayerManager;
-    private StarPlayerDirector starDirector;
+    private StarPlayerDirector starPlayerDirector;
 
 
     private GameStorage gs;
@@ -18,15 +18,15 @@ public class UI_MainMenuStarButton : MonoBehaviour {
         MainDirector md = MainDirector.Instance;
 
         gs = md.gameStorage;
-        starDirector = md.GetComponent<StarPlayerDirector>();
-        starPlayerManager = starDirector.starPlayerManager;
+        starPlayerDirector = md.GetComponent<StarPlayerDirector>();
+        starPlayerManager = starPlayerDirector.starPlayerManager;
 
         SetButtonImages();
 	}
 
     public void UpdateStarModel()
     {
-        starDirector.UpdateModels();
+        starPlayerDirector.UpdateModels();
         SetButtonImages();
 
     }
