@@ -433,7 +433,7 @@ public class PlayerDirector : MonocleBehaviour
 
         else
         {
-            playerToSpawn = playerTypes.GetStarPlayers();
+            playerToSpawn = playerTypes.GetStarPlayer();
             if (playerToSpawn != null)
                 newP = Instantiate(playerToSpawn).GetComponent<StarPlayer>();
         }

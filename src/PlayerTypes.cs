@@ -6,7 +6,7 @@ public class PlayerTypes : MonocleBehaviour {
 
     private string _currentModelType;
 
-    public delegate void OnModelTypeChange(string i);
+    public delegate void OnModelTypeChange(string modelType);
     public event OnModelTypeChange onModelTypeChange;
 
     public string currentModelType {
@@ -36,9 +36,9 @@ public class PlayerTypes : MonocleBehaviour {
     int totalProbability;
 
     public void Init(GameDirector m) {
-        List<GameObject> s = m.mainDirector.starPlayerDirector.starPlayerList;
+        List<GameObject> chosenStarPlayers = m.mainDirector.starPlayerDirector.starPlayerList;
         if (starPlayers.Count == 0) {
-            starPlayers = s;
+            starPlayers = chosenStarPlayers;
         }
 
         starPlayerList = new List<StarPlayer>();
@@ -58,7 +58,7 @@ public class PlayerTypes : MonocleBehaviour {
         return types.Find(x => x.name == currentType).obj;
     }
 
-    public GameObject GetStarPlayers() {
+    public GameObject GetStarPlayer() {
         if (starPlayers.Count < 1) {
             return null;
         }
