@@ -14,8 +14,8 @@ public class UI_JerseyButton : MonoBehaviour {
         
     }
 
-    public void ChangeJerseyButtonImage(int i,Sprite j)
+    public void ChangeJerseyButtonImage(int i,Sprite sprite)
     {
-        jerseyButtons[i].sprite = j;
+        jerseyButtons[i].sprite = sprite;
     }
 }

@@ -312,9 +312,9 @@ public class UI_JerseyPanelScript : MonocleBehaviour {
         jerseyButtonScript.changeJerseySelectIcon(buttonNumber);
 
         // update colour ramp
-        string p = textureData[currentModel].jerseyRamps["Type" + (buttonNumber + 1)];
-        Object temp = Resources.Load(p + "_" + models[currentModel].skinType);
-        tempJerseyName = p;
+        string rampName = textureData[currentModel].jerseyRamps["Type" + (buttonNumber + 1)];
+        Object temp = Resources.Load(rampName + "_" + models[currentModel].skinType);
+        tempJerseyName = rampName;
 
         // set button value
         button1 = (buttonNumber + 1);
@@ -331,9 +331,9 @@ public class UI_JerseyPanelScript : MonocleBehaviour {
         shortButtonScript.changeShortSelectIcon(buttonNumber);
 
         // update colour ramp
-        string p = textureData[currentModel].shortRamps["Type" + (buttonNumber + 1)];
-        tempShortName = p;
-        Object temp = Resources.Load(p + "_" + models[currentModel].skinType);
+        string rampName = textureData[currentModel].shortRamps["Type" + (buttonNumber + 1)];
+        tempShortName = rampName;
+        Object temp = Resources.Load(rampName + "_" + models[currentModel].skinType);
 
 
         // set button value

@@ -11,8 +11,8 @@ public class UI_ShortButton : MonoBehaviour {
 		selectedIcon.transform.position = shortButtons[buttonSelected].transform.position; 
 	}
 
-	public void ChangeShortButtonImage(int i, Sprite j){
-		shortButtons[i].sprite = j;
+	public void ChangeShortButtonImage(int i, Sprite sprite){
+		shortButtons[i].sprite = sprite;
 	}
 
 

@@ -115,8 +115,8 @@ public class UX_GameHUD : MonocleBehaviour {
 		if (blazeTextSequence != null) {
 			blazeTextSequence.Kill ();
 		}
-		Vector3 mod = hudCam.WorldToViewportPoint(ballTransform.position);
-		blazeText.transform.localPosition = new Vector3(( mod.x - 0.5f)* hudRect.rect.width,(mod.y- 0.5f)*hudRect.rect.height + hudRect.rect.height * 0.1f, 0);
+		Vector3 ballViewportPos = hudCam.WorldToViewportPoint(ballTransform.position);
+		blazeText.transform.localPosition = new Vector3(( ballViewportPos.x - 0.5f)* hudRect.rect.width,(ballViewportPos.y- 0.5f)*hudRect.rect.height + hudRect.rect.height * 0.1f, 0);
 		blazeText.color = new Color( blazeText.color.r, blazeText.color.g, blazeText.color.b, 1);
 
 		blazeTextSequence = DOTween.Sequence ();
@@ -136,8 +136,8 @@ public class UX_GameHUD : MonocleBehaviour {
 		coinImage.gameObject.SetActive (true);
 		coinImage.color = new Color (1, 1, 1, 1);
 		DOTween.defaultTimeScaleIndependent = true;
-		Vector3 mod = hudCam.WorldToViewportPoint(ballTransform.position);
-		coinImage.transform.localPosition = new Vector3((mod.x - 0.5f)* hudRect.rect.width,(mod.y- 0.5f)*hudRect.rect.height + hudRect.rect.height * 0.1f, 0);
+		Vector3 ballViewportPos = hudCam.WorldToViewportPoint(ballTransform.position);
+		coinImage.transform.localPosition = new Vector3((ballViewportPos.x - 0.5f)* hudRect.rect.width,(ballViewportPos.y- 0.5f)*hudRect.rect.height + hudRect.rect.height * 0.1f, 0);
 		coinImageSequence = DOTween.Sequence ();
 		coinImageSequence.Append ( coinImage.transform.DOLocalMove(new Vector3(-hudRect.rect.width * 0.25f, hudRect.rect.height * 0.7f/2, 0), 0.2f,false));
 		coinImageSequence.Join ( coinImage.DOFade(0, 0.2f));
