@@ -160,8 +160,7 @@ private void ToggleInteraction( bool t = true )
     {
       int row = index / 5 + 1;
       int col = index % 5 + 1;
-      int val = row * 10 + col;
-      return val;
+      return row * 10 + col;
     }
   #endregion
 
