@@ -85,22 +85,22 @@ public class UX_LevelMeter : MonocleBehaviour {
 			bool reset = true;
 			float diff = levelData[level+1] - levelData[level];
 
-			float targetLength = levelData[level+1];
+			float endXp = levelData[level+1];
 	
 			if (targetXp < levelData[level+1])
 			{
-				targetLength = targetXp;
+				endXp = targetXp;
 				reset = false;
 			}
 
-			float per = (targetLength - levelData[level]) / (diff);
+			float per = (endXp - levelData[level]) / (diff);
 			float length = per * maxLength;
 			float distance = Mathf.Abs(length - levelMeter.transform.localScale.x);
 			float speed = 10f;
 			float time = distance/speed;
 			scaleTween = levelMeter.DOScaleX(length, time);
 			yield return scaleTween.WaitForCompletion();
-			xp = targetLength;
+			xp = endXp;
 			if (reset)
 			{
 				scaleTween = levelMeter.DOScaleX(0, 0.05f);
