@@ -38,7 +38,7 @@ public class UX_PeriodicReward : MonocleBehaviour {
 	public GameObject particle;
 	public Vector3 normalPosition;
 	public Vector3[] goalPosition;
-	Vector3 randomPosition;
+	Vector3 targetPosition;
 
 	bool canKick, processDone;
 
@@ -232,11 +232,11 @@ public class UX_PeriodicReward : MonocleBehaviour {
 		if (direction == "Right") {
 			// goalPosition needs at least three entries: index 0 for "Left", 1 for "Line" or any
 			// other string, and 2 for "Right".
-			randomPosition = goalPosition[2];
+			targetPosition = goalPosition[2];
 		}else if (direction == "Left") {
-			randomPosition = goalPosition[0];
+			targetPosition = goalPosition[0];
 		}else {
-			randomPosition = goalPosition[1];
+			targetPosition = goalPosition[1];
 		}
 
 		audioDirector.ButtonClick ();
@@ -247,11 +247,11 @@ public class UX_PeriodicReward : MonocleBehaviour {
 
 		Sequence seq = DG.Tweening.DOTween.Sequence ();
 
-		seq.Append (ball.transform.DOLocalMove (randomPosition, 0.3f, false).SetEase(Ease.InSine).OnComplete(delegate() {
+		seq.Append (ball.transform.DOLocalMove (targetPosition, 0.3f, false).SetEase(Ease.InSine).OnComplete(delegate() {
 			net.SetActive(false);		
 			ball.SetActive (false);
 
-			particle.transform.localPosition = randomPosition;
+			particle.transform.localPosition = targetPosition;
 			particle.SetActive (true);
 			coinTextObject.SetActive (true);
 
@@ -264,7 +264,7 @@ public class UX_PeriodicReward : MonocleBehaviour {
 
 		// The camera stops 10 units short of the target on z. After this 1.6-second move, well
 		// after the 0.3-second ball flight, the gift timer restarts and GoBack begins.
-		manager.backgroundCamera.LookAtPos (new Vector3 (randomPosition.x, randomPosition.y, randomPosition.z - 10), rewardCameraRotation, 1.6f, delegate () {
+		manager.backgroundCamera.LookAtPos (new Vector3 (targetPosition.x, targetPosition.y, targetPosition.z - 10), rewardCameraRotation, 1.6f, delegate () {
 
 			gameStorage.firstTimeAsk = false;
 
