@@ -82,13 +82,13 @@ public class UX_JerseySelect : MonocleBehaviour
 		for(int i = 0; i < textureData.Count; i++)
 		{
 			List<int> newData = new List<int>();
-			int[] jT = gameStorage.GetModelJerseyUnlockData(i);
+			int[] modelData = gameStorage.GetModelJerseyUnlockData(i);
 
-			if(jT.Length < textureData[i].jerseyButtons.Count)
+			if(modelData.Length < textureData[i].jerseyButtons.Count)
 			{
-				for(int j = 0; j < jT.Length; j++)
+				for(int j = 0; j < modelData.Length; j++)
 				{
-					newData.Add(jT[j]);
+					newData.Add(modelData[j]);
 				}
 				while(newData.Count < textureData[i].jerseyButtons.Count)
 				{
@@ -99,11 +99,11 @@ public class UX_JerseySelect : MonocleBehaviour
 			}
 		}
 
-		int[] t = gameStorage.GetModelJerseyUnlockData(0);
-		if(t[0] != 1)
+		int[] firstJersey = gameStorage.GetModelJerseyUnlockData(0);
+		if(firstJersey[0] != 1)
 		{
-			t[0] = 1;
-			gameStorage.SetModelJerseyUnlockData(t, 0);
+			firstJersey[0] = 1;
+			gameStorage.SetModelJerseyUnlockData(firstJersey, 0);
 		}
 
 		if(!storeDirector.HasJerseyType(0))
@@ -173,9 +173,9 @@ public class UX_JerseySelect : MonocleBehaviour
                 shortsButtons.gameObject.SetActive(false);
                 currentButtonsRect = lockedRect;
                 pickButton.pivot = new Vector2(0.5f, 10);
-                int l = levelDirector.UnlockJerseyAtLevel(i + 1);
+                int level = levelDirector.UnlockJerseyAtLevel(i + 1);
                 actualJerseyCost.text = storeDirector.GetJerseyPrice(i);
-                unlockLevel.dynamicText = "STAR_DESCRIPTION_UNLOCK_01," + l.ToString();
+                unlockLevel.dynamicText = "STAR_DESCRIPTION_UNLOCK_01," + level.ToString();
             }
             else
             {
@@ -213,9 +213,9 @@ public class UX_JerseySelect : MonocleBehaviour
             inRect = lockedRect;
             moveShorts = false;
 
-            int l = levelDirector.UnlockJerseyAtLevel(i + 1);
+            int level = levelDirector.UnlockJerseyAtLevel(i + 1);
             actualJerseyCost.text = storeDirector.GetJerseyPrice(i);
-            unlockLevel.dynamicText = "STAR_DESCRIPTION_UNLOCK_01," + l.ToString();
+            unlockLevel.dynamicText = "STAR_DESCRIPTION_UNLOCK_01," + level.ToString();
         }
 
         float moveTime = 0.4f;
@@ -267,16 +267,16 @@ public class UX_JerseySelect : MonocleBehaviour
 	}
 
 	//JERSEY AND SHORTS BUTTONS
-	public void ChangeJersey(string i)
+	public void ChangeJersey(string jerseyName)
 	{
-		jerseyPanel.modelHolder.ChangeCurrentModelJersey(i);
-		tempJerseyName = i;
+		jerseyPanel.modelHolder.ChangeCurrentModelJersey(jerseyName);
+		tempJerseyName = jerseyName;
 	}
 
-	public void ChangeShorts(string i)
+	public void ChangeShorts(string shortName)
 	{
-		jerseyPanel.modelHolder.ChangeCurrentModelShorts(i);
-		tempShortName = i;
+		jerseyPanel.modelHolder.ChangeCurrentModelShorts(shortName);
+		tempShortName = shortName;
 	}
 
 	public void SetJerseyButton(int i)
