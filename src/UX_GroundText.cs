@@ -20,8 +20,8 @@ public class UX_GroundText : MonocleBehaviour {
         text.text = s;
     }
 
-    void OnTriggerEnter(Collider d) {
-        if(d.tag == ballTag) {
+    void OnTriggerEnter(Collider c) {
+        if(c.tag == ballTag) {
             particles.SetActive(true);
             text.text = string.Empty;
             StartCoroutine(DestroyUs());

@@ -47,8 +47,8 @@ public class UX_JerseyCamera : MonocleBehaviour
     }
 
     private void Drag() {
-        float t = jerseyCam.ScreenToWorldPoint(Input.mousePosition).x - initialWorldPos.x;
-        scrollObject.MoveX(t);
+        float diff = jerseyCam.ScreenToWorldPoint(Input.mousePosition).x - initialWorldPos.x;
+        scrollObject.MoveX(diff);
     }
 
     private bool IsWithinRange(Vector3 pos) {

@@ -11,11 +11,11 @@ public class UX_JerseyPickState : MonocleBehaviour
         Initialize();
     }
 
-    public void SetState ( JERSEYSTATE i )
+    public void SetState ( JERSEYSTATE state )
 	{
 		HideEverything ();
 
-		switch (i)
+		switch (state)
 		{
 		case JERSEYSTATE.PICK:
 			pickState.SetActive(true);

@@ -292,11 +292,11 @@ public class UX_NeoJerseySelect : MonocleBehaviour
         }
     }
 
-    private void FadePages(int j) {
+    private void FadePages(int page) {
         for(int i = 0; i < list.Count; i++) {
-            if(i == j && !isLocked) {
+            if(i == page && !isLocked) {
                 list[i].FadeTo(1, true);
-            } else if (Mathf.Abs(i - j) < 3) {
+            } else if (Mathf.Abs(i - page) < 3) {
                 list[i].FadeTo(0.8f, false);
             } else {
                 list[i].FadeTo(0, false);

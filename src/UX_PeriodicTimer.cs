@@ -48,14 +48,14 @@ public class UX_PeriodicTimer : MonocleBehaviour {
 		int n = gameStorage.giftNumber;
 		// Waits follow fixedIntervalList and stay at its last entry: with {5, 30}, the first gift
 		// waits 6 minutes and every later gift waits 31.
-		int m = fixedIntervalList[n] + 1;
+		int minutes = fixedIntervalList[n] + 1;
 
 		if (n < fixedIntervalList.Length - 1) {
 			n += 1;
 			gameStorage.giftNumber = n;
 		}
 
-		nextGift = DateTime.Now.AddMinutes(m);
+		nextGift = DateTime.Now.AddMinutes(minutes);
 		nextGiftInString = nextGift.ToString();
 		gameStorage.giftFixedInterval = nextGiftInString;
 		StartTimer();
