@@ -110,10 +110,10 @@ public class Ball : Actor
 
       // The ball lands on the side with more room. With totalX 10, a player at x 6 gets LEFT and
       // one at x 5 gets RIGHT.
-      GridDirection randomDir = currentPlayerPosition.x > grid.properties.totalX/2 ? GridDirection.LEFT : GridDirection.RIGHT;
+      GridDirection sideWithRoom = currentPlayerPosition.x > grid.properties.totalX/2 ? GridDirection.LEFT : GridDirection.RIGHT;
 
 
-      GridPosition positionNextToPlayer = grid.GetNextGridPosition(currentPlayerPosition,randomDir, 1);
+      GridPosition positionNextToPlayer = grid.GetNextGridPosition(currentPlayerPosition,sideWithRoom, 1);
       Vector3 position = grid.GetWorldPoint(positionNextToPlayer, false);
 
       float moveTime = 1f;
@@ -126,7 +126,7 @@ public class Ball : Actor
         delegate {
           cam.StartTracking();
           currentPlayer.movementController.Move(
-            randomDir,
+            sideWithRoom,
             1,
             gameDirector.playerDirector.GameStart
           );
