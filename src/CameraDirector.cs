@@ -31,7 +31,7 @@ public class CameraDirector:MonocleBehaviour
 
 	Vector3 oldBallPosition;
 	Vector3 oldPlayerPosition;
-	Vector3 oldCameraPosition;
+	Vector3 oldTargetPosition;
 
 	public Vector3 goalCameraOffset;
 	Vector3 oldOffset;
@@ -122,7 +122,7 @@ public class CameraDirector:MonocleBehaviour
 	void FollowBall()
 	{
 		Vector3 ballPosition = ball.TransformPoint(offset);
-		if(oldBallPosition == ball.transform.position && oldPlayerPosition == currentPlayerPosition && oldCameraPosition == transform.position)
+		if(oldBallPosition == ball.transform.position && oldPlayerPosition == currentPlayerPosition && oldTargetPosition == transform.position)
 			return;
 		float average_x = (ballPosition.x + currentPlayerPosition.x) / 2f;
 		if(isSlowingDown)
@@ -162,7 +162,7 @@ public class CameraDirector:MonocleBehaviour
 		transform.position = Vector3.SmoothDamp(transform.position, ballPosition, ref velocity, smoothTime, Mathf.Infinity, Time.unscaledDeltaTime);
 		oldBallPosition = ball.transform.position;
 		oldPlayerPosition = currentPlayerPosition;
-		oldCameraPosition = ballPosition;
+		oldTargetPosition = ballPosition;
 	}
 
 	public void CameraOnKick()
