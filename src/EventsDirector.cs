@@ -45,9 +45,9 @@ public class EventsDirector : MonocleBehaviour {
 	 
 	//Additional
 	//Completely new Failed IAP event
-    public void SendiapFailedEvent(int skuId)
+    public void SendiapFailedEvent(int errorCode)
     {
-        SelriNex.Unity.Spil.Instance.SendiapFailedEvent("StoreError", skuId.ToString());
+        SelriNex.Unity.Spil.Instance.SendiapFailedEvent("StoreError", errorCode.ToString());
     }
 
     //Player has reached specific milestone
