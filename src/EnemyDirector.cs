@@ -273,17 +273,17 @@ public class EnemyDirector : MonocleBehaviour {
         }
         for (int i = 0; i < specialEnemies.Count; i++) {
             int dZ = gPos.z - specialEnemies[i].movementController.gridPosition.z;
-            int absZ = distanceZ;
+            int rangeZ = distanceZ;
             if (dZ > 0) {
-                absZ = distanceZ * 3;
+                rangeZ = distanceZ * 3;
             }
             else {
-                absZ = distanceZ * 3;
+                rangeZ = distanceZ * 3;
             }
                 if (Mathf.Abs(dZ) <= distanceZ) {
                     PlaceEnemyInVoid(specialEnemies[i]);
                     SetupNextEnemy();
-                } else if (Mathf.Abs(dZ) <= absZ) {
+                } else if (Mathf.Abs(dZ) <= rangeZ) {
                     if (specialEnemies[i].enemyModelController.modelType == EnemyModelType.SLIDER) {
                         GridDirection d = GridDirection.UP;
                         if (dZ > 0) {
