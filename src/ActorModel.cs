@@ -79,11 +79,11 @@ public class ActorModel : MonocleBehaviour
 
     public virtual void OnSetNewModel() { }
 
-    public void AddExtraItem(string path, string name, Vector3 t) {
-      AddExtraItem(Resources.Load(path) as GameObject, name, t);
+    public void AddExtraItem(string path, string name, Vector3 offset) {
+      AddExtraItem(Resources.Load(path) as GameObject, name, offset);
     }
 
-    public void AddExtraItem(GameObject mod, string name, Vector3 t) {
+    public void AddExtraItem(GameObject mod, string name, Vector3 offset) {
 
       GameObject spawnTemp = Instantiate(mod);
       spawnTemp.name = name;
@@ -91,7 +91,7 @@ public class ActorModel : MonocleBehaviour
       // Passing false keeps the prefab's local transform, which is then given the requested
       // offset.
       spawnTemp.transform.SetParent(modelHolder.transform, false);
-      spawnTemp.transform.localPosition = t;
+      spawnTemp.transform.localPosition = offset;
 
       extraItems.Add(spawnTemp);
     }

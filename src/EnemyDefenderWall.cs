@@ -95,14 +95,14 @@ public class EnemyDefenderWall : Enemy {
     }
 
     public override bool IsOnEnemy (GridPosition p) {
-        bool s = base.IsOnEnemy (p);
-        bool d = false;
+        bool onSelf = base.IsOnEnemy (p);
+        bool onDefender = false;
         for (int i = 0; i < defenders.Count; i++) {
             if (defenders[i].IsOnEnemy(p)) {
-                d = true;
+                onDefender = true;
             }
         }
-        return s || d;
+        return onSelf || onDefender;
     }
 
     public override void StartBlinking () {

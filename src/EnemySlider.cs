@@ -57,8 +57,8 @@ public  class EnemySlider : Enemy
 
 		if(closest.x == grid.properties.totalX/2)
 		{
-			int r = Random.Range(0, 100) > 50 ? grid.properties.totalX-1 : -1;
-			movementController.SetPosition(r, closest.z, false);
+			int x = Random.Range(0, 100) > 50 ? grid.properties.totalX-1 : -1;
+			movementController.SetPosition(x, closest.z, false);
 		}
 		else if(closest.x < grid.properties.totalX/2)
 		{
